@@ -45,4 +45,36 @@ namespace BMy42
             _objFields = _objFields.OrderBy(field => field.BitOffset).ToList();
         }
     }
+    /// <summary>
+    /// One address block of the register description: a named run of registers from a base
+    /// address. BaseAddress and Range count 16-bit words.
+    /// </summary>
+    public class AddressBlock
+    {
+        private List<Register> _objRegisters = new List<Register>();
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public int BaseAddress { get; set; }
+        public int InitialBaseAddress { get; set; }
+        public int Range { get; set; }
+        public int Width { get; set; }
+        public bool Writeable { get; set; }
+        public bool IsDMRPage { get; set; }
+        public byte DMRPageNo { get; set; }
+
+        public List<Register> Registers => _objRegisters;
+
+        public void AddRegister(Register register)
+        {
+            _objRegisters.Add(register);
+        }
+
+        /// <summary>
+        /// Orders the registers by their address offset.
+        /// </summary>
+        public void Sort()
+        {
+            _objRegisters = _objRegisters.OrderBy(register => register.AddressOffset).ToList();
+        }
+    }
 }

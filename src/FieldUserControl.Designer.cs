@@ -27,7 +27,7 @@ namespace BMy42
             this.components = new System.ComponentModel.Container();
             this.grpLabel = new System.Windows.Forms.Label();
             this.labelRange = new System.Windows.Forms.Label();
-            this.formatedUpdownBox1 = new BMy42.FormatedUpdownBox(this.components);
+            this.formatedUpdownBox1 = new FormatedUpdownBox(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.formatedUpdownBox1)).BeginInit();
             this.SuspendLayout();
             // 
