@@ -1,5 +1,4 @@
 using BaseMasterView;
-using BaseMasterView.Plotter;
 using BSTASICS;
 using BSTAsics;
 using BSTBoard;
@@ -9,13 +8,7 @@ using BSTProtocol;
 using BSTSensors;
 using BSTUserControlLib;
 using BSTUtil;
-using DataValidityUtility;
-using DeviceCommonLib;
-using DigitalPullUpAndSwitch;
-using Iocomp.Instrumentation.WF40.Common;
-using Iocomp.Instrumentation.WF40.Plot;
-using Microsoft.VisualBasic.PowerPacks;
-using Microsoft.VisualBasic.PowerPacks.Vs;
+using DataValidationUtility;
 using Syncfusion.Windows.Forms.Tools;
 using System;
 using System.Collections.Generic;
@@ -218,9 +211,9 @@ namespace BMy42
             _objSensor.ObjBmiAsic.ProtocolSelect = (MultioIOMASKS)_configuredData.PSPin;
 
             if (_configuredData.SPIConfigList[0].ChipSelect[0].MultiIOPinstate)
-                _objSensor.ObjBmiAsic.AnalogSwitchState = EONOFF.enON;
+                _objSensor.ObjBmiAsic.AnalogSwitchState = EONOFF.ON;
             else
-                _objSensor.ObjBmiAsic.AnalogSwitchState = EONOFF.enOFF;
+                _objSensor.ObjBmiAsic.AnalogSwitchState = EONOFF.OFF;
         }
 
         /// <summary>
@@ -657,7 +650,7 @@ namespace BMy42
                 // OIS data can't be chosen over SPI in two cases: register 0 reads 39 on that
                 // image, or register 0 reads 160 with the BMI263 C4 revision in register 1.
                 if (this.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 39 &&
-                    this.IsQualCommImage && this._objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
+                    this.IsTalvaVanImage && this._objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                 {
                     rdBtnOISData.Enabled = false;
                 }
@@ -674,7 +667,7 @@ namespace BMy42
             else
             {
                 if (this.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 39 ||
-                    (this.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160 && this.IsQualCommImage) ||
+                    (this.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160 && this.IsTalvaVanImage) ||
                     this.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)1] == RevIdforBMI263C4Sample)
                 {
                     rdBtnPrimaryInterfaceData.Enabled = state;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using Microsoft.VisualBasic.PowerPacks;
 
 using BaseMasterView;
 using BSTAsics;
@@ -570,12 +569,12 @@ namespace BMy42
 				{
 					objPollingStreamingSetting.SensorInterface = ESensorInterfaceCS.Register;
 					objPollingStreamingSetting.DeviceAddress = CAALX31.DeviceAddress;
-					// For BMI263 over I2C, _extraByteInI2C is added to each block. Example: with 1
+					// For BMI263 over I2C, ExtraByteInI2C is added to each block. Example: with 1
 					// extra byte the blocks are 7 and 11, giving 18 registers.
 					if (Bmi2xyVariant == BMI2xyVariants.BMI263)
 					{
-						objNewDataRegister1.NoofDataRegisters = (ushort)(6 + _extraByteInI2C);
-						objNewDataRegister2.NoofDataRegisters = (ushort)(10 + _extraByteInI2C);
+						objNewDataRegister1.NoofDataRegisters = (ushort)(6 + ExtraByteInI2C);
+						objNewDataRegister2.NoofDataRegisters = (ushort)(10 + ExtraByteInI2C);
 					}
 					else
 					{
@@ -623,7 +622,7 @@ namespace BMy42
 				objInterruptStreaming.SensorID = 1;
 				// This SPI default is overwritten in both branches below.
 				objInterruptStreaming.SensorInterface = ESensorInterfaceCS.SPI_6_WIRE_8BIT;
-				objInterruptStreaming.TimeStamp = TimeStampRequirement.Timestamp_Is_Not_Required;
+				objInterruptStreaming.TimeStamp = TimeStampRequirement.Disable;
 				objInterruptStreaming.StreamDetails = new List<ChunkDataSettingdetails>();
 
 				ChunkDataSettingdetails objNewDataRegister1 = new ChunkDataSettingdetails();
@@ -645,9 +644,9 @@ namespace BMy42
 					objInterruptStreaming.DeviceAddress = CAALX31.DeviceAddress;
 					if (Bmi2xyVariant == BMI2xyVariants.BMI263)
 					{
-						objNewDataRegister1.NoofDataRegisters = (ushort)(15 + _extraByteInI2C);
-						objNewDataRegister2.NoofDataRegisters = (ushort)(7 + _extraByteInI2C);
-						objNewDataRegister3.NoofDataRegisters = (ushort)(1 + _extraByteInI2C);
+						objNewDataRegister1.NoofDataRegisters = (ushort)(15 + ExtraByteInI2C);
+						objNewDataRegister2.NoofDataRegisters = (ushort)(7 + ExtraByteInI2C);
+						objNewDataRegister3.NoofDataRegisters = (ushort)(1 + ExtraByteInI2C);
 					}
 					else
 					{
@@ -705,9 +704,9 @@ namespace BMy42
 					objPollingStreamingSetting.DeviceAddress = CAALX31.DeviceAddress;
 					if (Bmi2xyVariant == BMI2xyVariants.BMI263)
 					{
-						objNewDataRegister1.NoofDataRegisters = (ushort)(0x06 + (_extraByteInI2C));
-						objNewDataRegister2.NoofDataRegisters = (ushort)(0x03 + (_extraByteInI2C));
-						objNewDataRegister3.NoofDataRegisters = (ushort)(0x02 + (_extraByteInI2C));
+						objNewDataRegister1.NoofDataRegisters = (ushort)(0x06 + (ExtraByteInI2C));
+						objNewDataRegister2.NoofDataRegisters = (ushort)(0x03 + (ExtraByteInI2C));
+						objNewDataRegister3.NoofDataRegisters = (ushort)(0x02 + (ExtraByteInI2C));
 					}
 					else
 					{

@@ -4,8 +4,6 @@ using BSTProtocol;
 using BSTMVDLLInterface;
 using BSTUserControlLib;
 using BSTUtil;
-using Iocomp.Instrumentation.WF40.Common;
-using Iocomp.Instrumentation.WF40.Plot;
 using SensorSerializerManager;
 using Syncfusion.Windows.Forms.Tools;
 using System;
@@ -262,18 +260,18 @@ namespace BMy42
                 {
                     switch (item.SensorID)
                     {
-                        case (int)SensorModule.Accel:
+                        case (int)DataIdentifier.AccelerometerOnly:
                             index = AddAccelSensorData(streamingData, _isBmi2xy, index, item);
                             break;
-                        case (int)SensorModule.Mag:
+                        case (int)DataIdentifier.MagnetometerOnly:
                             index = AddMagSensorData(streamingData, index, item);
                             break;
-                        case (int)SensorModule.Temperature:
-                            // The temperature case places and plots current data.
+                        case (int)DataIdentifier.Current:
+                            // The current consumption data is placed and plotted.
                             _objSensor.ObjStreamManager.AssignCurrentstreamingData(streamingData, Convert.ToByte(item.StartingPosition));
                             PlotCurrentData();
                             break;
-                        case (int)SensorModule.GyroMag:
+                        case (int)DataIdentifier.GyroscopeOnly:
                             if (_objSensor.ObjSensorInterface == ESensorInterface.I2C)
                             {
                                 // On I2C the data starts one byte after the assigned offset. For

@@ -58,6 +58,11 @@ namespace BMy42
             SelfTest,
             NVMProgram,
             Initialize,
+            /// <summary>
+            /// Transaction argument of a plain register read; it shares the value 0 that the other
+            /// reads pass.
+            /// </summary>
+            General = 0x00,
         }
 
         private enum DataIdentifier

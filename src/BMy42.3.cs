@@ -432,11 +432,11 @@ namespace BMy42
         private void ResetTheInt1ParametersState()
         {
             ReadType = ReadRequestType.RegisterAccess;
-            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.CKIP_SPI)
+            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
             {
                 if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                 {
-                    // With SPI on the BMI263 variant, the read length includes
+                    // With I2C on the BMI263 variant, the read length includes
                     // ExtraBytesforI2CSingleRegister. Every other interface or variant reads a
                     // single byte.
                     SensorObject.ObjBmiAsic.ReadBytes(0x53, ExtraBytesforI2CSingleRegister, ZERO, ONE);
@@ -455,7 +455,7 @@ namespace BMy42
             // register value is cached.
             _resetEvent.Reset();
             _resetEvent.WaitOne(Convert.ToInt16(2000));
-            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.CKIP_SPI)
+            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
             {
                 if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                 {
@@ -480,11 +480,11 @@ namespace BMy42
             _int1IOControl = Convert.ToByte(_int1IOControl | _valueToBeWritten);
             _valueToBeWritten = Convert.ToByte(interrupt1State[(int)interruptParameters.INT1_OEN] << 3);
             _int1IOControl = Convert.ToByte(_int1IOControl | _valueToBeWritten);
-            _objSensor.ObjBmiAsic.Write(0x53, _int1IOControl, EWriteRespone.Yes);
+            _objSensor.ObjBmiAsic.Write(0x53, _int1IOControl, EWriteRespone.WithoutResponse);
             Thread.CurrentThread.Join(100);
             _valueToBeWritten = Convert.ToByte(interrupt1State[(int)interruptParameters.INT1_EDGE_DRDY] << 2);
             _int1MapData = Convert.ToByte(_int1MapData | _valueToBeWritten);
-            _objSensor.ObjBmiAsic.Write(0x58, _int1MapData, EWriteRespone.Yes);
+            _objSensor.ObjBmiAsic.Write(0x58, _int1MapData, EWriteRespone.WithoutResponse);
             Thread.CurrentThread.Join(100);
             // Clearing here lets the next enable of interrupt streaming capture a fresh set of
             // three values at the expected indices.
@@ -594,7 +594,7 @@ namespace BMy42
 
             if (bTransmit)
             {
-                _objSensor.ObjBmiAsic.Write(0x7E, 0xB6, EWriteRespone.Yes); //SoftReset
+                _objSensor.ObjBmiAsic.Write(0x7E, 0xB6, EWriteRespone.WithoutResponse); //SoftReset
                 Thread.CurrentThread.Join(1000);
                 FindRAMPatchFilesAndDownload();
                 ChangeIntNameInPlotterAndPanels();
@@ -623,12 +623,12 @@ namespace BMy42
                 // value.
                 ReadImage_BMI260();
                 Thread.CurrentThread.Join(100);
-                SensorObject.ObjBmiAsic.Write(0x7D, 0x04, EWriteRespone.Yes);
+                SensorObject.ObjBmiAsic.Write(0x7D, 0x04, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(100);
                 SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
 
-                if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.CKIP_SPI)
+                if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                     {
@@ -656,7 +656,7 @@ namespace BMy42
                 Thread.CurrentThread.Join(1000);
                 SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
-                SensorObject.ObjBmiAsic.Write(0x7D, 0x04, EWriteRespone.Yes);
+                SensorObject.ObjBmiAsic.Write(0x7D, 0x04, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(100);
                 if (chkPullUpEnable.Checked)
                 {

@@ -121,7 +121,7 @@ namespace BMy42
                 this.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = true;
                 this.SensorObject.ObjBmiAsic.ReadImage((byte)0);
                 Thread.CurrentThread.Join(1500);
-                this.SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.New);
+                this.SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(100);
                 this.SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                 this.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
@@ -459,7 +459,7 @@ namespace BMy42
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = true;
                 ReadImage_BMI260();
                 System.Threading.Thread.CurrentThread.Join(100);
-                SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.New);
+                SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.WithoutResponse);
                 System.Threading.Thread.CurrentThread.Join(100);
                 SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
@@ -489,7 +489,7 @@ namespace BMy42
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = true;
                 SensorObject.ObjBmiAsic.ReadImage((byte)0);
                 Thread.CurrentThread.Join(1000);
-                SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.New);
+                SensorObject.ObjBmiAsic.Write((byte)0x7D, (byte)0x04, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(100);
                 SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                 SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
@@ -707,7 +707,7 @@ namespace BMy42
             SwitchAndSavePageDetails(1);
             // Writes 0x80 to 0x7F after the page 1 capture and re-reads the image, so later reads
             // see page 0 contents again.
-            _objSensor.ObjBmiAsic.Write((byte)0x7F, (byte)0x80, EWriteRespone.New);
+            _objSensor.ObjBmiAsic.Write((byte)0x7F, (byte)0x80, EWriteRespone.WithoutResponse);
             System.Threading.Thread.CurrentThread.Join(100);
             this._objSensor.ObjBmiAsic.ReadImage((byte)0);
             Thread.CurrentThread.Join(1000);
@@ -770,10 +770,10 @@ namespace BMy42
             // These three writes to 0x7E followed by 0x90 to 0x7F must go in this order with
             // nothing in between; the image is re-read afterwards so _bmy4xyMMP holds the switched
             // page.
-            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0x37, EWriteRespone.New);
-            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0x9A, EWriteRespone.New);
-            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0xC0, EWriteRespone.New);
-            _objSensor.ObjBmiAsic.Write((byte)0x7F, (byte)0x90, EWriteRespone.New);
+            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0x37, EWriteRespone.WithoutResponse);
+            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0x9A, EWriteRespone.WithoutResponse);
+            _objSensor.ObjBmiAsic.Write((byte)0x7E, (byte)0xC0, EWriteRespone.WithoutResponse);
+            _objSensor.ObjBmiAsic.Write((byte)0x7F, (byte)0x90, EWriteRespone.WithoutResponse);
             System.Threading.Thread.CurrentThread.Join(100);
             _objSensor.ObjBmiAsic.ReadImage((byte)0);
             Thread.CurrentThread.Join(1000);

@@ -4,20 +4,20 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using BRIVONORAsics;
+using BSTAsics;
 using BaseMasterView;
 using BSTASICS;
-using BRIVONORBoard;
+using BSTBoard;
 using BSTMVDLLInterface;
-using BRIVONORProtocol;
-using BRIVONORSensors;
-using BRIVONORUserControlLib;
-using BRIVONORUtil;
+using BSTProtocol;
+using BSTSensors;
+using BSTUserControlLib;
+using BSTUtil;
 using DataValidationUtility;
 using SensorSerializerManager;
 using static BMy42.Properties.Resources;
 using static DataValidationUtility.DataValidator;
-using static BRIVONORUserControlLib.UserControlSelfTest;
+using static BSTUserControlLib.UserControlSelfTest;
 
 namespace BMy42
 {
@@ -30,7 +30,7 @@ namespace BMy42
             // Sampling time depends on the selected interface, the accel rate and the sample
             // settings, so it is recomputed on every reset; the X range is the number of samples
             // that fit in that time.
-            _accelSamplingTime = CInterfaceSelection.CalculateSensorSamplingTime(((Asic)_objSensor.ObjBmiAsic).SelectedSensorInterface, Convert.ToDouble(txtAccelSamplingRate.DoubleValue), bAccelSamples, bAccelAswstate);
+            _accelSamplingTime = CInterfaceSelection.CalculateSensorSamplingTime(((Asic)_objSensor.ObjBmiAsic).SelectedSensorInterface, Convert.ToDouble(txtAccelSamplingRate.DoubleValue), _accelSamples, bAccelAswstate);
             ImuFusionAlgoPlotter.plotSetRangeXAxis(0, CInterfaceSelection.NumberOfSamples(_accelSamplingTime));
             ImuFusionAlgoPlotter.ResetPlotter();
             // Resets the zoom to the axis defaults before the zoom-box and data-cursor checks
@@ -156,7 +156,7 @@ namespace BMy42
         /// </summary>
         private void InterruptsPlotterReset_Click(object sender, EventArgs e)
         {
-            _accelSamplingTime = CInterfaceSelection.CalculateSensorSamplingTime(((Asic)_objSensor.ObjBmiAsic).SelectedSensorInterface, Convert.ToDouble(txtAccelSamplingRate.DoubleValue), bAccelSamples, bAccelAswstate);
+            _accelSamplingTime = CInterfaceSelection.CalculateSensorSamplingTime(((Asic)_objSensor.ObjBmiAsic).SelectedSensorInterface, Convert.ToDouble(txtAccelSamplingRate.DoubleValue), _accelSamples, bAccelAswstate);
             UserCtrlInterruptsPlotter.plotSetRangeXAxis(0, CInterfaceSelection.NumberOfSamples(_accelSamplingTime));
             UserCtrlInterruptsPlotter.ResetPLotter();
             UserCtrlInterruptsPlotter.AccelAxesZoom_Click(null, null);
@@ -292,7 +292,7 @@ namespace BMy42
                     {
                         ((BmiAsic)SensorObject.ObjBmiAsic).ReadBytes(0x7D, 1, (byte)ReadRequestType.General, (byte)Interfaces.Primary);
                     }
-                    ((Asic)SensorObject.ObjBmiAsic).Write(0x7D, 4, EWriteRespone.ExpectNoResposne);
+                    ((Asic)SensorObject.ObjBmiAsic).Write(0x7D, 4, EWriteRespone.WithoutResponse);
                     Thread.CurrentThread.Join(100);
                     SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                     SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
@@ -314,7 +314,7 @@ namespace BMy42
                     // The non-BMI260 path waits a full second after reading the image before it
                     // writes 0x7D.
                     Thread.CurrentThread.Join(1000);
-                    ((Asic)SensorObject.ObjBmiAsic).Write(0x7D, 4, EWriteRespone.ExpectNoResposne);
+                    ((Asic)SensorObject.ObjBmiAsic).Write(0x7D, 4, EWriteRespone.WithoutResponse);
                     Thread.CurrentThread.Join(100);
                     SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                     SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
@@ -502,7 +502,7 @@ namespace BMy42
             }
             catch (Exception exception)
             {
-                BRIVONORTraceLog.WriteLineIf(BRIVONORTraceLog.Sm_TraceLevelSwitch.TraceInfo, "Error while executing accel self-test\n" + exception.ToString());
+                BSTTraceLog.WriteLineIf(BSTTraceLog.Sm_TraceLevelSwitch.TraceInfo, "Error while executing accel self-test\n" + exception.ToString());
             }
         }
         /// <summary>
@@ -523,7 +523,7 @@ namespace BMy42
             }
             catch (Exception exception)
             {
-                BRIVONORTraceLog.WriteLineIf(BRIVONORTraceLog.Sm_TraceLevelSwitch.TraceInfo, "Exception in populating UI from xml\n" + exception.Message);
+                BSTTraceLog.WriteLineIf(BSTTraceLog.Sm_TraceLevelSwitch.TraceInfo, "Exception in populating UI from xml\n" + exception.Message);
                 MessageBox.Show("Invalid sensor configuration file. Please reinstall the application and try again.", "Development Desktop", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
                 // A bad configuration file ends the process, because the view cannot be built

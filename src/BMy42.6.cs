@@ -22,11 +22,10 @@ using BSTUserControlLib;
 using System.ComponentModel.Design.Serialization;
 using BSTBoard;
 using System.Timers;
-using BSTSENSORS;
-using Microsoft.VisualBasic.PowerPacks;
-using FormShapeContainer = Microsoft.VisualBasic.PowerPacks.ShapeContainer;
+using BSTSensors;
 using SensorSerializerManager;
 using Google.Protobuf;
+using BSTPacketConv_CS;
 
 namespace BMy42
 {
@@ -46,13 +45,13 @@ namespace BMy42
         private void SensorType4xy()
         {
             ///BMA4xy Sensor 
-            if (CurrentSensorType == SensorType.BMA4xy && ((SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)SensorCurrentFunctionalState.BMA456AN || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)SensorCurrentFunctionalState.BMA431) || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)SensorCurrentFunctionalState.BMA530))
+            if (CurrentSensorType == SensorType.BMA4xy && ((SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA456 || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA422) || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA455))
             {
                 // Selection 2 is shown for all three BMA4xy chips handled here; selection 3
                 // depends on the chip and, for two of them, on the configured feature set.
                 BMy42GetControlNamesforMultipleRAM(SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00]);
                 rdbSelection2.Visible = true;
-                if (SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00]== (byte)SensorCurrentFunctionalState.BMA431 || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00]==(byte)SensorCurrentFunctionalState.BMA530)
+                if (SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00]== (byte)BMA4xyVariants.BMA422 || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00]==(byte)BMA4xyVariants.BMA455)
                 {
 
                     // For these two chips selection 3 appears only when one of the two configured
@@ -63,7 +62,7 @@ namespace BMy42
                     }
 
                 }
-                else if (SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)SensorCurrentFunctionalState.BMA456AN)
+                else if (SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA456)
                 {
                     rdbSelection3.Visible = true;
                 }
@@ -347,7 +346,7 @@ namespace BMy42
                     ReadType = ReadRequestType.RegisterAccess;
                     for (int i = 0; i < registerData.RegisterData.Count; i++)
                     {
-                        (SensorObject.ObjBmiAsic as BSTAsics.BmiAsic).Write((byte)offsetRegesterAddrs, (byte)registerData.RegisterData[i], EWriteRespone.Try);
+                        (SensorObject.ObjBmiAsic as BSTAsics.BmiAsic).Write((byte)offsetRegesterAddrs, (byte)registerData.RegisterData[i], EWriteRespone.WithoutResponse);
                         // A 50 ms pause follows each write, so the restore takes about 50 ms per
                         // stored value.
                         Thread.CurrentThread.Join((int)HostDelay.Delay50ms);
@@ -383,7 +382,7 @@ namespace BMy42
             {
                 // On a BMI263 over I2C the read asks for the extra bytes that the I2C path needs;
                 // all other cases use a plain single-register read.
-                if (_objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.eI2C)
+                if (_objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     (SensorObject.ObjBmiAsic as BSTAsics.BmiAsic).ReadBytes(0x2F, (byte)ExtraBytesforI2CSingleRegister, PageNo0x00, NoOfPageIncrements);
                 }
@@ -407,7 +406,7 @@ namespace BMy42
             _waitForDMRResponse.Reset();
             if (Bmi2xyVariant == BMI2xyVariants.BMI263)
             {
-                if (_objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.eI2C)
+                if (_objSensor.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     (SensorObject.ObjBmiAsic as BSTAsics.BmiAsic).ReadBytes(0x30, (byte)(16 + ExtraByteInI2C), PageNo0x00, NoOfPageIncrements);
                 }
@@ -678,7 +677,7 @@ namespace BMy42
                         {
                             (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.Text = FeaturesAndIntMapping[key1];
                         }
-                        (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.TextRotation = PlotAutoRotation.Rotate90;
+                        (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.TextRotation = PlotAutoRotation.Rotate90CCW;
                     }
                     else
                     {
@@ -706,7 +705,7 @@ namespace BMy42
                             currentInterruptPlotter.Interrupt.Items[j - unUsedintcount].Text = "Unused " + key1.ToUpper().Replace(' ', '_');
                             currentInterruptPlotter.Color.Items[colorGroupOffset - unUsedintcount].Text = "Unused " + key1.ToUpper().Replace(' ', '_');
                             (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.Text = "Unused " + key1.ToUpper().Replace(' ', '_');
-                            (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.TextRotation = PlotAutoRotation.Rotate90;
+                            (currentInterruptPlotter.plot1.YAxes[i] as PlotAxis).Title.TextRotation = PlotAutoRotation.Rotate90CCW;
                         }
                     }
                     // Both indexes advance once per non-skipped axis, whether the channel was
@@ -757,7 +756,7 @@ namespace BMy42
         public void ReadImage_BMI260()
         {
             ReadType = ReadRequestType.BinaryView;
-            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.eI2C)
+            if (SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
             {
                 // On BMI263 over I2C every block read asks for the extra I2C bytes. Single
                 // registers are read through ReadBytes instead of Read.

@@ -632,7 +632,7 @@ namespace BMy42
 
             // On SPI, the offset is shifted only for the BMI263 variant, which carries two leading
             // bytes. Detection has to run first, because the shift depends on the variant.
-            if ((SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI4ThreeWire) && isReadResponse)
+            if ((SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI) && isReadResponse)
             {
                 //Detect bmi2x3 sensor before read, as the value of byGuiMode differs when in different page
                 IsBMI263(byRegAddress, byMemoryMap, dataStartingAddress );
@@ -703,11 +703,11 @@ namespace BMy42
                 // -1 and 0x3F gives 63.
                 if (((data & 0x40) >> 6) == 0x01)
                 {
-                    GyroCrossSenseValueSixBit = (sbyte)(byMemoryMap[dataStartingAddress + dmaValue] - 0x80);
+                    SignExtendedGyroCrossSenseValue = (sbyte)(byMemoryMap[dataStartingAddress + dmaValue] - 0x80);
                 }
                 else
                 {
-                    GyroCrossSenseValueSixBit = byMemoryMap[dataStartingAddress + dmaValue];
+                    SignExtendedGyroCrossSenseValue = byMemoryMap[dataStartingAddress + dmaValue];
                 }
 
                 _waitForDMRResponse.Set();
@@ -830,7 +830,7 @@ namespace BMy42
                 }
             }
 
-            if (ReadType != ReadRequestType.None && ReadType != ReadRequestType.ImageConfiguration && ReadType != ReadRequestType.CRT)
+            if (ReadType != ReadRequestType.FirmwareUpdate && ReadType != ReadRequestType.ImageConfiguration && ReadType != ReadRequestType.CRT)
             {
                 // Response bytes map to consecutive registers starting at the response address, so
                 // the address is advanced once per byte.

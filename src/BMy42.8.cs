@@ -6,12 +6,12 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BaseMasterView;
-using BRIVONORAsics;
-using BRIVONORBoard;
+using BSTAsics;
+using BSTBoard;
 using BSTMVDLLInterface;
-using BRIVONORProtocol;
-using BRIVONORSensors;
-using BRIVONORUtil;
+using BSTProtocol;
+using BSTSensors;
+using BSTUtil;
 
 namespace BMy42
 {
@@ -884,7 +884,7 @@ namespace BMy42
                 {
                     // A chip ID missing from the configuration unloads the UI and makes the check
                     // return false.
-                    BRIVONORTraceLog.WriteLineIf(BRIVONORTraceLog.Sm_TraceLevelSwitch.TraceError, "The ChipId of this BMA4xy variant is not listed in the xml. This variant is not supported. \n");
+                    BSTTraceLog.WriteLineIf(BSTTraceLog.Sm_TraceLevelSwitch.TraceError, "The ChipId of this BMA4xy variant is not listed in the xml. This variant is not supported. \n");
                     MessageBox.Show("The current version of Development Desktop does not support the connected shuttle board.",
                         "Development Desktop", MessageBoxButtons.OK, MessageBoxIcon.Information);
                     isEverythingFine = false;
@@ -920,7 +920,7 @@ namespace BMy42
 
             if (logger.Any() && !File.Exists(_ramFilePath + logger[0]))
             {
-                BRIVONORTraceLog.WriteLineIf(BRIVONORTraceLog.Sm_TraceLevelSwitch.TraceError, "The xml and .tbin files of this BMA4xy variant are not present in the installed path.\n  Please re-install the application. \n");
+                BSTTraceLog.WriteLineIf(BSTTraceLog.Sm_TraceLevelSwitch.TraceError, "The xml and .tbin files of this BMA4xy variant are not present in the installed path.\n  Please re-install the application. \n");
 
                 if (EngineeringVersion)
                 {

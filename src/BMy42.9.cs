@@ -114,6 +114,15 @@ namespace BMy42
         private string[] SensorCheckFileNameUpdate(string[] fileName)
         {
             #region BMA456 ASIC
+            // The user picks the Android feature set once, when a BMA4xy lists a second image group.
+            if (CurrentSensorType == SensorType.BMA4xy && _customMessageBox == null)
+            {
+                _customMessageBox = new CustomMessageBox();
+                if (fileName != null && fileName.Length > 3)
+                {
+                    _customMessageBox.ShowDialog();
+                }
+            }
             if (CurrentSensorType == SensorType.BMA4xy && _customMessageBox.Feature == CustomMessageBox.AndroidFeatureType.AndroidN)
             {
                 //to select ufp or ixdalin image depends on the android version
@@ -397,7 +406,7 @@ namespace BMy42
                         //first data of block followed by index(address) is written to the sensor
                         WriteData(singleBlock, i);
                     }
-                    if (((Asic)SensorObject.ObjBmiAsic).SelectedSensorInterface == ESensorInterface.IIC_INTF)
+                    if (((Asic)SensorObject.ObjBmiAsic).SelectedSensorInterface == ESensorInterface.I2C)
                     {
                         Thread.CurrentThread.Join(70);
                     }
@@ -594,7 +603,7 @@ namespace BMy42
 
                         //-Adding 70msDelay for each block heare for BMA456 -> after the read completion from sensor                        
                         if (((Asic)SensorObject.ObjBmiAsic).SelectedSensorInterface ==
-                             ESensorInterface.IIC_INTF)
+                             ESensorInterface.I2C)
                         {
                             // On I2C, each block is followed by a 70 ms pause. For 256 blocks that
                             // adds about 18 s to a download.
@@ -619,7 +628,7 @@ namespace BMy42
             Thread.Sleep(1);
 
             if (((Asic)SensorObject.ObjBmiAsic).SelectedSensorInterface ==
-                ESensorInterface.IIC_INTF)
+                ESensorInterface.I2C)
             {
                 if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                 {
@@ -712,7 +721,7 @@ namespace BMy42
 		/// <param name="value1">value 1.</param>
         public static void SensorI2CAddress(int value1)
         {
-            CAAZZ366.DeviceAddress = (ushort)value1;
+            CAALX31.DeviceAddress = (ushort)value1;
         }
         #endregion Sensor Address handling
 

@@ -16,7 +16,6 @@ using BSTSensors;
 using BSTUserControlLib;
 using BSTUtil;
 using DataValidationUtility;
-using Microsoft.VisualBasic.PowerPacks;
 using SensorSerializerManager;
 using Syncfusion.Windows.Forms.Tools;
 using Syncfusion.Windows.Forms.Tools.XPMenus;
@@ -74,13 +73,13 @@ namespace BMy42
 
         private byte _auxConf;
 
-        private const byte bySecSpan = 5;
+        private const byte _secSpan = 5;
 
         private const uint CLOSE = (uint)0x0010;
 
         private NVMProgramming _objNVMProgramming;
 
-        private bool _resetPlotter;
+        public bool ResetPlotter { get; set; }
 
         private const byte DMADataRegisterAddress = 0x5E;
 
@@ -355,7 +354,7 @@ namespace BMy42
                     // On BMI260 the result always has bit 1 set and bit 2 kept, and every other
                     // bit cleared. For example, 0x05 becomes 0x06 and 0x01 becomes 0x02.
                     value = Convert.ToByte((value | 0x2) & 0x6);
-                    _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.NoResponse);
+                    _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.WithoutResponse);
                     // The 100 ms pause lets the write settle before the next register access.
                     System.Threading.Thread.CurrentThread.Join(100);
                 }
@@ -363,7 +362,7 @@ namespace BMy42
                 {
                     // On other sensors only bit 2 survives. For example, 0x05 becomes 0x04.
                     value = Convert.ToByte(value & 0x4);
-                    _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.NoResponse);
+                    _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.WithoutResponse);
                     System.Threading.Thread.CurrentThread.Join(100);
                 }
             }
@@ -457,14 +456,14 @@ namespace BMy42
             if (CurrentSensorType == SensorType.BMI260)
             {
                 value = Convert.ToByte((value | 0x2) & 0x6);
-                _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.NoResponse);
+                _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.WithoutResponse);
                 System.Threading.Thread.CurrentThread.Join(100);
             }
 
             else
             {
                 value = Convert.ToByte(value & 0x4);
-                _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.NoResponse);
+                _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.WithoutResponse);
                 System.Threading.Thread.CurrentThread.Join(100);
             }
         }
@@ -481,7 +480,7 @@ namespace BMy42
             byte value = _objSensor.ObjBmiAsic._bmy4xyMMP[0x7D];
             // OR 0x05 turns on bits 0 and 2 and keeps every other bit as it was cached.
             value = Convert.ToByte(value | 0x05);
-            _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.NoResponse);
+            _objSensor.ObjBmiAsic.Write((byte)0x7D, value, EWriteRespone.WithoutResponse);
             System.Threading.Thread.CurrentThread.Join(300);
             _objSensor.ObjBmiAsic.WriteDelayRead((byte)0x4B, (byte)0x18, 1);
             System.Threading.Thread.CurrentThread.Join(100);

@@ -11,16 +11,12 @@ using BSTUserControlLib;
 using BSTCommunication;
 using BSTProtocol;
 using BSTAsics;
-using BSTUserControlLib.UserCtrlHeader;
 using static BMy42.BMy42;
-using BSTMasterView.BMy42;
 using static BSTCommunication.NvmMemory;
-using BSTFeatures;
 using Syncfusion.Windows.Forms.Tools;
 using System.Security.AccessControl;
 using Syncfusion.Drawing;
 using BMy42;
-using BSTBHI.DataConversions;
 using BaseMasterView;
 using System.Windows.Forms;
 
@@ -208,7 +204,7 @@ namespace BMy42
             {
                 sStreamSetting.SensorInterface = ESensorInterfaceCS.CS;
                 // The SPI length is the ST1 to CNTL2 span plus one extra byte; I2C on BMI263
-                // instead adds _extraByteInI2C, and other I2C variants add nothing.
+                // instead adds ExtraByteInI2C, and other I2C variants add nothing.
                 BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.ST1_REG + 1) + 1; // 9 bytes
                 BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1) + 1; // 4 bytes
             }
@@ -219,8 +215,8 @@ namespace BMy42
 
                 if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                 {
-                    BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.ST1_REG + 1 + _extraByteInI2C); // 8 bytes
-                    BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1 + _extraByteInI2C); // 3 bytes
+                    BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.ST1_REG + 1 + ExtraByteInI2C); // 8 bytes
+                    BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1 + ExtraByteInI2C); // 3 bytes
                 }
                 else
                 {
@@ -291,8 +287,8 @@ namespace BMy42
 
                 if (Bmi2xyVariant == BMI2xyVariants.BMI263)
                 {
-                    BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.HXL + 1 - 3 + _extraByteInI2C); // 11 bytes
-                    BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1 + _extraByteInI2C); // 3 bytes
+                    BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.HXL + 1 - 3 + ExtraByteInI2C); // 11 bytes
+                    BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1 + ExtraByteInI2C); // 3 bytes
                 }
                 else
                 {
@@ -473,8 +469,8 @@ namespace BMy42
                 sensorStreamSetting.AnalogSwitchState = EONOFF.ON;
             }
             // I2C interface it will be streamed by default is ON Aswstate for I2C (for I2C, aswstate is always ON hence no change, but for SPI, there is an option to choose)
-            sensorStreamSetting.SensorInterface = ESensorAndChipSelect.E_NOINT;
-            sensorStreamSetting.DeviceAddress = CAAZF271.DeviceAddress;
+            sensorStreamSetting.SensorInterface = ESensorInterfaceCS.E_NOINT;
+            sensorStreamSetting.DeviceAddress = CAALX31.DeviceAddress;
             // The current channel is sampled at the common divisor of the two sampling times, so
             // its samples line up with both sensors.
             CInterfaceSelection.SensorSamplingTime intervalingTime = BSTSensors.CInterfaceSelection.CalculateGCD(_accelSamplingTime, _magSamplingTime); // lowest common sampling time

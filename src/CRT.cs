@@ -191,7 +191,7 @@ namespace BMy42
                 // The ready flag is captured before the write to register 126, so the compare
                 // after the readback can tell whether it changed during this block.
                 isReadyForDownload = _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.RdyForDl;
-                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.NoWait);
+                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(500);
                 // Reset comes after the write and before the read, so a signal left from an
                 // earlier step cannot end the wait below early.
@@ -200,7 +200,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -209,7 +209,7 @@ namespace BMy42
                 // WaitOne returns after 2000 ms even if the event is never set. Its result is not
                 // checked, so the compare below uses whatever RdyForDl holds at that moment.
                 this.CRTResetEvent.WaitOne(2000);
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2CInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     Thread.CurrentThread.Join(30);
                 }
@@ -242,8 +242,8 @@ namespace BMy42
 
             // The LSB register is written first, then the MSB register, and only then are the 32
             // data bytes streamed to the data register.
-            _objBMA4XY.SensorObject.ObjBmiAsic.Write(DMADataBaseNextAddressLSB, addressLSB, EWriteRespone.NoWait);
-            _objBMA4XY.SensorObject.ObjBmiAsic.Write(DMADataBaseAddress, addressMSB, EWriteRespone.NoWait);
+            _objBMA4XY.SensorObject.ObjBmiAsic.Write(DMADataBaseNextAddressLSB, addressLSB, EWriteRespone.WithoutResponse);
+            _objBMA4XY.SensorObject.ObjBmiAsic.Write(DMADataBaseAddress, addressMSB, EWriteRespone.WithoutResponse);
             _objBMA4XY.SensorObject.ObjBmiAsic.WriteBytes(DMADataRegisterAddress, singleBlock, 1, 0);
         }
         #endregion WRITE_CRT_ADDRESS
@@ -289,7 +289,7 @@ namespace BMy42
             lblGyroSelfTestResultValue.Text = string.Empty;
             this.Cursor = Cursors.WaitCursor;
             // Routing: with any FIFO stream enabled, the FIFO path is taken, except for chip id 39
-            // or 160 with IsQualCommImage set, which take the non-FIFO path. With no FIFO stream
+            // or 160 with IsTalvaVanImage set, which take the non-FIFO path. With no FIFO stream
             // enabled, the non-FIFO path is always taken.
             if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FifoAccEn ||
                 _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FifoGyroEn ||
@@ -298,7 +298,7 @@ namespace BMy42
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 39 ||
                       _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160)
                 {
-                    if (_objBMA4XY.IsQualCommImage)
+                    if (_objBMA4XY.IsTalvaVanImage)
                     {
                         ExecuteFeatureWhenFIFONotUsed();
                     }
@@ -343,7 +343,7 @@ namespace BMy42
                             0, (byte)1);
                     else
                     {
-                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                             _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1,
                                 0, (byte)1);
                         else
@@ -475,7 +475,7 @@ namespace BMy42
                         0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1,
                             0, (byte)1);
                     else
@@ -580,7 +580,7 @@ namespace BMy42
             _objBMA4XY.ReadType = BMy42.ReadRequestType.CRT;
             try
             {
-                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.NoWait);
+                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.WithoutResponse);
                 // Chip id 38 gets 3 s before the status read, other chips 1 s. Thread.Sleep does
                 // not pump messages, unlike the Join calls used on this STA thread elsewhere.
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 38)
@@ -598,7 +598,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -614,7 +614,7 @@ namespace BMy42
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, (byte)1, 0, (byte)1);
                     else
                     {
-                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                             _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, (byte)1, 0, (byte)1);
                         else
                             _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -672,7 +672,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -683,7 +683,7 @@ namespace BMy42
                 // afterwards, or CrtRunning is clear, the RAM content is downloaded before the
                 // result is read.
                 isReadyForDownload = _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.RdyForDl;
-                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.NoWait);
+                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(500);
                 this.CRTResetEvent.Reset();
 
@@ -691,7 +691,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -711,7 +711,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -726,7 +726,7 @@ namespace BMy42
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, (byte)1, 0, (byte)1);
                     else
                     {
-                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                        if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                             _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, (byte)1, 0, (byte)1);
                         else
                             _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(110, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -772,14 +772,14 @@ namespace BMy42
         {
             try
             {
-                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.NoWait);
+                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(500);
 
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] != 160)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -814,7 +814,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -825,14 +825,14 @@ namespace BMy42
 
                 // Same download rule as in ExecuteGyroBISTWhenFIFOUsed.
                 isReadyForDownload = _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.RdyForDl;
-                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.NoWait);
+                _objBMA4XY.SensorObject.ObjBmiAsic.Write((byte)126, (byte)2, EWriteRespone.WithoutResponse);
                 Thread.CurrentThread.Join(500);
 
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] != 160)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -848,7 +848,7 @@ namespace BMy42
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                 else
                 {
-                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                    if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, (byte)1, 0, (byte)1);
                     else
                         _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(105, _objBMA4XY.ExtraBytesforI2CSingleRegister, 0, (byte)1);
@@ -881,11 +881,11 @@ namespace BMy42
             bool isBurstLengthValid = false;
             List<int> crtRelatedKey;
 
-            // Key selection: "Reserved" when IsQualCommImage is set, for chip id 38, and for chip
+            // Key selection: "Reserved" when IsTalvaVanImage is set, for chip id 38, and for chip
             // id 160 with the C3 or C4 revision; "max_burst_len" otherwise. ClearGTriggerBlockBit,
             // SetFeatureType and WriteMaxBurstLenValue repeat the same choice and have to stay in
             // step with it.
-            if (!_objBMA4XY.IsQualCommImage)
+            if (!_objBMA4XY.IsTalvaVanImage)
             {
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160)
                 {
@@ -914,7 +914,7 @@ namespace BMy42
             {
                 // For chip id 160 over I2C the read is lengthened by ExtraByteInI2C. SPI, and
                 // every other chip id, read exactly 16 bytes.
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
                 else
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)(16 + _objBMA4XY.ExtraByteInI2C), 0, (byte)1);
@@ -951,7 +951,7 @@ namespace BMy42
             // 0x01. The byte is 7 for chip id 38, 9 for the context and hearable images, and 3
             // otherwise.
             List<int> crtRelatedKey = new List<int>();
-            if (!_objBMA4XY.IsQualCommImage)
+            if (!_objBMA4XY.IsTalvaVanImage)
             {
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160)
                 {
@@ -977,7 +977,7 @@ namespace BMy42
                 _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
             else
             {
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
                 else
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)(16 + _objBMA4XY.ExtraByteInI2C), 0, (byte)1);
@@ -1033,7 +1033,7 @@ namespace BMy42
             // 0x03) and BIST clears it (&0xFE). For chip id 160 with the C3 revision, BIST clears
             // bits 0 and 1 (&0xFC), so 0x07 becomes 0x04.
             List<int> crtRelatedKey = new List<int>();
-            if (!_objBMA4XY.IsQualCommImage)
+            if (!_objBMA4XY.IsTalvaVanImage)
             {
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160)
                 {
@@ -1060,7 +1060,7 @@ namespace BMy42
                 _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
             else
             {
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
                 else
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)(16 + _objBMA4XY.ExtraByteInI2C), 0, (byte)1);
@@ -1132,7 +1132,7 @@ namespace BMy42
             // for chip id 38, 8 for the context and hearable images, and 2 otherwise.
             _objBMA4XY.ReadType = BMy42.ReadRequestType.CRT;
             List<int> crtRelatedKey = new List<int>();
-            if (!_objBMA4XY.IsQualCommImage)
+            if (!_objBMA4XY.IsTalvaVanImage)
             {
                 if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 160)
                 {
@@ -1159,7 +1159,7 @@ namespace BMy42
                 _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
             else
             {
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
                 else
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)(16 + _objBMA4XY.ExtraByteInI2C), 0, (byte)1);
@@ -1213,7 +1213,7 @@ namespace BMy42
                 _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
             else
             {
-                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SpiInterface)
+                if (_objBMA4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)16, 0, (byte)1);
                 else
                     _objBMA4XY.SensorObject.ObjBmiAsic.ReadBytes(48, (byte)(16 + _objBMA4XY.ExtraByteInI2C), 0, (byte)1);

@@ -343,7 +343,7 @@ namespace BMy42
                     // Burst mode sets DMAResponseNeeded and waits longer (1000 ms) than the plain
                     // DMA write (300 ms).
                     DMAResponseNeeded = true;
-                    _bmy4XY.SensorObject.ObjBmiAsic.BurstContinuousWrite((byte)94, configData, EWriteRespone.SPI_3_WIRE, EWriteMode.NORMAL_MODE, (byte)200, (byte)1, (byte)0);
+                    _bmy4XY.SensorObject.ObjBmiAsic.BurstContinuousWrite((byte)94, configData, EWriteRespone.WithoutResponse, EWriteMode.NORMAL_MODE, (byte)200, (byte)1, (byte)0);
                     Thread.CurrentThread.Join(1000);
                 }
                 else
@@ -418,7 +418,7 @@ namespace BMy42
             {
                 // BMI263 over I2C needs ExtraBytesforI2CSingleRegister bytes per single-register
                 // read. Each register costs a 300 ms pause, so N registers take about N * 0.3 s.
-                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.ESensorInterface_I2C)
+                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     if (_bmy4XY.Bmi2xyVariant == BMy42.BMI2xyVariants.BMI263)
                     {
@@ -454,7 +454,7 @@ namespace BMy42
         private byte[] ReadDMRPage(AddressBlock block, bool legacy = true)
         {
             WaitDMAResponse.Reset();
-            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.ESensorInterface_I2C)
+            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
             {
                 if (_bmy4XY.Bmi2xyVariant == BMy42.BMI2xyVariants.BMI263)
                 {
@@ -496,7 +496,7 @@ namespace BMy42
                 _bmy4XY.SensorObject.ObjBmiAsic.Write((byte)0x2F, block.DMRPageNo);
                 Thread.CurrentThread.Join(50);
                 WaitDMAResponse.Reset();
-                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.ESensorInterface_I2C)
+                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     // BMI263 over I2C reads ExtraByteInI2C bytes beyond the 16-byte page.
                     if (_bmy4XY.Bmi2xyVariant == BMy42.BMI2xyVariants.BMI263)
@@ -620,7 +620,7 @@ namespace BMy42
                     DMAResponseNeeded = false;
                 }
                 WaitDMAResponse.Reset();
-                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.ESensorInterface_I2C)
+                if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
                     if (_bmy4XY.Bmi2xyVariant == BMy42.BMI2xyVariants.BMI263)
                     {

@@ -77,6 +77,7 @@ namespace BMy42
         {
             _obj = objBMy42;
             _isBma4xySensorConnected = isBma4xy;
+            BMA456Connected = isBma456;
           
             if (configFileName == string.Empty)
             {

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using static BMy42.BMy42;
 namespace BMy42
 {
     public partial class FIFOView : Form
@@ -66,9 +67,9 @@ namespace BMy42
                         else if (!this._isControlFrame)
                         {
                             this._headerData = data[k++].ToString("X");
-                            // The magnetometer step receives this.count by reference, not k.
-                            // Whatever it consumes moves that field, not the cursor used here.
-                            this.SendFIFODataToPlotter_isMagDataAvailable(data, ref this.count);
+                            // The magnetometer step advances the shared cursor k, so any
+                            // magnetometer bytes it reads come before the gyro and accel bytes.
+                            this.SendFIFODataToPlotter_isMagDataAvailable(data, ref k);
                             if (this._objDataFrame.IsGyroDataAvailable)
                             {
                                 // A sample is decoded only when at least one byte follows its six

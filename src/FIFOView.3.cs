@@ -2,13 +2,13 @@ using BMy42.Properties;
 using BSTAsics;
 using BSTCommunication;
 using BSTProtocol;
-using BSTProtocol.Protocol;
 using BSTUtil;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
+using static BMy42.BMy42;
 
 namespace BMy42
 {
@@ -441,12 +441,12 @@ namespace BMy42
                 {
                     // The loop reads exactly as many samples as the buffer reported at this
                     // moment. Samples that arrive later wait for the next poll.
-                    count = ProtocolDecoder.StreamingData.M_GetBufferCountForDisp();
+                    count = Protocol.ProtocolDecoder.StreamingData.M_GetBufferCountForDisp();
                     if (count > 0)
                     {
                         while (count != 0)
                         {
-                            streamingData = ProtocolDecoder.StreamingData.M_ReadOneSampleForDisplay();
+                            streamingData = Protocol.ProtocolDecoder.StreamingData.M_ReadOneSampleForDisplay();
                             // A null sample is skipped but still counts toward the reported count.
                             if (streamingData != null)
                             {

@@ -1,3 +1,5 @@
+using static BMy42.BMy42;
+
 namespace BMy42
 {
     using System;
@@ -11,7 +13,7 @@ namespace BMy42
     using BSTProtocol;
     using BSTSensors;
     using BSTUserControlLib;
-    using BstUtil;
+    using BSTUtil;
 
     /// <summary>
     /// Class FIFOView
@@ -147,10 +149,9 @@ namespace BMy42
                 {
                     int i = 0;
 
-                    // Header text is compared in "0x.." form here, while LogHeaderModeData
-                    // compares "80", "44" and "40" without the prefix. The header string must
-                    // match whichever form each path expects.
-                    if ((_headerData == "0x80") || (_headerData == "0x40"))
+                    // Header text is compared in the ToString("X") form the parsers store, as in
+                    // LogHeaderModeData.
+                    if ((_headerData == "80") || (_headerData == "40"))
                     {
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
@@ -192,7 +193,7 @@ namespace BMy42
                 {
                     int i = 0;
 
-                    if ((_headerData == "0x80") || (_headerData == "0x40"))
+                    if ((_headerData == "80") || (_headerData == "40"))
                     {
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
@@ -232,7 +233,7 @@ namespace BMy42
                 {
                     int i = 0;
 
-                    if ((_headerData == "0x80") || (_headerData == "0x40"))
+                    if ((_headerData == "80") || (_headerData == "40"))
                     {
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
                         _dataToBeLogged.Append(string.Format(format, string.Empty));
@@ -737,7 +738,7 @@ namespace BMy42
         {
             // In I2C standard mode the ODR has to stay below 800Hz for streaming
             if ((((Asic)_bmy4XY.SensorObject.ObjBmiAsic).SelectedSensorInterface == ESensorInterface.I2C) &&
-                ((((CInterfaceSelection.I2CSPEED == EI2CSpeed.STANDARD) && (_bmy4XY.CurrentSensorType == SensorType.BMI260) &&
+                ((((CInterfaceSelection.I2CSPEED == EI2CSpeed.StandardMode) && (_bmy4XY.CurrentSensorType == SensorType.BMI260) &&
                 ((_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.AccelODR >= 0x0B) || (_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.GyroODR >= 0x0B))))))
             {
                 // First check: on I2C standard speed for this sensor type, an ODR code of 0x0B or

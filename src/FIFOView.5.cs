@@ -1,8 +1,8 @@
 using BSTAsics;
 using BSTBoard;
 using BSTProtocol;
+using BSTSensors;
 using BSTUserControlLib;
-using Iocomp.Instrumentation.WF40.Plot;
 using Syncfusion.Windows.Forms;
 using SensorSerializerManager;
 using System;
@@ -12,6 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using XMLConfigLib;
 using XMLConfigData;
+using static BMy42.BMy42;
 namespace BMy42
 {
     public partial class FIFOView : Form
@@ -192,7 +193,7 @@ namespace BMy42
             // the count comes from the sensor object, and single-register and burst reads get
             // different values.
             byte readingBytes = 0x01;
-            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SENSOR_I2C && _bmy4XY.Bmi2xyVariant == BMI2xyVariants.BMI263)
+            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C && _bmy4XY.Bmi2xyVariant == BMI2xyVariants.BMI263)
             {
                 if (singleRegister == true)
                 {
@@ -303,7 +304,7 @@ namespace BMy42
             SSynchronousChunkDataStreamingSetting data = new SSynchronousChunkDataStreamingSetting(0xF0F0);
 
             data.SensorID = 1;
-            data.TimeStamp = TimeStampRequirement.No_TimeStamps;
+            data.TimeStamp = TimeStampRequirement.Disable;
 
             // 1024 registers are read starting at the FIFO data register 0x26 in each chunk. The
             // grids reserve 1024 data rows below the two header rows to match.
@@ -314,7 +315,7 @@ namespace BMy42
             };
 
             // SPI needs no device address. I2C also needs the CAALX31 address.
-            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SENSOR_SPI)
+            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
                 data.SensorInterface = ESensorInterfaceCS.ASIC_SPI_HOST_1DSI;
             else
             {
@@ -322,7 +323,7 @@ namespace BMy42
                 data.DeviceAddress = CAALX31.DeviceAddress;
             }
             data.DataReadyLine = MultiIO.INT1;
-            data.ChunkMode = ReadingChunkMode.ContinousChunk;
+            data.ChunkMode = ReadingChunkMode.ContinousChunkReading;
             // With continuous chunk mode and one chunk per data-ready edge, each watermark
             // interrupt produces one 1024-byte block.
             data.NumberofChunkstoRead = 1;
@@ -353,9 +354,9 @@ namespace BMy42
             settings.SamplingTimeUnits = ESamplingTimeUnit.MilliSecond;
             // SPI is selected directly. For I2C the ASIC's chip-select value is passed through as
             // the interface.
-            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SENSOR_SPI)
+            if (_bmy4XY.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.SPI)
             {
-                settings.SensorInterface = ESensorAndChipSelect.SENSOR_SPI;
+                settings.SensorInterface = ESensorInterfaceCS.SENSOR_SPI;
             }
             else
             {

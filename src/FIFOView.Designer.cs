@@ -1,4 +1,4 @@
-using BRIVONORUserControlLib;
+using BSTUserControlLib;
 using Syncfusion.Drawing;
 using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
@@ -18,14 +18,14 @@ namespace BMy42 {
             lblAccDownsampling = new System.Windows.Forms.Label();
             cmbAccelFilteredFIFO = new Syncfusion.Windows.Forms.Tools.ComboBoxAdv();
             lblAccFIFOFilterdata = new System.Windows.Forms.Label();
-            numFIFODownSampling = new BRIVONORUserControlLib.CustomNumUpdown();
+            numFIFODownSampling = new BSTUserControlLib.CustomNumUpdown();
             lblDownSamplingConfig = new Syncfusion.Windows.Forms.Tools.GradientLabel();
             panFIFOSettings = new Syncfusion.Windows.Forms.Tools.GradientPanel();
             tlbFIFOSettings = new System.Windows.Forms.TableLayoutPanel();
             lblFIFOWatermarkLevel = new System.Windows.Forms.Label();
             lblFIFOFramecounter = new System.Windows.Forms.Label();
             txtFIFOFrameCounter = new System.Windows.Forms.TextBox();
-            numFIFOWatermark = new BRIVONORUserControlLib.CustomNumUpdown();
+            numFIFOWatermark = new BSTUserControlLib.CustomNumUpdown();
             labelFIFOSettings = new Syncfusion.Windows.Forms.Tools.GradientLabel();
             panFIFODatalog = new Syncfusion.Windows.Forms.Tools.GradientPanel();
             rdbtnOverWrite = new System.Windows.Forms.RadioButton();
@@ -62,7 +62,7 @@ namespace BMy42 {
             lblFIFODownsampling = new System.Windows.Forms.Label();
             cmbGyroFIFOFilterData = new Syncfusion.Windows.Forms.Tools.ComboBoxAdv();
             lblGyroFIFOFilterData = new System.Windows.Forms.Label();
-            numGyroFifoDownsampling = new BRIVONORUserControlLib.CustomNumUpdown();
+            numGyroFifoDownsampling = new BSTUserControlLib.CustomNumUpdown();
             lblGyroDownsamplingConfig = new Syncfusion.Windows.Forms.Tools.GradientLabel();
             panFIFOConfiguration = new Syncfusion.Windows.Forms.Tools.GradientPanel();
             tlbFIFOConfiguration = new System.Windows.Forms.TableLayoutPanel();

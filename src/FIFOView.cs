@@ -1,11 +1,9 @@
-using BMy42.Events;
 using BSTAsics;
 using BSTBoard;
 using BSTCommunication;
-using BSTSENSORS;
+using BSTSensors;
 using BSTUserControlLib;
 using Google.Protobuf.WellKnownTypes;
-using Microsoft.VisualBasic.PowerPacks;
 using Syncfusion.Windows.Forms;
 using System;
 using System.Collections.Generic;
@@ -285,7 +283,7 @@ namespace BMy42
             // the masked bits cleared. 0xF3 clears bits 2 and 3 of register 0x49, and every other
             // bit keeps its shadow value.
             writValue[0] = Convert.ToByte(_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP[(byte)0x49] & 0xF3);
-            _bmy4XY.SensorObject.ObjBmiAsic.Write((byte)0x49, writValue[0], BSTProtocol.EWriteRespone.NONE);
+            _bmy4XY.SensorObject.ObjBmiAsic.Write((byte)0x49, writValue[0], BSTProtocol.EWriteRespone.WithoutResponse);
             // Join on the current thread with a timeout just blocks it for about 500 ms. This
             // gives the write time to settle before the next register is touched. If called from
             // the UI thread, the form freezes for the whole wait.
@@ -293,7 +291,7 @@ namespace BMy42
             // 0xCC clears bits 0, 1, 4 and 5 of register 0x58 and keeps bits 2, 3, 6 and 7 as the
             // shadow holds them.
             writValue[0] = Convert.ToByte(_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP[(byte)0x58] & 0xCC);
-            _bmy4XY.SensorObject.ObjBmiAsic.Write((byte)0x58, writValue[0], BSTProtocol.EWriteRespone.NONE);
+            _bmy4XY.SensorObject.ObjBmiAsic.Write((byte)0x58, writValue[0], BSTProtocol.EWriteRespone.WithoutResponse);
             System.Threading.Thread.CurrentThread.Join(500);
         }
 

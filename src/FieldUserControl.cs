@@ -19,7 +19,7 @@ namespace BMy42
         {
             get
             {
-                return formatedUpdownBox1.Enabled;
+                return formatedUpdownBox1.ReadOnly;
             }
 
             set

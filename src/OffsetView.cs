@@ -5,6 +5,7 @@ using Syncfusion.Windows.Forms.Tools;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using static BMy42.BMy42;
 
 namespace BMy42
 {

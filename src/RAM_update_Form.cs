@@ -6,8 +6,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
-using BRIVONORAsics;
-using BRIVONORProtocol;
+using BSTAsics;
+using BSTProtocol;
 
 namespace BMy42
 {
@@ -34,6 +34,28 @@ namespace BMy42
         /// Stays at the enum default, AndroidM, until Ok is pressed or the form is closed.
         /// </summary>
         public AndroidFeatureType Feature { get; set; }
+
+        /// <summary>
+        /// Shows the box as a message: caption, text, and each of its three controls (the first
+        /// option, the button and the second option) with its text and whether it is shown.
+        /// Returns OK when the button closes the box.
+        /// </summary>
+        public DialogResult Show(string caption, string text, string firstOptionText, bool firstOptionVisible,
+            string buttonText, bool buttonVisible, string secondOptionText, bool secondOptionVisible)
+        {
+            this.Text = caption;
+            lblText.Text = text;
+            rdBtnAndroidM.Text = firstOptionText;
+            rdBtnAndroidM.Visible = firstOptionVisible;
+            btnOk.Text = buttonText;
+            btnOk.Visible = buttonVisible;
+            btnOk.DialogResult = DialogResult.OK;
+            rdBtnAndroidN.Text = secondOptionText;
+            rdBtnAndroidN.Visible = secondOptionVisible;
+            // The box grows to fit a longer text.
+            this.AutoSize = true;
+            return this.ShowDialog();
+        }
 
         private bool _featureSelected = false;
 
@@ -366,9 +388,9 @@ namespace BMy42
             byte addressLSB = Convert.ToByte((index & 0x1E) >> 1);
 
             //Write the next address            
-            _objBmy4xy.SensorObject.ObjBmiAsic.Write(DMADataBaseNextAddressLSB, addressLSB, EWriteRespone.WriteNoResponse);
+            _objBmy4xy.SensorObject.ObjBmiAsic.Write(DMADataBaseNextAddressLSB, addressLSB, EWriteRespone.WithoutResponse);
             //Write the address where the data has to be stored MSB
-            _objBmy4xy.SensorObject.ObjBmiAsic.Write(DMADataBaseAddress, addressMSB, EWriteRespone.WriteNoResponse);
+            _objBmy4xy.SensorObject.ObjBmiAsic.Write(DMADataBaseAddress, addressMSB, EWriteRespone.WithoutResponse);
 
             // The data register is written only after both address registers are set, so each
             // block lands at the address just programmed.
@@ -418,8 +440,8 @@ namespace BMy42
 
                 // Both registers are set before any block is written. Register 0x59 stays 0x00 for
                 // the whole load and goes to 0x01 only after the last block.
-                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x7C, 0x02, EWriteRespone.WriteNoResponse);
-                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x59, 0x00, EWriteRespone.WriteNoResponse);
+                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x7C, 0x02, EWriteRespone.WithoutResponse);
+                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x59, 0x00, EWriteRespone.WithoutResponse);
                 if (_isBinaryFile)
                 {
                     if (_objBmy4xy.CurrentSensorType == BMy42.SensorType.BMI260)
@@ -437,7 +459,7 @@ namespace BMy42
                     LoadTextFile();
                 }
                 EnableButton(btnFlashFirmware);
-                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x59, 0x01, EWriteRespone.WriteNoResponse);
+                _objBmy4xy.SensorObject.ObjBmiAsic.Write(0x59, 0x01, EWriteRespone.WithoutResponse);
                 System.Threading.Thread.Sleep(1);
                 if (_objBmy4xy.SensorObject.ObjBmiAsic.SelectedSensorInterface == ESensorInterface.I2C)
                 {
@@ -497,7 +519,7 @@ namespace BMy42
             _objBmy4xy._configForm = new ConfigForm(_objBmy4xy);
             _objBmy4xy._configForm.GPIOMappingUpdated += new ConfigForm.OutputMappingUpdated(_objBmy4xy.ConfigForm_GPIOMappingUpdated);
             _objBmy4xy._configForm.SetFeaturesInfo(_objBmy4xy._firmwareUpdateForm.ConfigList);
-            if (_objBmy4xy.CurrentSensorType == BMy42.SensorType.BMI270 &&
+            if (_objBmy4xy.CurrentSensorType == BMy42.SensorType.BMA4xy &&
                 _objBmy4xy.chkPullUpEnable.Checked)
             {
                 _objBmy4xy.chkPullUpEnable.Checked = false;

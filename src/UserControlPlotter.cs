@@ -52,7 +52,6 @@ namespace BMy42
         List<string> _intrAreaNameList = new List<string>();
         int xvalue = 0;
         public double PlotterResetSamples { get; set; } = 0;
-        double dPlotterReset = 0;
         int _numberOfAxes = 0;
         int _selectedUnitIndex = 0;
         int _dataChannels = 0;
@@ -252,10 +251,10 @@ namespace BMy42
             // different X positions.
             lock (_obj)
             {
-                // xvalue is compared as a double. With dPlotterReset at 0 the remainder is NaN,
+                // xvalue is compared as a double. With PlotterResetSamples at 0 the remainder is NaN,
                 // the test is false, and nothing is cleared here. With a positive value such as
                 // 1000, the plot is cleared at samples 0, 1000, 2000 and so on.
-                if (xvalue % dPlotterReset == 0)
+                if (xvalue % PlotterResetSamples == 0)
                 {
                     this.plot1.ClearAllData();
                 }
@@ -290,7 +289,7 @@ namespace BMy42
         {
             lock (_obj)
             {
-                if (xvalue % dPlotterReset == 0)
+                if (xvalue % PlotterResetSamples == 0)
                 {
                     this.plot1.ClearAllData();
                 }
@@ -319,7 +318,7 @@ namespace BMy42
         {
             lock (_obj)
             {
-                if (xvalue % dPlotterReset == 0)
+                if (xvalue % PlotterResetSamples == 0)
                 {
                     this.plot1.ClearAllData();
                 }
@@ -387,7 +386,7 @@ namespace BMy42
         {
             lock (_obj)
             {
-                if (xvalue % dPlotterReset == 0)
+                if (xvalue % PlotterResetSamples == 0)
                 {
                     this.plot1.ClearAllData();
                 }
@@ -1113,6 +1112,7 @@ namespace BMy42
             // This flag decides whether bit data is plotted and which _intrAreaStatusList indices
             // the Interrupt 1 and 2 handlers use.
             this.MicrocontrollerInterruptsEnable = enable;
+            this.IsBmi260 = _isBmi260;
             if (enable)
             {
                 this.plot1.YAxes["Y-Axis intD"].Visible = enable;
@@ -1239,8 +1239,8 @@ namespace BMy42
                     ((Iocomp.Classes.PlotLayoutDockableDataView)plot1.YAxes["Y-Axis int1"]).DockPercentStop = _objPlotAreaList[1]._stop;
                     ((Iocomp.Classes.PlotLayoutDockableDataView)plot1.YAxes["Y-Axis int2"]).DockPercentStart = _objPlotAreaList[0]._start;
                     ((Iocomp.Classes.PlotLayoutDockableDataView)plot1.YAxes["Y-Axis int2"]).DockPercentStop = _objPlotAreaList[0]._stop;
-                    AccelInt1Color.CustomNormalTextColor = this.plot1.Channels[8].Color;
-                    AccelInt2Color.CustomNormalTextColor = this.plot1.Channels[7].Color;
+                    AccelInt1Color.CustomNormalTextColor = this.plot1.Channels[12].Color;
+                    AccelInt2Color.CustomNormalTextColor = this.plot1.Channels[11].Color;
                 }
                 ((Iocomp.Classes.PlotLayoutDockableDataView)plot1.YAxes["Y-Axis 7"]).DockPercentStart = dAccmainStart;
 
@@ -1530,8 +1530,8 @@ namespace BMy42
                 this.plot1.YAxes["Y-Axis int1"].Visible = false;
                 displayChannel(12, false);
             }
-            // The handlers choose the layout routine from IsBmi260, not from the flag passed to
-            // getAccelDockPosition, so the two must agree.
+            // The handlers choose the layout routine from IsBmi260, which getAccelDockPosition
+            // takes from its flag, so both follow the same layout.
             if (IsBmi260)
             {
                 ResetPlotAreaBmi260();

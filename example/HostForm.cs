@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using BSTBoard;
+using BSTMVDLLInterface;
+using Syncfusion.Windows.Forms;
+
+namespace Example
+{
+    /// <summary>
+    /// The host's part and no more: the main window that loads the sensor view, offers the user the
+    /// host's streaming, settings and interface commands and closes the view on exit.
+    /// </summary>
+    public class HostForm : Office2007Form, IMVDLLPluginHost
+    {
+        /// <summary>
+        /// Sensors the stand-in board can stand in for: name, chip id, revision, board SID, aux magnetometer.
+        /// </summary>
+        public static readonly (string Name, byte ChipId, byte Revision, int Sid, bool AuxMag)[] Sensors =
+        {
+            ("BMI270", 0x24, 0x00, 440, true),
+            ("BMI263", 0xA0, 0x00, 504, true),
+            ("BMA456", 0x16, 0x00, 300, false),
+        };
+
+        private readonly ToolStripMenuItem _streamingItem = new ToolStripMenuItem("Start Streaming");
+        private bool _streaming;
+
+        /// <summary>
+        /// The loaded sensor view.
+        /// </summary>
+        public IMVDLLPlugin Plugin { get; private set; }
+
+        /// <summary>
+        /// Picks the sensor the board stands in for and builds the main window.
+        /// </summary>
+        public HostForm(string sensorName)
+        {
+            var sensor = Array.Find(Sensors, s => string.Equals(s.Name, sensorName, StringComparison.OrdinalIgnoreCase));
+            if (sensor.Name == null)
+            {
+                throw new ArgumentException("Unknown sensor " + sensorName + "; choose one of BMI270, BMI263, BMA456.");
+            }
+            SimulatedSensor.Configure(sensor.ChipId, sensor.Revision, sensor.Sid, sensor.Name, sensor.AuxMag);
+            Text = "Development Desktop - " + sensor.Name;
+            IsMdiContainer = true;
+            StartPosition = FormStartPosition.Manual;
+            Bounds = new System.Drawing.Rectangle(0, 0, 1400, 900);
+            var menu = new MenuStrip();
+            _streamingItem.Click += (s, e) => Plugin.HandleStreamingData(!_streaming, !_streaming);
+            menu.Items.Add(_streamingItem);
+            menu.Items.Add("Load Settings", null, (s, e) => LoadSettings());
+            menu.Items.Add("Sensor Interface", null, (s, e) => Plugin.SensorInterface());
+            MainMenuStrip = menu;
+            Controls.Add(menu);
+        }
+
+        /// <summary>
+        /// Creates the sensor view, registers it and shows it for the sensor xml beside the program.
+        /// </summary>
+        public void LoadPlugin()
+        {
+            var view = new BMy42.BMy42();
+            view.MdiParent = this;
+            Plugin = view;
+            Plugin.Host = this;
+            Plugin.ShowUI(Path.Combine(Application.StartupPath, "BMy42Sensor.xml"));
+            view.Bounds = new System.Drawing.Rectangle(0, 0, ClientSize.Width - 4, ClientSize.Height - MainMenuStrip.Height - 4);
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            LoadPlugin();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            Plugin?.DisposeAll();
+            base.OnFormClosing(e);
+        }
+
+        private void LoadSettings()
+        {
+            using (var dialog = new OpenFileDialog { Filter = "Settings (*.txt)|*.txt|All files (*.*)|*.*" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    Plugin.LoadSensorSettings(dialog.FileName);
+                }
+            }
+        }
+
+        public void Register(IMVDLLPlugin plugin)
+        {
+            Plugin = plugin;
+        }
+
+        public void DataFromDll(string message, bool state)
+        {
+        }
+
+        public void HandleStartStreamingButtonUI(bool start)
+        {
+            _streaming = start;
+            _streamingItem.Text = start ? "Stop Streaming" : "Start Streaming";
+        }
+
+        public void EnableMenus(bool enable)
+        {
+            MainMenuStrip.Enabled = enable;
+        }
+
+        public void DisableLoadAndSaveSettingsMenuItems(bool enable)
+        {
+        }
+
+        public void LoadSaveRequired(bool required)
+        {
+        }
+
+        public void ConnectAndLoadApplication()
+        {
+        }
+
+        public void SetWindowText(string text)
+        {
+            Text = text;
+        }
+
+        public void DisconnectBleCommunication()
+        {
+        }
+
+        public void USBUnsubscribeEvent(bool unsubscribe, bool notify)
+        {
+        }
+
+        public void DisableSensorInterfaceMenuItem(bool enable)
+        {
+        }
+    }
+}
