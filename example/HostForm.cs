@@ -64,7 +64,7 @@ namespace Example
             view.MdiParent = this;
             Plugin = view;
             Plugin.Host = this;
-            Plugin.ShowUI(Path.Combine(Application.StartupPath, "BMy42Sensor.xml"));
+            Plugin.ShowUI(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BMy42Sensor.xml"));
             view.Bounds = new System.Drawing.Rectangle(0, 0, ClientSize.Width - 4, ClientSize.Height - MainMenuStrip.Height - 4);
         }
 
