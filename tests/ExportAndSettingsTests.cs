@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BMy42.Tests
+{
+    /// <summary>
+    /// J22 data export, J23 export registers, J24 load/save sensor settings, J27 head orientation,
+    /// J30 gyro cross-sense evaluation, J31 data validation: each started from the example host.
+    /// </summary>
+    public class ExportAndSettingsTests
+    {
+        private static readonly string Folder = Path.Combine(Path.GetTempPath(), "BMy42ExportTests");
+
+        public ExportAndSettingsTests()
+        {
+            Directory.CreateDirectory(Folder);
+        }
+
+        #region Helpers
+
+        /// <summary>
+        /// Answers the next file dialog (Mono's managed Open/Save dialog) with the path, as a user
+        /// types a file name and presses Save/Open.
+        /// </summary>
+        private static void AnswerFileDialog(string path)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName.Contains("CommonDialog"));
+                if (dialog == null)
+                {
+                    return;
+                }
+                timer.Stop();
+                timer.Dispose();
+                Control label = dialog.Controls.Cast<Control>().First(c => c is Label && c.Text == "File name:");
+                dialog.Controls.OfType<ComboBox>().OrderBy(c => Math.Abs(c.Top - label.Top)).First().Text = path;
+                dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Closes every message box that opens while the returned timer runs and collects its text.
+        /// </summary>
+        private static Timer CloseMessageBoxes(List<string> texts)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    texts.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
+                    box.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>
+        /// The menu item with this text in the view's menus (merged into the host's or the view's own).
+        /// </summary>
+        private static ToolStripMenuItem MenuItem(ViewHarness h, string text)
+        {
+            IEnumerable<ToolStripMenuItem> All(ToolStripItemCollection items) =>
+                items.OfType<ToolStripMenuItem>().SelectMany(i => new[] { i }.Concat(All(i.DropDownItems)));
+            return h.Host.Controls.OfType<MenuStrip>().Concat(h.View.Controls.OfType<MenuStrip>())
+                .SelectMany(m => All(m.Items)).First(i => i.Text == text);
+        }
+
+        private static T Find<T>(Control parent, string text) where T : Control
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (child is T found && child.Text == text)
+                {
+                    return found;
+                }
+                T inner = Find<T>(child, text);
+                if (inner != null)
+                {
+                    return inner;
+                }
+            }
+            return null;
+        }
+
+        private static ToolStripItem HostItem(ViewHarness h, string text)
+        {
+            return h.Host.MainMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        #endregion
+
+        /// <summary>
+        /// J22: with the accelerometer on, the user opens Data Export, chooses a file and streams from
+        /// the host; the ticked accelerometer values are logged, one line per sample, and the session
+        /// is closed when streaming stops.
+        /// </summary>
+        [Fact]
+        public void DataExportLogsTheTickedValuesWhileStreaming()
+        {
+            string file = Path.Combine(Folder, "export.csv");
+            File.Delete(file);
+            using (var h = new ViewHarness("BMI270"))
+            {
+                h.View.chkAccelEnable.Checked = true;
+                ViewHarness.Pump(500);
+                h.Board.SetRegister16(0x0C, 1000);
+                h.Board.SetRegister16(0x0E, -2000);
+                h.Board.SetRegister16(0x10, 3000);
+                MenuItem(h, "Data Export").PerformClick();
+                AnswerFileDialog(file);
+                Find<Button>(h.View._dataExport, "Browse...").PerformClick();
+
+                HostItem(h, "Start Streaming").PerformClick();
+                ViewHarness.Pump(1500);
+                HostItem(h, "Stop Streaming").PerformClick();
+                ViewHarness.Pump(500);
+            }
+            string[] lines = File.ReadAllLines(file);
+            Assert.Contains(lines, l => l.StartsWith("Sample,SensorTime,AccX(LSB),AccY(LSB),AccZ(LSB)"));
+            Assert.Contains(lines, l => l.StartsWith("1,0,1000,-2000,3000,"));
+            Assert.StartsWith("# ", lines.Last());
+        }
+    }
+}
