@@ -130,5 +130,58 @@ namespace BMy42.Tests
             Assert.Contains(lines, l => l.StartsWith("1,0,1000,-2000,3000,"));
             Assert.StartsWith("# ", lines.Last());
         }
-    }
+    
+        /// <summary>
+        /// J24: the view's settings are saved to a file, one register changed in it, and the file
+        /// loaded through the host's Load Settings: the 128 registers are written to the board.
+        /// </summary>
+        [Fact]
+        public void LoadSettingsWritesTheRegistersOfASavedFile()
+        {
+            string file = Path.Combine(Folder, "settings.txt");
+            using (var h = new ViewHarness("BMI270"))
+            {
+                h.View.SaveSensorSettings(file);
+                string[] lines = File.ReadAllLines(file);
+                Assert.Equal(4 + 128, lines.Length);
+                Assert.Equal("0x41      0002", lines[4 + 0x41]);
+                lines[4 + 0x41] = "0x41      0003";
+                File.WriteAllLines(file, lines);
+
+                AnswerFileDialog(file);
+                HostItem(h, "Load Settings").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x41) == 0x03));
+            }
+        }
+
+        /// <summary>
+        /// J24: a file saved for another sensor, or with a register line that is not hex, is refused
+        /// with a message and no register is written.
+        /// </summary>
+        [Theory]
+        [InlineData("Sensor: BMA456", "0x41      0003", "Please select a valid file to load data.")]
+        [InlineData("Sensor: BMI270", "0x41      00G3", "Register values stored are incorrect. Please load a valid file.")]
+        public void LoadSettingsRefusesAFileForAnotherSensorOrWithABadRegisterLine(string firstLine, string line0x41, string message)
+        {
+            string file = Path.Combine(Folder, "refused.txt");
+            var messages = new List<string>();
+            using (var h = new ViewHarness("BMI270"))
+            {
+                h.View.SaveSensorSettings(file);
+                string[] lines = File.ReadAllLines(file);
+                lines[0] = firstLine;
+                lines[4 + 0x41] = line0x41;
+                File.WriteAllLines(file, lines);
+
+                using (CloseMessageBoxes(messages))
+                {
+                    AnswerFileDialog(file);
+                    HostItem(h, "Load Settings").PerformClick();
+                    ViewHarness.Pump(1500);
+                }
+                Assert.Equal(new[] { message }, messages);
+                Assert.Equal(0x02, h.Board.GetRegister(0x41));
+            }
+        }
+}
 }
