@@ -49,8 +49,9 @@ namespace Example
             var menu = new MenuStrip();
             _streamingItem.Click += (s, e) =>
             {
-                Plugin.HandleStreamingData(!_streaming, true);
-                HandleStartStreamingButtonUI(_streaming);
+                bool start = !_streaming;
+                Plugin.HandleStreamingData(start, true);
+                HandleStartStreamingButtonUI(!start);
             };
             menu.Items.Add(_streamingItem);
             menu.Items.Add("Load Settings", null, (s, e) => LoadSettings());
