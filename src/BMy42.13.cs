@@ -266,8 +266,9 @@ namespace BMy42
                         case (int)DataIdentifier.MagnetometerOnly:
                             index = AddMagSensorData(streamingData, index, item);
                             break;
-                        case (int)DataIdentifier.Current:
-                            // The current consumption data is placed and plotted.
+                        case (int)DataIdentifier.GyroscopeOnly when !_isBmi2xy:
+                            // The current consumption data is placed and plotted. BMA4xy has no gyro:
+                            // the board streams the current channel as its third sensor (ID 3).
                             _objSensor.ObjStreamManager.AssignCurrentstreamingData(streamingData, Convert.ToByte(item.StartingPosition));
                             PlotCurrentData();
                             break;

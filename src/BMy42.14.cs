@@ -116,9 +116,9 @@ namespace BMy42
 
         private void PlotCurrentData()
         {
-            // Power plotting and averaging only run on the BTIBP board type. On other boards the
-            // accumulators never change.
-            if ((byte)BSTBoard.CBoard.BoardType == (byte)BSTBoard.CBoard.EBoardtype.BTIBP)
+            // Power plotting and averaging only run on the two-port sensor box, the board whose
+            // current channel is streamed. On other boards the accumulators never change.
+            if ((byte)BSTBoard.CBoard.BoardType == (byte)BSTBoard.CBoard.EBoardtype.BMASENSORBOX2PORT)
             {
                 // The plotter gets VDD and VDDIO power and current plus both hardware interrupt
                 // lines in one call.

@@ -14,7 +14,6 @@ namespace BSTBoard
             PRIMARY_DEMOBOARD_2_1,
             PRIMARY_DEMOBOARD_2_2,
             PRIMARY_I3C,
-            BTIBP,
             BMASENSORBOX2PORT,
             WiBoardV2,
             WiBoard2V2,
