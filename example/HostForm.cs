@@ -51,6 +51,11 @@ namespace Example
             menu.Items.Add(_streamingItem);
             menu.Items.Add("Load Settings", null, (s, e) => LoadSettings());
             menu.Items.Add("Sensor Interface", null, (s, e) => Plugin.SensorInterface());
+            var communication = new ToolStripMenuItem("Communication");
+            communication.DropDownItems.Add("USB", null, (s, e) => Plugin.CommunicationInterfaceChanged(1));
+            communication.DropDownItems.Add("COM Port", null, (s, e) => Plugin.CommunicationInterfaceChanged(0));
+            menu.Items.Add(communication);
+            menu.Items.Add("Power On Reset", null, (s, e) => Plugin.POReset());
             MainMenuStrip = menu;
             Controls.Add(menu);
         }
@@ -65,6 +70,9 @@ namespace Example
             Plugin = view;
             Plugin.Host = this;
             Plugin.ShowUI(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BMy42Sensor.xml"));
+            // The view's menus are merged into the host's menu; Windows Forms then hides the view's
+            // emptied menu strip, Mono leaves it showing above the panels.
+            view.MainMenuStrip.Visible = false;
             view.Bounds = new System.Drawing.Rectangle(0, 0, ClientSize.Width - 4, ClientSize.Height - MainMenuStrip.Height - 4);
         }
 
@@ -72,6 +80,18 @@ namespace Example
         {
             base.OnShown(e);
             LoadPlugin();
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            Plugin?.ResizeViews();
+        }
+
+        protected override void OnActivated(EventArgs e)
+        {
+            base.OnActivated(e);
+            Plugin?.SetFocus();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
