@@ -165,12 +165,15 @@ namespace BSTSensors
         SixteenBit = 16,
     }
 
-    /// <summary>Registers of the streamed aux magnetometer data (the sensor's aux data registers from 0x0A on).</summary>
+    /// <summary>
+    /// Registers of the streamed aux magnetometer data: the BMI2xy chunk starts at HXL (its aux data 0x04 on),
+    /// the BMA4xy chunk at ST1_REG (its aux data 0x0A..0x11, up to CNTL2_REG); the sensor time follows at TEMP_REG.
+    /// </summary>
     public enum Akm
     {
-        HXL = 0x0A,
-        ST1_REG = 0x10,
-        CNTL2_REG = 0x17,
+        HXL = 0x04,
+        ST1_REG = 0x0A,
+        CNTL2_REG = 0x11,
         TEMP_REG = 0x18,
         ST2_REG = 0x1A,
     }

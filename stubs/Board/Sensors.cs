@@ -464,10 +464,12 @@ namespace BSTSensors
             get { return _trim; }
         }
 
-        /// <summary>Forgets the trim values read so far.</summary>
+        /// <summary>
+        /// Sets up the trim variables before a stream: the trims are read once, when the magnetometer starts,
+        /// and every streaming start calls this, so the values read are kept (the stand-in applies no trim).
+        /// </summary>
         public void Inittrimvariables()
         {
-            _trim.Clear();
         }
 
         /// <summary>Keeps one trim register value.</summary>
