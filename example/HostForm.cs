@@ -47,7 +47,11 @@ namespace Example
             StartPosition = FormStartPosition.Manual;
             Bounds = new System.Drawing.Rectangle(0, 0, 1400, 900);
             var menu = new MenuStrip();
-            _streamingItem.Click += (s, e) => Plugin.HandleStreamingData(!_streaming, !_streaming);
+            _streamingItem.Click += (s, e) =>
+            {
+                Plugin.HandleStreamingData(!_streaming, true);
+                HandleStartStreamingButtonUI(_streaming);
+            };
             menu.Items.Add(_streamingItem);
             menu.Items.Add("Load Settings", null, (s, e) => LoadSettings());
             menu.Items.Add("Sensor Interface", null, (s, e) => Plugin.SensorInterface());
@@ -102,8 +106,8 @@ namespace Example
 
         public void HandleStartStreamingButtonUI(bool start)
         {
-            _streaming = start;
-            _streamingItem.Text = start ? "Stop Streaming" : "Start Streaming";
+            _streaming = !start;
+            _streamingItem.Text = start ? "Start Streaming" : "Stop Streaming";
         }
 
         public void EnableMenus(bool enable)

@@ -1046,6 +1046,12 @@ namespace BMy42
             // filled. BMA4xy plots the interrupts on the accelerometer plotter.
             currentAccelPlotter = AccelPlotter;
             currentInterruptPlotter = CurrentSensorType == SensorType.BMA4xy ? UserCtrlAccelPlotter : UserCtrlInterruptsPlotter;
+            // Lays out each plotter's strips before any Interrupt or Bit item is clicked: the BMA4xy
+            // plotter shows accel with the interrupt and bit strips, the BMI2xy accel plotter accel
+            // only, and the BMI2xy interrupts plotter the ten strips.
+            UserCtrlAccelPlotter.getAccelDockPosition(true);
+            UserCtrlAccelPlotterBmi260.getAccelDockPosition(false, true);
+            UserCtrlInterruptsPlotter.getAccelDockPosition(true, true);
             InitPlotterUnit();
             AddAccelRangeItems();
             AddPerformanceModeItems();
