@@ -207,5 +207,159 @@ namespace BMy42.Tests
                 Assert.True(powerSave.Checked);
             }
         }
+
+        /// <summary>
+        /// J3: gyro, magnetometer and temperature settings are written and follow the board; enabling the
+        /// magnetometer starts it and reads its trims, which a stream started afterwards keeps.
+        /// </summary>
+        [Fact]
+        public void GyroMagAndTemperatureSettingsAreWrittenAndFollowTheBoard()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                var gyroOdr = Get<ComboBox>(h.View, "cmbGyroODR");
+                var gyroRange = Get<ComboBox>(h.View, "cmbGyroPrimaryRange");
+                var gyroBandwidth = Get<ComboBox>(h.View, "cmbGyroBW");
+                var gyroPerformance = Get<ComboBox>(h.View, "cmbGyroPerformanceMode");
+                var gyroNoise = Get<ComboBox>(h.View, "cmbGyroNoisePerformanceMode");
+                var magOdr = Get<ComboBox>(h.View, "cmbMagODR");
+
+                Choose(gyroOdr, "100 Hz");
+                Assert.Equal(8, h.Board.GetRegister(0x42) & 0x0F);
+                Choose(gyroBandwidth, "OSR2 mode");
+                Assert.Equal(1, (h.Board.GetRegister(0x42) >> 4) & 0x03);
+                Choose(gyroNoise, "Performance Optimized");
+                Assert.Equal(1, (h.Board.GetRegister(0x42) >> 6) & 0x01);
+                Choose(gyroPerformance, "Power Optimized");
+                Assert.Equal(0, h.Board.GetRegister(0x42) >> 7);
+                Choose(gyroRange, "500 dps");
+                Assert.Equal(2, h.Board.GetRegister(0x43) & 0x07);
+                Choose(magOdr, "50 Hz");
+                Assert.Equal(7, h.Board.GetRegister(0x44) & 0x0F);
+                Get<CheckBox>(h.View, "chkGyroEnable").Checked = true;
+                Get<CheckBox>(h.View, "chkTempEnable").Checked = true;
+
+                // The magnetometer behind the aux interface: its trims sit at its registers 0x5D..0x71.
+                for (byte address = 0x5D; address <= 0x71; address++)
+                {
+                    h.Board.SetAuxRegister(address, (byte)(address ^ 0xA5));
+                }
+                // After the start-up probe of the aux magnetometer (CheckAuxSensorConnectivity) the view
+                // initialises it on the first enable; the start-up reaches that probe only with the RAM
+                // patch files installed, which this machine lacks, so the flag is set as the probe sets it.
+                h.View.InitialiseMagSensor = true;
+                Get<CheckBox>(h.View, "chkMagEnable").Checked = true;
+                ViewHarness.Pump(1000);
+                Assert.Equal(0x0B, h.Board.GetRegister(0x7D) & 0x0B);
+                Assert.Equal(0x03, h.Board.GetRegister(0x4C));
+                Assert.Equal(0x5D ^ 0xA5, h.View.MagData.TrimValues[0x5D]);
+                int trims = h.View.MagData.TrimValues.Count;
+                StreamingItem(h).PerformClick();
+                ViewHarness.Pump(500);
+                StreamingItem(h).PerformClick();
+                ViewHarness.Pump(300);
+                Assert.Equal(trims, h.View.MagData.TrimValues.Count);
+
+                // The board reports: 25 Hz, normal mode, noise power optimized, performance optimized; 2000 dps;
+                // mag 100 Hz; mag and gyro off, temperature on.
+                WriteRegister(h, 0x42, 0xA6);
+                WriteRegister(h, 0x43, 0x00);
+                WriteRegister(h, 0x44, 0x48);
+                WriteRegister(h, 0x7D, 0x08);
+                Assert.Equal("25 Hz", gyroOdr.Text);
+                Assert.Equal("Normal mode", gyroBandwidth.Text);
+                Assert.Equal("Power Optimized", gyroNoise.Text);
+                Assert.Equal("Performance Optimized", gyroPerformance.Text);
+                Assert.Equal("2000 dps", gyroRange.Text);
+                Assert.Equal("100 Hz", magOdr.Text);
+                Assert.False(Get<CheckBox>(h.View, "chkGyroEnable").Checked);
+                Assert.False(Get<CheckBox>(h.View, "chkMagEnable").Checked);
+                Assert.True(Get<CheckBox>(h.View, "chkTempEnable").Checked, "temperature enable");
+            }
+        }
+
+        /// <summary>
+        /// J4: the host's Start Streaming streams the board's data registers into the accel, gyro and mag
+        /// plots and the temperature box, with the settings locked; Stop Streaming unlocks them.
+        /// </summary>
+        [Fact]
+        public void HostStreamingPlotsTheDataRegistersAndStopReenablesTheControls()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                Get<CheckBox>(h.View, "chkAccelEnable").Checked = true;
+                Get<CheckBox>(h.View, "chkGyroEnable").Checked = true;
+                Get<CheckBox>(h.View, "chkMagEnable").Checked = true;
+                ViewHarness.Pump(300);
+                h.Board.SetRegister16(0x0C, 1024);      // accel X: 1024 LSB = 0.25 g at 8 g
+                h.Board.SetRegister16(0x0E, -2048);
+                h.Board.SetRegister16(0x10, 4096);
+                h.Board.SetRegister16(0x12, 300);       // gyro X, Y, Z in LSB
+                h.Board.SetRegister16(0x14, -600);
+                h.Board.SetRegister16(0x16, 900);
+                h.Board.SetRegister16(0x04, 100 << 3);  // aux magnetometer X, Y (13 bit), Z (15 bit)
+                h.Board.SetRegister16(0x06, -50 << 3);
+                h.Board.SetRegister16(0x08, 200 << 1);
+                h.Board.SetRegister16(0x22, 0x0400);    // temperature: 23 °C + 2 K
+
+                var accel = Get<Control>(h.View, "UserCtrlAccelPlotterBmi260");
+                var gyro = Get<Control>(h.View, "UserCtrlGyroPlotter");
+                var mag = Get<Control>(h.View, "UserCtrlMagPlotter");
+                StreamingItem(h).PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => Plotted(accel, 0).Count > 20 && Plotted(gyro, 0).Count > 20 && Plotted(mag, 0).Count > 5, 8000));
+                Assert.Equal(new[] { 0.25, -0.5, 1.0 }, new[] { Last(accel, 0), Last(accel, 1), Last(accel, 2) });
+                Assert.Equal(new[] { 300.0, -600.0, 900.0 }, new[] { Last(gyro, 0), Last(gyro, 1), Last(gyro, 2) });
+                Assert.Equal(new[] { 100.0, -50.0, 200.0 }, new[] { Last(mag, 0), Last(mag, 1), Last(mag, 2) });
+                Assert.Equal("25", Get<TextBox>(h.View, "txtTemperature").Text);
+                Assert.Equal("Stop Streaming", StreamingItem(h).Text);
+                Assert.False(Get<Control>(h.View, "cmbAccODR").Enabled);
+
+                StreamingItem(h).PerformClick();
+                ViewHarness.Pump(500);
+                Assert.Equal("Start Streaming", StreamingItem(h).Text);
+                Assert.True(Get<Control>(h.View, "cmbAccODR").Enabled);
+                int plotted = Plotted(accel, 0).Count;
+                ViewHarness.Pump(500);
+                Assert.Equal(plotted, Plotted(accel, 0).Count);
+            }
+        }
+
+        /// <summary>
+        /// J5: with interrupt streaming the data comes on the INT1 data-ready interrupt and the feature
+        /// interrupt lines are plotted; the INT1 settings are saved at the start and restored afterwards.
+        /// </summary>
+        [Fact]
+        public void InterruptStreamingPlotsTheInterruptLinesAndRestoresInt1()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                Get<CheckBox>(h.View, "chkAccelEnable").Checked = true;
+                ViewHarness.Pump(300);
+                byte int1Control = h.Board.GetRegister(0x53);
+                byte int1Map = h.Board.GetRegister(0x58);
+                h.Board.SetRegister16(0x0C, 2048);
+                h.Board.SetRegister(0x1C, 0x05);        // feature interrupt status: A and C
+
+                Get<CheckBox>(h.View, "chkInterruptStreaming").Checked = true;
+                ViewHarness.Pump(300);
+                StreamingItem(h).PerformClick();
+                var interrupts = Get<Control>(h.View, "UserCtrlInterruptsPlotter");
+                var accel = Get<Control>(h.View, "UserCtrlAccelPlotterBmi260");
+                Assert.True(ViewHarness.PumpUntil(() => Plotted(accel, 0).Count > 20, 8000));
+                // INT1 drives the stream: level high, output on, data ready mapped to it.
+                Assert.Equal(0x0A, h.Board.GetRegister(0x53) & 0x0A);
+                Assert.Equal(0x04, h.Board.GetRegister(0x58) & 0x04);
+                Assert.Equal(0.5, Last(accel, 0));
+                var lines = Enumerable.Range(3, 8).Select(c => Last(interrupts, c)).ToArray();
+                Assert.Equal(2, lines.Count(v => v > 0));
+
+                StreamingItem(h).PerformClick();
+                ViewHarness.Pump(500);
+                Get<CheckBox>(h.View, "chkInterruptStreaming").Checked = false;
+                ViewHarness.Pump(500);
+                Assert.Equal(int1Control, h.Board.GetRegister(0x53));
+                Assert.Equal(int1Map, h.Board.GetRegister(0x58));
+            }
+        }
     }
 }
