@@ -361,5 +361,77 @@ namespace BMy42.Tests
                 Assert.Equal(int1Map, h.Board.GetRegister(0x58));
             }
         }
+
+        /// <summary>
+        /// An ODR code above the interface's limit warns that fewer samples arrive: SPI above 11 (800 Hz),
+        /// I2C standard mode above 9 (200 Hz), I2C fast mode above 10 (400 Hz); at the limit it is silent.
+        /// </summary>
+        [Fact]
+        public void AnOdrAboveTheInterfacesLimitWarns()
+        {
+            var cases = new[]
+            {
+                (Interface: ESensorInterface.SPI, Speed: (EI2CSpeed)1, Limit: (byte)11, Text: "SPI interface"),
+                (Interface: ESensorInterface.I2C, Speed: EI2CSpeed.StandardMode, Limit: (byte)9, Text: "I2C(StandardMode)"),
+                (Interface: ESensorInterface.I2C, Speed: (EI2CSpeed)1, Limit: (byte)10, Text: "I2C(FastMode)"),
+            };
+            EI2CSpeed speed = CInterfaceSelection.I2CSPEED;
+            using (var h = new ViewHarness("BMI270"))
+            using (var boxes = new MessageBoxCloser())
+            {
+                try
+                {
+                    foreach (var c in cases)
+                    {
+                        h.View.SensorObject.ObjBmiAsic.SelectedSensorInterface = c.Interface;
+                        CInterfaceSelection.I2CSPEED = c.Speed;
+                        h.View.RecommendedODRlevel(c.Limit);
+                        Assert.Empty(boxes.Seen());
+                        h.View.RecommendedODRlevel((byte)(c.Limit + 1));
+                        Assert.Single(boxes.Seen());
+                        Assert.Contains(c.Text, boxes.Seen()[0]);
+                        boxes.Texts.Clear();
+                    }
+                }
+                finally
+                {
+                    h.View.SensorObject.ObjBmiAsic.SelectedSensorInterface = ESensorInterface.SPI;
+                    CInterfaceSelection.I2CSPEED = speed;
+                }
+            }
+        }
+
+        /// <summary>
+        /// A setting value the board reports that no list holds is shown as a "Reserved" entry: accel ODR
+        /// and bandwidth (rebuilt with the performance mode), gyro ODR and bandwidth, mag ODR. The unknown
+        /// ODR codes are above the SPI limit, so they also warn.
+        /// </summary>
+        [Fact]
+        public void AValueNoListHoldsShowsAsReserved()
+        {
+            var cases = new[]
+            {
+                (Register: (byte)0x40, Value: (byte)0x2D, Combo: "cmbAccODR", Warns: true),          // power optimized, ODR 13
+                (Register: (byte)0x40, Value: (byte)0xB8, Combo: "cmbAccBandwidth", Warns: false),   // performance optimized, bandwidth 3
+                (Register: (byte)0x42, Value: (byte)0xB9, Combo: "cmbGyroBW", Warns: false),         // bandwidth 3
+                (Register: (byte)0x42, Value: (byte)0xAF, Combo: "cmbGyroODR", Warns: true),         // ODR 15
+                (Register: (byte)0x44, Value: (byte)0x4C, Combo: "cmbMagODR", Warns: true),          // ODR 12
+            };
+            using (var h = new ViewHarness("BMI270"))
+            using (var boxes = new MessageBoxCloser())
+            {
+                foreach (var c in cases)
+                {
+                    var combo = Get<ComboBox>(h.View, c.Combo);
+                    Assert.DoesNotContain("Reserved", Keys(combo));
+                    WriteRegister(h, c.Register, c.Value);
+                    ViewHarness.PumpUntil(() => combo.Text == "Reserved", 1500);
+                    Assert.Equal("Reserved", combo.Text);
+                    Assert.Equal(1, Keys(combo).Count(k => k == "Reserved"));
+                    Assert.Equal(c.Warns, boxes.Seen().Length > 0);
+                    boxes.Texts.Clear();
+                }
+            }
+        }
     }
 }
