@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace BMy42.Tests
+{
+    /// <summary>
+    /// J8-J13: the memory-map tools the view's menus open (Register Access, Binary View, Offset View,
+    /// FIFO View, Interrupts, Interrupt View), each started from the host on the stand-in board.
+    /// </summary>
+    public class MemoryMapToolTests
+    {
+        /// <summary>
+        /// J8: Register Access reads a register the board holds and writes another; the value shows.
+        /// </summary>
+        [Fact]
+        public void RegisterAccessReadsAndWritesOneRegister()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                h.Board.SetRegister(0x40, 0xA8);
+                Click(h, "registerAccessToolStripMenuItem");
+                var form = OpenForm<RegisterAccess>();
+                var control = form.registerAccess1;
+
+                control.numAdressRegAccess.Value = 0x40;
+                control.btnRead.PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => control.numDataRegAccess.Value == 0xA8));
+                Assert.Equal("0x40 = 0xA8 (1010 1000)", Label(control, "lblValue"));
+
+                control.numAdressRegAccess.Value = 0x71;
+                control.numDataRegAccess.Value = 0x5C;
+                control.btnWrite.PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x71) == 0x5C));
+                Assert.True(ViewHarness.PumpUntil(() => Label(control, "lblValue") == "0x71 = 0x5C (0101 1100)"));
+                Screenshot("memmap_j8");
+            }
+        }
+
+        /// <summary>
+        /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
+        /// </summary>
+        private static void Click(ViewHarness h, string name)
+        {
+            var item = h.View.Controls.OfType<MenuStrip>()
+                .SelectMany(m => All(m.Items))
+                .Concat(h.Host.MainMenuStrip == null ? Enumerable.Empty<ToolStripItem>() : All(h.Host.MainMenuStrip.Items))
+                .First(i => i.Name == name);
+            item.PerformClick();
+            ViewHarness.Pump(300);
+        }
+
+        private static System.Collections.Generic.IEnumerable<ToolStripItem> All(ToolStripItemCollection items)
+        {
+            foreach (ToolStripItem item in items)
+            {
+                yield return item;
+                if (item is ToolStripDropDownItem drop)
+                {
+                    foreach (var child in All(drop.DropDownItems))
+                    {
+                        yield return child;
+                    }
+                }
+            }
+        }
+
+        private static T OpenForm<T>() where T : Form
+        {
+            Assert.True(ViewHarness.PumpUntil(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)));
+            return Application.OpenForms.OfType<T>().First(f => f.Visible);
+        }
+
+        private static string Label(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).First().Text;
+        }
+
+        /// <summary>
+        /// Saves what the screen shows, as a user would see it.
+        /// </summary>
+        private static void Screenshot(string name)
+        {
+            ViewHarness.Pump(500);
+            try
+            {
+                using (var p = Process.Start(new ProcessStartInfo("import", "-window root /tmp/" + name + ".png") { UseShellExecute = false }))
+                {
+                    p.WaitForExit(10000);
+                }
+            }
+            catch (Exception)
+            {
+                // no screenshot tool: the asserts still hold
+            }
+        }
+    }
+}
