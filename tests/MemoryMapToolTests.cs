@@ -40,6 +40,55 @@ namespace BMy42.Tests
         }
 
         /// <summary>
+        /// J9: Binary View shows the 128 registers read from the board; a bit the user ticks in a cell
+        /// goes to the board when Write sends the whole image.
+        /// </summary>
+        [Fact]
+        public void BinaryViewShowsTheImageAndWritesAnEditedCell()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                h.Board.SetRegister(0x71, 0x3C);
+                h.Board.SetRegister(0x72, 0x81);
+                Click(h, "binaryViewToolStripMenuItem1");
+                var form = OpenForm<BinaryView>();
+                var cells = form.UserControlArray;
+
+                Assert.True(ViewHarness.PumpUntil(() => cells[0x71].MemValue == 0x3C && cells[0x72].MemValue == 0x81));
+                Assert.Equal(0x24, cells[0x00].MemValue);
+                Assert.Equal(128, cells.Count(c => c.Visible));
+
+                // The user ticks bit 0 of register 0x71, then Write.
+                Bit(cells[0x71], 0).Checked = true;
+                Assert.Equal(0x3D, cells[0x71].MemValue);
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x71) == 0x3D));
+                Assert.Equal(0x81, h.Board.GetRegister(0x72));
+                Screenshot("memmap_j9");
+            }
+        }
+
+        /// <summary>
+        /// The binary view shows the cells from min to max address, both bounds included.
+        /// </summary>
+        [Theory]
+        [InlineData(0x00, 0x7F, 128)]
+        [InlineData(0x40, 0x7F, 64)]
+        [InlineData(0x10, 0x10, 1)]
+        [InlineData(0x80, 0xFF, 0)]
+        public void BinaryViewShowsTheConfiguredRange(int min, int max, int visible)
+        {
+            using (var form = new BinaryView(null))
+            {
+                form.Show();
+                form.BinaryViewMinMaxConfiguration(min, max);
+
+                Assert.Equal(visible, form.UserControlArray.Count(c => c.Visible));
+                Assert.All(form.UserControlArray.Where(c => c.Visible), c => Assert.InRange(c.Address, min, max));
+            }
+        }
+
+        /// <summary>
         /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
         /// </summary>
         private static void Click(ViewHarness h, string name)
@@ -71,6 +120,28 @@ namespace BMy42.Tests
         {
             Assert.True(ViewHarness.PumpUntil(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)));
             return Application.OpenForms.OfType<T>().First(f => f.Visible);
+        }
+
+        private static CheckBox Bit(Control cell, int bit)
+        {
+            return All(cell).OfType<CheckBox>().First(b => (int)b.Tag == bit);
+        }
+
+        private static Button Button(Control parent, string name)
+        {
+            return (Button)parent.Controls.Find(name, true).First();
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                yield return child;
+                foreach (var grandChild in All(child))
+                {
+                    yield return grandChild;
+                }
+            }
         }
 
         private static string Label(Control parent, string name)
