@@ -89,6 +89,42 @@ namespace BMy42.Tests
         }
 
         /// <summary>
+        /// J10: Offset View's Read fills the bound controls from the offset registers; a value the user
+        /// enters goes to its register on Write.
+        /// </summary>
+        [Fact]
+        public void OffsetViewReadsAndWritesOffsetsThroughTheBoundControls()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                Click(h, "offsetViewToolStripMenuItem");
+                var form = OpenForm<OffsetView>();
+                h.Board.SetRegister(0x70, 0x08);
+                h.Board.SetRegister(0x71, 0xF6);
+                h.Board.SetRegister(0x74, 0x20);
+                h.Board.SetRegister(0x77, 0x41);
+
+                Button(form, "btnRead").PerformClick();
+                var accelX = (NumericUpDown)Find(form, "numAccelOffsetX");
+                var gyroX = (NumericUpDown)Find(form, "numGyroOffsetX");
+                ViewHarness.PumpUntil(() => accelX.Value == -10 && gyroX.Value == 0x120);
+                Assert.Equal(-10m, accelX.Value);
+                Assert.Equal(0x120, (int)gyroX.Value);
+                Assert.True(((CheckBox)Find(form, "chkAccelOffsetEnable")).Checked);
+                Assert.True(((CheckBox)Find(form, "chkGyroOffsetEnable")).Checked);
+
+                ((NumericUpDown)Find(form, "numAccelOffsetY")).Value = 25;
+                ((NumericUpDown)Find(form, "numGyroOffsetZ")).Value = -2;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x72) == 25));
+                Assert.Equal(0xFE, h.Board.GetRegister(0x76));
+                Assert.Equal(0x71, h.Board.GetRegister(0x77));
+                Assert.Equal(0xF6, h.Board.GetRegister(0x71));
+                Screenshot("memmap_j10");
+            }
+        }
+
+        /// <summary>
         /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
         /// </summary>
         private static void Click(ViewHarness h, string name)
@@ -142,6 +178,11 @@ namespace BMy42.Tests
                     yield return grandChild;
                 }
             }
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true).First();
         }
 
         private static string Label(Control parent, string name)

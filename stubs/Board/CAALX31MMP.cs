@@ -203,13 +203,14 @@ namespace BSTASICS
         private void NotifyFields(byte address)
         {
             PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler == null)
-            {
-                return;
-            }
             foreach (string name in Fields.Where(f => f.Register == address).Select(f => f.Name).Distinct())
             {
-                handler(this, new PropertyChangedEventArgs(name));
+                handler?.Invoke(this, new PropertyChangedEventArgs(name));
+                EventHandler changed;
+                if (_changed.TryGetValue(name, out changed))
+                {
+                    changed?.Invoke(this, EventArgs.Empty);
+                }
             }
         }
 
@@ -323,6 +324,49 @@ namespace BSTASICS
         public int GyroOffsetZ { get { return GetSigned(nameof(GyroOffsetZ), 10); } set { Set(nameof(GyroOffsetZ), value); } }
         public bool GyroOffsetEnable { get { return Get(nameof(GyroOffsetEnable)) != 0; } set { Set(nameof(GyroOffsetEnable), value ? 1 : 0); } }
         public bool FastOffsetCompenGyroEnable { get { return Get(nameof(FastOffsetCompenGyroEnable)) != 0; } set { Set(nameof(FastOffsetCompenGyroEnable), value ? 1 : 0); } }
+
+        #endregion
+
+        #region Change events for data binding
+
+        // Mono's data binding follows a "<Property>Changed" event of its source, not INotifyPropertyChanged:
+        // the fields the plug-in binds to controls (offset view, FIFO view) raise one when their register changes.
+        private readonly Dictionary<string, EventHandler> _changed = new Dictionary<string, EventHandler>();
+
+        private void Subscribe(string name, EventHandler handler, bool add)
+        {
+            EventHandler current;
+            _changed.TryGetValue(name, out current);
+            _changed[name] = add ? current + handler : current - handler;
+        }
+
+        public event EventHandler AccOffsetEnChanged { add { Subscribe(nameof(AccOffsetEn), value, true); } remove { Subscribe(nameof(AccOffsetEn), value, false); } }
+        public event EventHandler AccOffsetXChanged { add { Subscribe(nameof(AccOffsetX), value, true); } remove { Subscribe(nameof(AccOffsetX), value, false); } }
+        public event EventHandler AccOffsetYChanged { add { Subscribe(nameof(AccOffsetY), value, true); } remove { Subscribe(nameof(AccOffsetY), value, false); } }
+        public event EventHandler AccOffsetZChanged { add { Subscribe(nameof(AccOffsetZ), value, true); } remove { Subscribe(nameof(AccOffsetZ), value, false); } }
+        public event EventHandler GyroOffsetEnableChanged { add { Subscribe(nameof(GyroOffsetEnable), value, true); } remove { Subscribe(nameof(GyroOffsetEnable), value, false); } }
+        public event EventHandler GyroOffsetXChanged { add { Subscribe(nameof(GyroOffsetX), value, true); } remove { Subscribe(nameof(GyroOffsetX), value, false); } }
+        public event EventHandler GyroOffsetYChanged { add { Subscribe(nameof(GyroOffsetY), value, true); } remove { Subscribe(nameof(GyroOffsetY), value, false); } }
+        public event EventHandler GyroOffsetZChanged { add { Subscribe(nameof(GyroOffsetZ), value, true); } remove { Subscribe(nameof(GyroOffsetZ), value, false); } }
+        public event EventHandler FastOffsetCompenGyroEnableChanged { add { Subscribe(nameof(FastOffsetCompenGyroEnable), value, true); } remove { Subscribe(nameof(FastOffsetCompenGyroEnable), value, false); } }
+        public event EventHandler FIFOLengthChanged { add { Subscribe(nameof(FIFOLength), value, true); } remove { Subscribe(nameof(FIFOLength), value, false); } }
+        public event EventHandler FIFOWMChanged { add { Subscribe(nameof(FIFOWM), value, true); } remove { Subscribe(nameof(FIFOWM), value, false); } }
+        public event EventHandler AccFIFODownSamplingChanged { add { Subscribe(nameof(AccFIFODownSampling), value, true); } remove { Subscribe(nameof(AccFIFODownSampling), value, false); } }
+        public event EventHandler GyroFIFODownSamplingChanged { add { Subscribe(nameof(GyroFIFODownSampling), value, true); } remove { Subscribe(nameof(GyroFIFODownSampling), value, false); } }
+        public event EventHandler AccFIFOFiltdataChanged { add { Subscribe(nameof(AccFIFOFiltdata), value, true); } remove { Subscribe(nameof(AccFIFOFiltdata), value, false); } }
+        public event EventHandler GyroFIFOFiltdataChanged { add { Subscribe(nameof(GyroFIFOFiltdata), value, true); } remove { Subscribe(nameof(GyroFIFOFiltdata), value, false); } }
+        public event EventHandler FifoStopOnFullChanged { add { Subscribe(nameof(FifoStopOnFull), value, true); } remove { Subscribe(nameof(FifoStopOnFull), value, false); } }
+        public event EventHandler FifoTimeEnChanged { add { Subscribe(nameof(FifoTimeEn), value, true); } remove { Subscribe(nameof(FifoTimeEn), value, false); } }
+        public event EventHandler FifoTagInt1EnChanged { add { Subscribe(nameof(FifoTagInt1En), value, true); } remove { Subscribe(nameof(FifoTagInt1En), value, false); } }
+        public event EventHandler FifoTagInt2EnChanged { add { Subscribe(nameof(FifoTagInt2En), value, true); } remove { Subscribe(nameof(FifoTagInt2En), value, false); } }
+        public event EventHandler FifoHeaderEnChanged { add { Subscribe(nameof(FifoHeaderEn), value, true); } remove { Subscribe(nameof(FifoHeaderEn), value, false); } }
+        public event EventHandler FifoMagEnChanged { add { Subscribe(nameof(FifoMagEn), value, true); } remove { Subscribe(nameof(FifoMagEn), value, false); } }
+        public event EventHandler FifoAccEnChanged { add { Subscribe(nameof(FifoAccEn), value, true); } remove { Subscribe(nameof(FifoAccEn), value, false); } }
+        public event EventHandler FifoGyroEnChanged { add { Subscribe(nameof(FifoGyroEn), value, true); } remove { Subscribe(nameof(FifoGyroEn), value, false); } }
+        public event EventHandler FifoFullInt1Changed { add { Subscribe(nameof(FifoFullInt1), value, true); } remove { Subscribe(nameof(FifoFullInt1), value, false); } }
+        public event EventHandler FifoFullInt2Changed { add { Subscribe(nameof(FifoFullInt2), value, true); } remove { Subscribe(nameof(FifoFullInt2), value, false); } }
+        public event EventHandler FifoWMInt1Changed { add { Subscribe(nameof(FifoWMInt1), value, true); } remove { Subscribe(nameof(FifoWMInt1), value, false); } }
+        public event EventHandler FifoWMInt2Changed { add { Subscribe(nameof(FifoWMInt2), value, true); } remove { Subscribe(nameof(FifoWMInt2), value, false); } }
 
         #endregion
 
