@@ -8,6 +8,7 @@ using SensorSerializerManager;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using XMLConfigLib;
@@ -552,7 +553,7 @@ namespace BMy42
             }
             // The panel width follows only the visible columns, plus 20 px. For example, frame,
             // status and accel give 50 + 90 + 6×50 + 3×120 = 800, so the panel is 820 px.
-            winpanFIFOValues.Width = FIFODataGrid.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) + 20;
+            winpanFIFOValues.Width = FIFODataGrid.Columns.Cast<DataGridViewColumn>().Where(column => column.Visible).Sum(column => column.Width) + 20;
             FIFODataGrid.Rows[0].SetValues((object[])line1);
             FIFODataGrid.Rows[1].SetValues((object[])line2);
         }
@@ -705,7 +706,7 @@ namespace BMy42
                 FIFODataGrid.Columns[21].Visible = false;
                 FIFODataGrid.Columns[22].Visible = false;
             }
-            winpanFIFOValues.Width = FIFODataGrid.Columns.GetColumnsWidth(DataGridViewElementStates.Visible) + 20;
+            winpanFIFOValues.Width = FIFODataGrid.Columns.Cast<DataGridViewColumn>().Where(column => column.Visible).Sum(column => column.Width) + 20;
             FIFODataGrid.Rows[0].SetValues((object[])line1);
             FIFODataGrid.Rows[1].SetValues((object[])line2);
         }

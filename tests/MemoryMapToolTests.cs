@@ -125,6 +125,73 @@ namespace BMy42.Tests
         }
 
         /// <summary>
+        /// J11: FIFO View writes and reads the FIFO configuration, FIFO Read decodes the frames the
+        /// board's FIFO holds into the grid and into the log file the user named, Flush empties it.
+        /// </summary>
+        [Fact]
+        public void FifoViewConfiguresReadsLogsAndFlushesTheFifo()
+        {
+            string log = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "memmap_fifo_" + Guid.NewGuid().ToString("N") + ".csv");
+            using (var h = new ViewHarness("BMI270"))
+            {
+                ((CheckBox)Find(h.View, "chkAccelEnable")).Checked = true;
+                Assert.True(ViewHarness.PumpUntil(() => (h.Board.GetRegister(0x7D) & 0x04) != 0));
+                byte[] accel = { 0x10, 0x01, 0x20, 0x02, 0x30, 0x03 };
+                for (int i = 0; i < accel.Length; i++)
+                {
+                    h.Board.SetRegister((byte)(0x0C + i), accel[i]);
+                }
+                Click(h, "fifoViewToolStripMenuItem");
+                var form = OpenForm<FIFOView>();
+
+                // Configuration: accel in the FIFO with headers, watermark 0x123; Write, then Read back.
+                ((CheckBox)Find(form, "chkFIFOAccelEnable")).Checked = true;
+                ((CheckBox)Find(form, "chkFIFOFrameHeaderEnable")).Checked = true;
+                ((NumericUpDown)Find(form, "numFIFOWatermark")).Value = 0x123;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x49) == 0x50));
+                Assert.Equal(0x23, h.Board.GetRegister(0x46));
+                Assert.Equal(0x01, h.Board.GetRegister(0x47));
+                h.Board.SetRegister(0x46, 0x40);
+                h.Board.SetRegister(0x47, 0x00);
+                Button(form, "btnRead").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => ((NumericUpDown)Find(form, "numFIFOWatermark")).Value == 0x40));
+
+                // Flush empties the FIFO; the board then holds two frames of different samples.
+                h.Board.PushFifo(new byte[] { 0x84, 1, 2, 3, 4, 5, 6 });
+                Assert.NotEqual(0, h.Board.GetRegister(0x24));
+                Button(form, "btnFIFOFlush").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x24) == 0 && h.Board.GetRegister(0x25) == 0));
+                h.Board.PushFifo(new byte[] { 0x84, 0xA1, 0xA2, 0xA3, 0xA4, 0xA5, 0xA6, 0x84, 0xB1, 0xB2, 0xB3, 0xB4, 0xB5, 0xB6 });
+
+                // Logging to the file the user named, then FIFO Read.
+                Find(form, "txtFilePath").Text = log;
+                Button(form, "btnLogging").PerformClick();
+                Assert.Equal("Disable Logging", Find(form, "btnLogging").Text);
+                Button(form, "btnFIFORead").PerformClick();
+                var grid = (DataGridView)Find(form, "FIFODataGrid");
+                Assert.True(ViewHarness.PumpUntil(() => "03".Equals(grid.Rows[4].Cells[19].Value), 10000));
+                Assert.Equal(new object[] { 1, "84", "A1", "A2", "A3", "A4", "A5", "A6" }, Row(grid, 2));
+                Assert.Equal(new object[] { 2, "84", "B1", "B2", "B3", "B4", "B5", "B6" }, Row(grid, 3));
+                Assert.Equal(new object[] { 3, "84", "10", "01", "20", "02", "30", "03" }, Row(grid, 4));
+                // The grid's panel is as wide as its visible columns, so the decoded bytes can be seen.
+                Assert.True(grid.Parent.Width >= grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width));
+                // Mono draws no text in the grid's 16 px rows (.NET does); taller rows for the screenshot only.
+                for (int r = 0; r < 30; r++)
+                {
+                    grid.Rows[r].Height = 20;
+                }
+                Screenshot("memmap_j11_read");
+                Button(form, "btnLogging").PerformClick();
+                string[] lines = System.IO.File.ReadAllLines(log);
+                Assert.Contains(lines, l => l.StartsWith("# FIFO Data Export for Sensor"));
+                Assert.Contains(lines, l => l.Contains("accelerometer_lsb_x"));
+                Assert.Contains(lines, l => l.Contains("84,") && l.Contains("A1,") && l.Contains("A6,"));
+            }
+            System.IO.File.Delete(log);
+        }
+
+        /// <summary>
         /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
         /// </summary>
         private static void Click(ViewHarness h, string name)
@@ -156,6 +223,14 @@ namespace BMy42.Tests
         {
             Assert.True(ViewHarness.PumpUntil(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)));
             return Application.OpenForms.OfType<T>().First(f => f.Visible);
+        }
+
+        /// <summary>
+        /// Frame number, header and the six accel bytes of a grid row (header-mode layout).
+        /// </summary>
+        private static object[] Row(DataGridView grid, int row)
+        {
+            return new[] { 0, 1, 14, 15, 16, 17, 18, 19 }.Select(c => grid.Rows[row].Cells[c].Value).ToArray();
         }
 
         private static CheckBox Bit(Control cell, int bit)

@@ -18,7 +18,8 @@
 //           byte and the registers (I2C); the block of sensor id 1 counts 2 bytes more than its chunks, the others
 //           exactly their chunks (as the plug-in's DataParser counts them).
 //      0x8A interrupt data: [5]=sensor id [6..9]=sample counter, chunks from [10]: SPI each chunk one dummy byte and
-//           n-1 registers, I2C n registers. FIFO data-block packets: payload from [10], length = [1] - 12.
+//           n-1 registers, I2C n registers. FIFO data-block packets: payload from [10], length = [1] - 12 (over SPI
+//           the first payload byte is the dummy byte, as in the 0x88 FIFO single read).
 //      0x9A feature pages (DMA streaming): pages of 16 bytes from [5] (stride 16), I2C from [6] (stride 17).
 //      0x88 FIFO single read: payload from [5], length = [1] - 7, packets numbered 1..N (N = 41 or 9).
 using System;
@@ -930,7 +931,12 @@ namespace BSTBoard
         {
             FillFifoLocked(count);
             List<byte> data = new List<byte>();
-            for (int i = 0; i < count; i++)
+            // Over SPI the read starts with one dummy byte, as the register reads do.
+            if (Interface == ESensorInterface.SPI)
+            {
+                data.Add(0x00);
+            }
+            while (data.Count < count)
             {
                 data.Add(PopFifoLocked());
             }
@@ -991,7 +997,12 @@ namespace BSTBoard
                     return;
                 }
                 FillFifoLocked(settings.NoofFIFOBytesToRead);
-                for (int i = 0; i < settings.NoofFIFOBytesToRead; i++)
+                // Over SPI the read starts with one dummy byte, as the register reads do.
+                if (Interface == ESensorInterface.SPI)
+                {
+                    data.Add(0x00);
+                }
+                while (data.Count < settings.NoofFIFOBytesToRead)
                 {
                     data.Add(PopFifoLocked());
                 }
