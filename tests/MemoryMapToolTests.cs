@@ -192,6 +192,105 @@ namespace BMy42.Tests
         }
 
         /// <summary>
+        /// A FIFO header's top bits 01 name a control frame whose parameter bits give its kind and the
+        /// payload bytes that follow the header.
+        /// </summary>
+        [Theory]
+        [InlineData(0x40, true, false, false, 1)]
+        [InlineData(0x44, false, true, false, 3)]
+        [InlineData(0x48, false, false, true, 1)]
+        [InlineData(0x4C, false, false, false, 0)]
+        public void ControlFrameKindAndPayloadFollowTheHeader(int header, bool skip, bool sensorTime, bool inputConfig, int bytes)
+        {
+            var frame = default(FIFOView.ControlFrame);
+            frame.AssignControlType(header);
+
+            Assert.Equal(new[] { skip, sensorTime, inputConfig }, new[] { frame.IsSkipFrame, frame.IsSensorFrame, frame.IsInputConfigFrame });
+            Assert.Equal(bytes, frame.BytesForControlFrame);
+        }
+
+        /// <summary>
+        /// A data frame header names the samples that follow: bit 4 mag, bit 3 gyro, bit 2 accel.
+        /// </summary>
+        [Theory]
+        [InlineData(0x84, false, false, true)]
+        [InlineData(0x88, false, true, false)]
+        [InlineData(0x90, true, false, false)]
+        [InlineData(0x9C, true, true, true)]
+        [InlineData(0x80, false, false, false)]
+        public void DataFrameHeaderNamesItsSamples(int header, bool mag, bool gyro, bool accel)
+        {
+            var frame = default(FIFOView.DataFrame);
+            frame.AssignDataType(header);
+
+            Assert.Equal(new[] { mag, gyro, accel }, new[] { frame.IsMagDataAvailable, frame.IsGyroDataAvailable, frame.IsAccelDataAvailable });
+        }
+
+        /// <summary>
+        /// J12: with the Interrupts window open, the accel data-ready LED lights while streaming runs and
+        /// goes out when it stops.
+        /// </summary>
+        [Fact]
+        public void InterruptLedsFollowTheStatusWhileStreaming()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                ((CheckBox)Find(h.View, "chkAccelEnable")).Checked = true;
+                Assert.True(ViewHarness.PumpUntil(() => (h.Board.GetRegister(0x7D) & 0x04) != 0));
+                Click(h, "interruptsToolStripMenuItem");
+                var form = OpenForm<Interrupts>();
+                Assert.False(form.ledAccelDataReady.LedState);
+
+                // The host's Start / Stop Streaming calls.
+                h.View.HandleStreamingData(true, true);
+                Assert.True(ViewHarness.PumpUntil(() => form.ledAccelDataReady.LedState, 10000));
+                Screenshot("memmap_j12");
+                h.View.HandleStreamingData(false, false);
+                Assert.True(ViewHarness.PumpUntil(() => !form.ledAccelDataReady.LedState));
+            }
+        }
+
+        /// <summary>
+        /// J13: Interrupt View reads the pin settings into its check boxes; a box the user ticks is
+        /// written to its register bit.
+        /// </summary>
+        [Fact]
+        public void InterruptViewReadsAndWritesThePinSettings()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            {
+                Click(h, "interruptViewToolStripMenuItem");
+                var form = OpenForm<InterruptView>();
+                h.Board.SetRegister(0x53, 0x0A);
+                h.Board.SetRegister(0x58, 0x04);
+
+                // Read shows what the board answered within 300 ms; while the board still answers the
+                // view's start-up reads, the user reads again.
+                for (int attempt = 0; attempt < 3 && !Box(form, "flpInt1Pin", "Output enable").Checked; attempt++)
+                {
+                    Button(form, "btnRead").PerformClick();
+                    ViewHarness.PumpUntil(() => Box(form, "flpInt1Pin", "Output enable").Checked, 1000);
+                }
+                Assert.True(Box(form, "flpInt1Pin", "Output enable").Checked);
+                Assert.True(Box(form, "flpInt1Pin", "Active high").Checked);
+                Assert.False(Box(form, "flpInt1Pin", "Open drain").Checked);
+                Assert.True(Box(form, "flpDataMap", "INT1 data ready").Checked);
+
+                Box(form, "flpInt1Pin", "Open drain").Checked = true;
+                Box(form, "flpDataMap", "INT2 FIFO full").Checked = true;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x53) == 0x0E));
+                Assert.Equal(0x14, h.Board.GetRegister(0x58));
+                Screenshot("memmap_j13");
+            }
+        }
+
+        private static CheckBox Box(Control form, string panel, string text)
+        {
+            return Find(form, panel).Controls.OfType<CheckBox>().First(c => c.Text == text);
+        }
+
+        /// <summary>
         /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
         /// </summary>
         private static void Click(ViewHarness h, string name)
