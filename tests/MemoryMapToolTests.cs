@@ -187,6 +187,19 @@ namespace BMy42.Tests
                 Assert.Contains(lines, l => l.StartsWith("# FIFO Data Export for Sensor"));
                 Assert.Contains(lines, l => l.Contains("accelerometer_lsb_x"));
                 Assert.Contains(lines, l => l.Contains("84,") && l.Contains("A1,") && l.Contains("A6,"));
+
+                // Header-less mode: the frames hold only the samples, the grid has no header column.
+                ((CheckBox)Find(form, "chkFIFOFrameHeaderEnable")).Checked = false;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x49) == 0x40));
+                Button(form, "btnFIFOFlush").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x24) == 0));
+                h.Board.PushFifo(new byte[] { 0xC1, 0xC2, 0xC3, 0xC4, 0xC5, 0xC6 });
+                Button(form, "btnFIFORead").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => "03".Equals(grid.Rows[3].Cells[19].Value), 10000));
+                Assert.False(grid.Columns[1].Visible);
+                Assert.Equal(new object[] { 1, null, "C1", "C2", "C3", "C4", "C5", "C6" }, Row(grid, 2));
+                Assert.Equal(new object[] { 2, null, "10", "01", "20", "02", "30", "03" }, Row(grid, 3));
             }
             System.IO.File.Delete(log);
         }

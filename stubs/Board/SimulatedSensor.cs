@@ -656,8 +656,8 @@ namespace BSTBoard
         }
 
         /// <summary>
-        /// Fills the FIFO with header-mode frames built from the current data registers (enabled by 0x49:
-        /// bit 5 aux, bit 6 accel, bit 7 gyro) until at least count bytes are queued.
+        /// Fills the FIFO with frames built from the current data registers (enabled by 0x49: bit 5 aux,
+        /// bit 6 accel, bit 7 gyro; bit 4 header mode) until at least count bytes are queued.
         /// </summary>
         private void FillFifoLocked(int count)
         {
@@ -674,7 +674,11 @@ namespace BSTBoard
             while (_fifo.Count < count)
             {
                 byte header = (byte)(0x80 | (aux ? 0x10 : 0) | (gyro ? 0x08 : 0) | (accel ? 0x04 : 0));
-                _fifo.Add(header);
+                // Header-less mode (0x49 bit 4 clear): the frames hold only the samples.
+                if ((config & 0x10) != 0)
+                {
+                    _fifo.Add(header);
+                }
                 if (aux)
                 {
                     for (int i = 0; i < 8; i++)
