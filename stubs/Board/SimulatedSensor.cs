@@ -529,9 +529,9 @@ namespace BSTBoard
             {
                 int axis = (register - accelBase) / 2;
                 short raw = (short)(_registers[accelBase + axis * 2] | (_registers[accelBase + axis * 2 + 1] << 8));
-                // Excitation of 1 g (amplitude high) or 0.5 g, in LSB of the selected range; bit 2 is the sign.
+                // Excitation of 4 g (amplitude high) or 2 g, in LSB of the selected range; bit 2 is the sign.
                 int rangeG = 2 << (_registers[0x41] & 0x03);
-                int excitation = (32768 / rangeG) / ((selfTest & 0x08) != 0 ? 1 : 2);
+                int excitation = (32768 / rangeG) * ((selfTest & 0x08) != 0 ? 4 : 2);
                 int value = raw + (((selfTest & 0x04) != 0) ? excitation : -excitation);
                 value = Math.Max(short.MinValue, Math.Min(short.MaxValue, value));
                 return (byte)(((register - accelBase) % 2 == 0) ? (value & 0xFF) : ((value >> 8) & 0xFF));

@@ -18,7 +18,7 @@ namespace BSTUserControlLib
         /// <summary>
         /// Accelerometer data of one excitation, per axis in LSB.
         /// </summary>
-        public class accelData
+        public struct accelData
         {
             /// <summary>X axis.</summary>
             public double accelDataX;
