@@ -598,6 +598,7 @@ namespace BMy42
             bg.RunWorkerAsync();
             bTransmit = true;
             DataValidator.Instance.HandleDataValidatorUIDisplay = HandleDataValidationUIDisplay;
+            _sensorTimeLogger = new SensorTimeLogger(this);
             dataValidationUI.Hide();
             // After a VDD/VDDIO change, the general settings are reset as if the reset button had
             // been pressed.
@@ -750,8 +751,8 @@ namespace BMy42
             {
                 if (!BaseUtilityManager.Instance.IsCalibrationDone)
                 {
-                    // Declining BMI290 calibration stops Shown here and skips the rest, including
-                    // resetting _ramUpdateAfterUILoad.
+                    // A completed BMI290 calibration stops Shown here (the host loads the view
+                    // again) and skips the rest, including resetting _ramUpdateAfterUILoad.
                     bool bmi290CalibrationStatus = ShowBmi290CalibrationPopup();
                     if (!bmi290CalibrationStatus)
                     {
