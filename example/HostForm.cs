@@ -21,6 +21,7 @@ namespace Example
             ("BMI270", 0x24, 0x00, 440, true),
             ("BMI263", 0xA0, 0x00, 504, true),
             ("BMA456", 0x16, 0x00, 300, false),
+            ("BMI290", 0x2A, 0x00, 440, false),
         };
 
         private readonly ToolStripMenuItem _streamingItem = new ToolStripMenuItem("Start Streaming");
@@ -39,7 +40,7 @@ namespace Example
             var sensor = Array.Find(Sensors, s => string.Equals(s.Name, sensorName, StringComparison.OrdinalIgnoreCase));
             if (sensor.Name == null)
             {
-                throw new ArgumentException("Unknown sensor " + sensorName + "; choose one of BMI270, BMI263, BMA456.");
+                throw new ArgumentException("Unknown sensor " + sensorName + "; choose one of BMI270, BMI263, BMA456, BMI290.");
             }
             SimulatedSensor.Configure(sensor.ChipId, sensor.Revision, sensor.Sid, sensor.Name, sensor.AuxMag);
             Text = "Development Desktop - " + sensor.Name;
@@ -56,6 +57,9 @@ namespace Example
             menu.Items.Add(_streamingItem);
             menu.Items.Add("Load Settings", null, (s, e) => LoadSettings());
             menu.Items.Add("Sensor Interface", null, (s, e) => Plugin.SensorInterface());
+            var dataValidationItem = new ToolStripMenuItem("Data Validation") { CheckOnClick = true };
+            dataValidationItem.CheckedChanged += (s, e) => DataValidationUtility.DataValidator.Instance.IsLoggingEnabled = dataValidationItem.Checked;
+            menu.Items.Add(dataValidationItem);
             MainMenuStrip = menu;
             Controls.Add(menu);
         }
@@ -124,8 +128,17 @@ namespace Example
         {
         }
 
+        /// <summary>
+        /// Connects again and reloads the sensor view (after the BMI290 calibration): the old view is
+        /// closed and a new one loaded once the old one's start-up has returned.
+        /// </summary>
         public void ConnectAndLoadApplication()
         {
+            BeginInvoke(new Action(() =>
+            {
+                Plugin.DisposeAll();
+                LoadPlugin();
+            }));
         }
 
         public void SetWindowText(string text)
