@@ -458,6 +458,7 @@ namespace BMy42
             // cleared.
             Thread.CurrentThread.Join(250);
             Protocol.ProtocolDecoder.StreamingData.M_ClearBuffer();
+            _sensorTimeLogger?.PerformStartLoggingReset();
 
             if (_interrupts != null)
             {

@@ -660,6 +660,11 @@ namespace BMy42
         private string _headOrientationApplicationPath = Path.Combine(Application.StartupPath, "HeadOrientation", "HeadOrientation.exe");
 
         /// <summary>
+        /// Logs the streamed sensor times into the host's data validator.
+        /// </summary>
+        private SensorTimeLogger _sensorTimeLogger;
+
+        /// <summary>
         /// Number of streamed samples waiting in the decoder buffer.
         /// </summary>
         private int _count;

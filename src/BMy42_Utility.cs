@@ -758,6 +758,7 @@ namespace BMy42
 
         private void HandleIMUData()
         {
+            _sensorTimeLogger?.LogSensorTime();
             if (_interrupts != null)
             {
                 _interrupts.AssignInterruptsData();

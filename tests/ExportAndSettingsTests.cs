@@ -127,7 +127,7 @@ namespace BMy42.Tests
             }
             string[] lines = File.ReadAllLines(file);
             Assert.Contains(lines, l => l.StartsWith("Sample,SensorTime,AccX(LSB),AccY(LSB),AccZ(LSB)"));
-            Assert.Contains(lines, l => l.StartsWith("1,0,1000,-2000,3000,"));
+            Assert.Contains(lines, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^1,\d+,1000,-2000,3000,"));
             Assert.StartsWith("# ", lines.Last());
         }
     

@@ -332,7 +332,7 @@ namespace BSTAsics
 
         /// <summary>
         /// Accel block at position: X/Y/Z LSB, MSB; on BMA4xy (register 0x12 on) sensor time at +6 and the
-        /// temperature register 0x22 at +16 (°C = value + 23).
+        /// temperature register 0x22 at +16 (°C = value + 23); on BMI2xy (0x0C..0x12, then 0x18 on) sensor time at +7.
         /// </summary>
         public void AssignStreamingData(byte[] data, byte position, bool isFifo, bool isBmi2xy, bool isBmi263, bool isOis)
         {
@@ -348,6 +348,10 @@ namespace BSTAsics
                 streaming.SensorTime = (uint)(data[position + 6] | data[position + 7] << 8 | data[position + 8] << 16);
                 streaming.TemperatureRaw = (sbyte)data[position + 16];
                 streaming.TemperaturedegCelcius = streaming.TemperatureRaw + 23;
+            }
+            if (isBmi2xy && position + 9 < data.Length)
+            {
+                streaming.SensorTime = (uint)(data[position + 7] | data[position + 8] << 8 | data[position + 9] << 16);
             }
         }
 

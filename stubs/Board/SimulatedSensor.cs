@@ -58,6 +58,8 @@ namespace BSTBoard
         private volatile bool _streaming;
         private int _packetNumber;
         private uint _sampleCounter;
+        private readonly Stopwatch _uptime = Stopwatch.StartNew();
+        private double _streamStartMicroseconds;
         private bool _poweredOn = true;
 
         private SimulatedSensor()
@@ -241,14 +243,14 @@ namespace BSTBoard
             });
         }
 
-        /// <summary>Common timing of the polled sensors (the sensors keep their own sampling times).</summary>
+        /// <summary>Common timing of the polled sensors (the sensors keep their own sampling times); the feature page
+        /// streaming set before it (BMI290) stays.</summary>
         public void SetGeneralStreaming(ushort samplingTime, ESamplingTimeUnit units)
         {
             StopStreaming();
             lock (_lock)
             {
                 _polled.Clear();
-                _dmaSettings = null;
                 _currentSettings = null;
             }
         }
@@ -740,6 +742,7 @@ namespace BSTBoard
         private void StreamLoop(bool interrupt)
         {
             Stopwatch clock = Stopwatch.StartNew();
+            _streamStartMicroseconds = _uptime.Elapsed.TotalMilliseconds * 1000;
             Dictionary<object, double> due = new Dictionary<object, double>();
             while (_streaming)
             {
@@ -782,6 +785,7 @@ namespace BSTBoard
             int count = 0;
             while (next <= now && count < 100)
             {
+                SetSensorTimeLocked(next);
                 Protocol.ProtocolDecoder.StreamingData.Add(build());
                 next += period;
                 count++;
@@ -819,10 +823,23 @@ namespace BSTBoard
                         due[sensor] += sensor.PeriodMicroseconds;
                     }
                 }
+                SetSensorTimeLocked(earliest);
                 Protocol.ProtocolDecoder.StreamingData.Add(PolledPacketLocked(present));
                 count++;
             }
             return count;
+        }
+
+        /// <summary>
+        /// Sensor time registers 0x18..0x1A (24 bit, 39.0625 µs per LSB) at the time of a streamed sample, given in
+        /// µs since the stream started; the sensor time counts from the board's start.
+        /// </summary>
+        private void SetSensorTimeLocked(double sampleMicroseconds)
+        {
+            uint ticks = (uint)((_streamStartMicroseconds + sampleMicroseconds) / 39.0625) & 0xFFFFFF;
+            _registers[0x18] = (byte)ticks;
+            _registers[0x19] = (byte)(ticks >> 8);
+            _registers[0x1A] = (byte)(ticks >> 16);
         }
 
         private byte[] PolledPacketLocked(List<StreamSensor> present)

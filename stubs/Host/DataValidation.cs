@@ -53,11 +53,12 @@ namespace DataValidationUtility
     }
 
     /// <summary>
-    /// Collects logged sensor times (in microseconds) and computes the data loss.
+    /// Collects logged sensor times (as streamed, 39.0625 µs per LSB) and computes the data loss.
     /// </summary>
     public class DataValidator
     {
         private const double MicrosecondsPerSecond = 1000000.0;
+        private const double MicrosecondsPerSensorTimeLsb = 39.0625;
         private readonly object _lock = new object();
         private bool _isLoggingEnabled;
 
@@ -125,7 +126,7 @@ namespace DataValidationUtility
             };
             if (times.Count > 0 && rate > 0)
             {
-                double spanSeconds = (times.Max() - times.Min()) / MicrosecondsPerSecond;
+                double spanSeconds = (times.Max() - times.Min()) * MicrosecondsPerSensorTimeLsb / MicrosecondsPerSecond;
                 response.ExpectedSamples = (int)Math.Round(spanSeconds * rate) + 1;
             }
             else
@@ -158,7 +159,7 @@ namespace DataValidationUtility
             log.AppendLine("ODR: " + outputDataRate);
             log.AppendLine(settings);
             log.AppendLine(response.ToString());
-            log.AppendLine("SensorTime[us];Fifo;Primary;LoggedAt");
+            log.AppendLine("SensorTime[39.0625 us];Fifo;Primary;LoggedAt");
             foreach (SensorTimeData sample in samples)
             {
                 log.AppendLine(string.Format(CultureInfo.InvariantCulture, "{0};{1};{2};{3:O}", sample.SensorTime, sample.IsFifo, sample.IsPrimary, sample.FifoSensorLoggedTime));

@@ -16,7 +16,7 @@ namespace SensorSerializerManager
     /// </summary>
     public class SensorTimeData
     {
-        /// <summary>Sensor time in microseconds.</summary>
+        /// <summary>Sensor time as streamed (24 bit, 39.0625 µs per LSB).</summary>
         public double SensorTime { get; set; }
 
         /// <summary>Source of the sample.</summary>
