@@ -18,7 +18,7 @@ namespace Example
         /// </summary>
         public static readonly (string Name, byte ChipId, byte Revision, int Sid, bool AuxMag)[] Sensors =
         {
-            ("BMI270", 0x24, 0x00, 440, true),
+            ("BMI270", 0x24, 0x20, 440, true),
             ("BMI263", 0xA0, 0x00, 504, true),
             ("BMA456", 0x16, 0x00, 300, false),
         };

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using BSTBoard;
@@ -19,11 +21,36 @@ namespace BMy42.Tests
 
         public SimulatedSensor Board => SimulatedSensor.Instance;
 
+        /// <summary>
+        /// Messages the view showed while starting, each confirmed with OK as a user does: the RAM
+        /// image is flashed at start, but its encrypted configuration file cannot be decrypted here.
+        /// </summary>
+        public List<string> StartMessages { get; } = new List<string>();
+
         public ViewHarness(string sensor = "BMI270")
         {
             Host = new HostForm(sensor);
-            Host.Show();
-            Pump(1500);
+            using (var confirm = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                confirm.Tick += (s, e) => Confirm(StartMessages);
+                confirm.Start();
+                Host.Show();
+                Pump(1500);
+            }
+        }
+
+        /// <summary>
+        /// Closes the open message boxes and records their text.
+        /// </summary>
+        public static void Confirm(List<string> messages)
+        {
+            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().FullName.Contains("MessageBox")).ToList())
+            {
+                var text = box.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Where(f => f.FieldType == typeof(string)).Select(f => f.GetValue(box) as string).FirstOrDefault(t => !string.IsNullOrEmpty(t) && t != box.Text);
+                messages.Add(text ?? box.Text);
+                box.Close();
+            }
         }
 
         /// <summary>

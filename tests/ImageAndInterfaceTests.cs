@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using BSTProtocol;
+using Xunit;
+
+namespace BMy42.Tests
+{
+    /// <summary>
+    /// The RAM images the view flashes at start and on the user's request (J19 image selection, J21
+    /// pull-up image, J25 interface switch) and the feature configuration of a register description
+    /// (J18). The images shipped with the example are blank placeholders; their encrypted
+    /// configuration files cannot be decrypted here, so each flash ends with the reader's error.
+    /// </summary>
+    public class ImageAndInterfaceTests
+    {
+        private const string ConfigurationError = "Error loading the configuration file!";
+
+        /// <summary>
+        /// J19: on a BMI270 (revision bit 5: the C2 images) the start flashes the first image; choosing
+        /// the minimal image (Configuration 3) sets its flag, flashes it and hides CRT and NVM; choosing
+        /// Configuration 1 again clears the flag and shows them.
+        /// </summary>
+        [Fact]
+        public void RamImageSelectionSetsTheImageFlagsFlashesTheImageAndAdjustsTheMenus()
+        {
+            using (var h = new ViewHarness("BMI270"))
+            using (var driver = new DialogDriver(h.Host))
+            {
+                Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
+                Assert.Equal(1, h.Board.GetRegister(0x21));
+
+                Select(h, "rdbSelection3");
+
+                Assert.True((bool)Member(h.View, "MinimalImage"));
+                Assert.Null(SensorToolTests.MenuItem(h.View, "CRT"));
+                Assert.Null(SensorToolTests.MenuItem(h.View, "NVM Program"));
+                Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
+                Assert.Equal(1, h.Board.GetRegister(0x21));
+
+                Select(h, "rdbSelection1");
+
+                Assert.False((bool)Member(h.View, "MinimalImage"));
+                Assert.NotNull(SensorToolTests.MenuItem(h.View, "CRT"));
+                Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
+                Assert.Equal(new[] { ConfigurationError, ConfigurationError }, driver.Messages);
+            }
+        }
+
+        /// <summary>
+        /// J21: on a BMA456 ticking Pull-up Enable flashes the pull-up image (its initialisation
+        /// checks pass on the board), flashes the RAM image again and locks the box.
+        /// </summary>
+        [Fact]
+        public void PullUpEnableFlashesThePullUpImageAndLocksTheBox()
+        {
+            using (var h = new ViewHarness("BMA456"))
+            using (var driver = new DialogDriver(h.Host))
+            {
+                Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
+                var pullUp = (CheckBox)h.View.Controls.Find("chkPullUpEnable", true).Single();
+                DirtyRam(h);
+
+                pullUp.Checked = true;
+
+                Assert.False(pullUp.Enabled);
+                Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
+                Assert.Equal(1, h.Board.GetRegister(0x2A));
+                Assert.Equal(new[] { ConfigurationError }, driver.Messages);
+            }
+        }
+
+        /// <summary>
+        /// J25: the host's Sensor Interface opens the interface dialog; choosing I2C switches the
+        /// sensor and the board to I2C and flashes the image again; ShiftSensorInterface switches back.
+        /// </summary>
+        [Fact]
+        public void SensorInterfaceSwitchesToI2CAndReloadsTheImageAndShiftSwitchesBack()
+        {
+            using (var h = new ViewHarness("BMI263"))
+            using (var driver = new DialogDriver(h.Host))
+            {
+                Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
+                driver.Then(() => DialogDriver.Top<InterfaceSelection>(), f =>
+                {
+                    ((RadioButton)f.Controls.Find("rdbI2C", true).Single()).Checked = true;
+                    ((Button)f.Controls.Find("btnApply", true).Single()).PerformClick();
+                });
+                DirtyRam(h);
+                h.Board.SetRegister(0x21, 0);
+
+                HostMenu(h, "Sensor Interface").PerformClick();
+
+                Assert.Equal(ESensorInterface.I2C, h.View.GetSensorInterface());
+                Assert.Equal(ESensorInterface.I2C, h.Board.Interface);
+                Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
+                Assert.Equal(1, h.Board.GetRegister(0x21));
+
+                h.View.ShiftSensorInterface();
+
+                Assert.Equal(ESensorInterface.SPI, h.View.GetSensorInterface());
+                Assert.Equal(ESensorInterface.SPI, h.Board.Interface);
+                Assert.All(driver.Messages, m => Assert.Equal(ConfigurationError, m));
+            }
+        }
+
+        /// <summary>
+        /// Checks a radio of the Configuration Selection panel, after putting a marker into the RAM
+        /// that only a flash overwrites.
+        /// </summary>
+        private static void Select(ViewHarness h, string radio)
+        {
+            DirtyRam(h);
+            h.Board.SetRegister(0x21, 0);
+            ((RadioButton)h.View.Controls.Find(radio, true).Single()).Checked = true;
+            ViewHarness.Pump(300);
+        }
+
+        private static void DirtyRam(ViewHarness h)
+        {
+            h.Board.Write(0x5B, new byte[] { 0 }, false);
+            h.Board.Write(0x5C, new byte[] { 0 }, false);
+            h.Board.Write(0x5E, Enumerable.Repeat((byte)0xA5, 32).ToArray(), false);
+            Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRam(0, 32).All(b => b == 0xA5)));
+        }
+
+        private static ToolStripItem HostMenu(ViewHarness h, string text) => h.Host.MainMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == text);
+
+        private static object Member(BMy42 view, string name)
+        {
+            const BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+            return typeof(BMy42).GetField(name, flags)?.GetValue(view) ?? typeof(BMy42).GetProperty(name, flags).GetValue(view);
+        }
+    }
+}
