@@ -30,10 +30,12 @@ namespace BMy42.Tests
             {
                 Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
                 Assert.Equal(1, h.Board.GetRegister(0x21));
+                Assert.Equal("bmi270_pullup", Member(h.View, "BinaryFileName"));
 
                 Select(h, "rdbSelection3");
 
                 Assert.True((bool)Member(h.View, "MinimalImage"));
+                Assert.Equal("bmi270_tap", Member(h.View, "BinaryFileName"));
                 Assert.Null(SensorToolTests.MenuItem(h.View, "CRT"));
                 Assert.Null(SensorToolTests.MenuItem(h.View, "NVM Program"));
                 Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
@@ -42,6 +44,7 @@ namespace BMy42.Tests
                 Select(h, "rdbSelection1");
 
                 Assert.False((bool)Member(h.View, "MinimalImage"));
+                Assert.Equal("bmi270_pullup", Member(h.View, "BinaryFileName"));
                 Assert.NotNull(SensorToolTests.MenuItem(h.View, "CRT"));
                 Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
                 Assert.Equal(new[] { ConfigurationError, ConfigurationError }, driver.Messages);
@@ -61,9 +64,12 @@ namespace BMy42.Tests
                 Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
                 var pullUp = (CheckBox)h.View.Controls.Find("chkPullUpEnable", true).Single();
                 DirtyRam(h);
+                Assert.Equal((byte)0, Member(h.View, "_valueOfGP7Register"));
 
                 pullUp.Checked = true;
 
+                // The pull-up step read the initialisation status (GP7, 0x2A) the pull-up image set.
+                Assert.Equal((byte)1, Member(h.View, "_valueOfGP7Register"));
                 Assert.False(pullUp.Enabled);
                 Assert.Equal(new byte[32], h.Board.GetRam(0, 32));
                 Assert.Equal(1, h.Board.GetRegister(0x2A));
