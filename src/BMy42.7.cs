@@ -563,6 +563,7 @@ namespace BMy42
                     Array.Copy(byMemoryMap, dataStartingAddress, data, 28, 3);
                     // Only the last block, from 0x18, releases the waiting exporter and ends the
                     // export read.
+                    dataRegValues = data;
                     _resetEvent.Set();
                     _readDataRegistersForExport = false;
                 }
