@@ -215,11 +215,11 @@ namespace BMy42.Tests
             string text = File.ReadAllText(file);
             Assert.Contains("Sensor: BMA456", text);
             Assert.Contains("Accelerometer: Enabled", text);
-            Assert.Matches(@"Accel_X\s+4096\s", text);
+            // The export captures the data registers and the image on SPI and then on I2C.
+            Assert.Matches(@"Accel_X\s+4096\s+4096\s", text);
             Assert.Contains("[Page 0]", text);
             Assert.Contains("0x00          0x16    0x16", text);
-            // The export captures the image on SPI and then on I2C; the I2C column is not asserted: its
-            // page 1 read is shifted by one byte and its sensor data read does not answer (left open).
+            Assert.Contains("0x13          0x10    0x10", text.Substring(text.IndexOf("[Page 1]")));
             Assert.Matches(@"Accel_X-axis\s+[1-9]\d*\s+500\.000\s+0\.000", text);
         }
 

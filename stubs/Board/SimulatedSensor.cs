@@ -7,7 +7,7 @@
 //      [4]='B' read answer / 'A' write acknowledgement [5]=GUI mode (0x16 read, 0x22 write) [6]=interface (0 SPI, 1 I2C)
 //      [7]=register [8]=byte count [9..10]=0 [11..]=data, then 0x0D 0x0A. A read answer over I2C carries one leading
 //      byte before the register data (count = n + 1); over SPI on a chip with id 0xA0 (BMI263) two leading bytes.
-//      Answers longer than 16 bytes come in parts of 16 ([2] = 1, 2, ...); only part 1 has the leading bytes.
+//      Answers longer than 16 bytes come in parts of 16 ([2] = 1, 2, ...); each part has the leading bytes.
 //      A soft reset is acknowledged by an 8-byte frame with 'A' at [4].
 //  Protocol.MemoryMapUpdate (read answers only): [0]=0xAA [1]=length [2]=1 [3]=0x01 [4]='B' [5]=register,
 //      then SPI: one dummy byte and the n register bytes; I2C: the n register bytes.
@@ -379,11 +379,10 @@ namespace BSTBoard
             int part = 1;
             for (int offset = 0; offset < count; offset += 16)
             {
-                // Only the first part carries the interface's leading bytes; later parts continue the data.
-                int lead = part == 1 ? leading : 0;
+                // Each part carries the interface's leading bytes, as the plug-in strips them from every part.
                 int length = Math.Min(16, count - offset);
-                byte[] payload = new byte[lead + length];
-                Array.Copy(data, offset, payload, lead, length);
+                byte[] payload = new byte[leading + length];
+                Array.Copy(data, offset, payload, leading, length);
                 Protocol.RaiseReadWriteFullResponse(FullFrame((byte)'B', 0x16, (byte)(address + offset), payload, part++));
             }
             byte[] shortFrame = new byte[6 + (Interface == ESensorInterface.SPI ? 1 : 0) + count];
