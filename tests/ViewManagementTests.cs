@@ -20,26 +20,26 @@ namespace BMy42.Tests
         {
             using (var h = new ViewHarness("BMI270"))
             {
-                Control measurements = Find(h, "panCurrentplotter");
+                Control interrupts = Find(h, "panInterruptsPlotter");
                 Control gyro = Find(h, "panGyroPlotter");
                 Control accel = Find(h, "panAccelPlotterBmi260");
                 Control settings = Find(h, "panGeneralSettings");
 
-                Click(h, "Panels", "Measurements");
+                Click(h, "Panels", "Feature Interrupts");
                 Click(h, "Panels", "Gyroscope");
                 Click(h, "Panels", "General Settings");
                 ViewHarness.Pump(300);
-                Assert.True(measurements.Visible);
-                Assert.Equal(DockStyle.Bottom, measurements.Dock);
-                Assert.True(Item(h, "Panels", "Measurements").Checked);
+                Assert.True(interrupts.Visible);
+                Assert.Equal(DockStyle.Top, interrupts.Dock);
+                Assert.True(Item(h, "Panels", "Feature Interrupts").Checked);
                 Assert.False(gyro.Visible);
                 Assert.False(Item(h, "Panels", "Gyroscope").Checked);
                 Assert.False(settings.Visible);
 
                 Click(h, "Panels", "Default View");
                 ViewHarness.Pump(300);
-                Assert.False(measurements.Visible);
-                Assert.False(Item(h, "Panels", "Measurements").Checked);
+                Assert.False(interrupts.Visible);
+                Assert.False(Item(h, "Panels", "Feature Interrupts").Checked);
                 Assert.True(gyro.Visible && accel.Visible && settings.Visible);
                 Assert.True(Item(h, "Panels", "Gyroscope").Checked && Item(h, "Panels", "General Settings").Checked);
                 Assert.Equal(DockStyle.Right, settings.Dock);
