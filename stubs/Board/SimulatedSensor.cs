@@ -7,7 +7,8 @@
 //      [4]='B' read answer / 'A' write acknowledgement [5]=GUI mode (0x16 read, 0x22 write) [6]=interface (0 SPI, 1 I2C)
 //      [7]=register [8]=byte count [9..10]=0 [11..]=data, then 0x0D 0x0A. A read answer over I2C carries one leading
 //      byte before the register data (count = n + 1); over SPI on a chip with id 0xA0 (BMI263) two leading bytes.
-//      Answers longer than 16 bytes come in parts of 16 ([2] = 1, 2, ...); only part 1 has the leading bytes.
+//      Register reads longer than 16 bytes are answered as reads of 16, each a frame of its own ([2] = 1) with the
+//      leading bytes; a RAM read through 0x5E is one burst in parts of 16 ([2] = 1, 2, ...), only part 1 with them.
 //      A soft reset is acknowledged by an 8-byte frame with 'A' at [4].
 //  Protocol.MemoryMapUpdate (read answers only): [0]=0xAA [1]=length [2]=1 [3]=0x01 [4]='B' [5]=register,
 //      then SPI: one dummy byte and the n register bytes; I2C: the n register bytes.
@@ -15,8 +16,9 @@
 //      (bit 7 = more packets follow) [3]=0x01 [4]=kind, payload from [5], last two bytes 0x0D 0x0A.
 //      0x87 polled data: one block per polled sensor in ascending sensor id, then a 2-byte big-endian bit mask
 //           (bit n = sensor id n+1 present). A block holds, per register chunk, the registers (SPI) or one leading
-//           byte and the registers (I2C); the block of sensor id 1 counts 2 bytes more than its chunks, the others
-//           exactly their chunks (as the plug-in's DataParser counts them).
+//           byte and the registers (I2C); over SPI on chip 0xA0 the block starts with two leading bytes. The block
+//           of sensor id 1 counts 2 bytes more than its chunks, the others exactly their chunks (as the plug-in's
+//           DataParser counts them).
 //      0x8A interrupt data: [5]=sensor id [6..9]=sample counter, chunks from [10]: SPI each chunk one dummy byte and
 //           n-1 registers, I2C n registers. FIFO data-block packets: payload from [10], length = [1] - 12 (over SPI
 //           the first payload byte is the dummy byte, as in the 0x88 FIFO single read).
@@ -376,15 +378,16 @@ namespace BSTBoard
             }
             int leading = Interface == ESensorInterface.I2C ? 1 : (ChipId == 0xA0 ? 2 : 0);
             // Answers carry at most 16 register bytes per frame, as the board's payload limit.
+            bool burst = address == 0x5E;
             int part = 1;
             for (int offset = 0; offset < count; offset += 16)
             {
-                // Only the first part carries the interface's leading bytes; later parts continue the data.
+                // Part 1 carries the interface's leading bytes; later parts of a RAM burst continue the data.
                 int lead = part == 1 ? leading : 0;
                 int length = Math.Min(16, count - offset);
                 byte[] payload = new byte[lead + length];
                 Array.Copy(data, offset, payload, lead, length);
-                Protocol.RaiseReadWriteFullResponse(FullFrame((byte)'B', 0x16, (byte)(address + offset), payload, part++));
+                Protocol.RaiseReadWriteFullResponse(FullFrame((byte)'B', 0x16, (byte)(address + offset), payload, burst ? part++ : 1));
             }
             byte[] shortFrame = new byte[6 + (Interface == ESensorInterface.SPI ? 1 : 0) + count];
             shortFrame[0] = 0xAA;
@@ -845,6 +848,10 @@ namespace BSTBoard
                 }
                 else
                 {
+                    if (Interface == ESensorInterface.SPI && ChipId == 0xA0)
+                    {
+                        block.AddRange(new byte[2]);
+                    }
                     foreach (ChunkDataSettingdetails chunk in sensor.Chunks)
                     {
                         if (Interface == ESensorInterface.I2C)
