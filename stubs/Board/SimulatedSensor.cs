@@ -662,9 +662,10 @@ namespace BSTBoard
 
         /// <summary>
         /// Fills the FIFO with frames built from the current data registers (enabled by 0x49: bit 5 aux,
-        /// bit 6 accel, bit 7 gyro; bit 4 header mode) until at least count bytes are queued.
+        /// bit 6 accel, bit 7 gyro; bit 4 header mode) until at least count bytes are queued; with wholeFrames,
+        /// only while a whole frame still fits in count bytes.
         /// </summary>
-        private void FillFifoLocked(int count)
+        private void FillFifoLocked(int count, bool wholeFrames = false)
         {
             byte config = _registers[0x49];
             bool aux = (config & 0x20) != 0;
@@ -676,7 +677,8 @@ namespace BSTBoard
             }
             int accelBase = IsBmi2xy ? 0x0C : 0x12;
             int auxBase = IsBmi2xy ? AuxDataBmi : AuxDataBma;
-            while (_fifo.Count < count)
+            int frameLength = ((config & 0x10) != 0 ? 1 : 0) + (aux ? 8 : 0) + (gyro ? 6 : 0) + (accel ? 6 : 0);
+            while (wholeFrames ? _fifo.Count + frameLength <= count : _fifo.Count < count)
             {
                 byte header = (byte)(0x80 | (aux ? 0x10 : 0) | (gyro ? 0x08 : 0) | (accel ? 0x04 : 0));
                 // Header-less mode (0x49 bit 4 clear): the frames hold only the samples.
@@ -957,16 +959,18 @@ namespace BSTBoard
         /// <summary>FIFO data-block streaming: one FIFO read of count bytes split into numbered packets.</summary>
         private byte[] FifoBlockPacketLocked(int count)
         {
-            FillFifoLocked(count);
             List<byte> data = new List<byte>();
             // Over SPI the read starts with one dummy byte, as the register reads do.
             if (Interface == ESensorInterface.SPI)
             {
                 data.Add(0x00);
             }
+            // The sensor hands out whole frames: the block holds the frames that fit, then over-read bytes (0x80),
+            // so every block starts with a frame (the plug-in parses each block on its own).
+            FillFifoLocked(count - data.Count, true);
             while (data.Count < count)
             {
-                data.Add(PopFifoLocked());
+                data.Add(_fifo.Count > 0 ? PopFifoLocked() : (byte)0x80);
             }
             UpdateFifoLength();
             const int perPacket = 240;
