@@ -20,6 +20,7 @@ namespace Example
         {
             ("BMI270", 0x24, 0x00, 440, true),
             ("BMI263", 0xA0, 0x00, 504, true),
+            ("BMI263C4", 0xA0, 0x40, 504, true),
             ("BMA456", 0x16, 0x00, 300, false),
         };
 
@@ -39,7 +40,7 @@ namespace Example
             var sensor = Array.Find(Sensors, s => string.Equals(s.Name, sensorName, StringComparison.OrdinalIgnoreCase));
             if (sensor.Name == null)
             {
-                throw new ArgumentException("Unknown sensor " + sensorName + "; choose one of BMI270, BMI263, BMA456.");
+                throw new ArgumentException("Unknown sensor " + sensorName + "; choose one of BMI270, BMI263, BMI263C4, BMA456.");
             }
             SimulatedSensor.Configure(sensor.ChipId, sensor.Revision, sensor.Sid, sensor.Name, sensor.AuxMag);
             Text = "Development Desktop - " + sensor.Name;
@@ -97,6 +98,21 @@ namespace Example
         {
             base.OnActivated(e);
             Plugin?.SetFocus();
+        }
+
+        /// <summary>
+        /// Under Mono a modal dialog that ends by hiding itself (the view's RAM Update window does)
+        /// leaves its owner disabled, and Mono ignores closing a disabled window: the host enables
+        /// itself before it closes, so the view is told to dispose as on Windows.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            const int WM_CLOSE = 0x0010;
+            if (m.Msg == WM_CLOSE)
+            {
+                Enabled = true;
+            }
+            base.WndProc(ref m);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

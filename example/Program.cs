@@ -5,7 +5,7 @@ using BSTBoard;
 namespace Example
 {
     /// <summary>
-    /// The start: Example.exe [BMI270|BMI263|BMA456] [board type] opens the sensor view for that sensor on the
+    /// The start: Example.exe [BMI270|BMI263|BMI263C4|BMA456] [board type] opens the sensor view for that sensor on the
     /// stand-in board; the board type (a CBoard.EBoardtype name, e.g. BMASENSORBOX2PORT for the board with the
     /// current channel) is optional.
     /// </summary>
