@@ -41,6 +41,9 @@ namespace BSTBoard
         private const int AuxDataBmi = 0x04;
         private const int AuxDataBma = 0x0A;
 
+        /// <summary>Largest gyro rate (LSB) at which the gyro trigger counts an axis as resting.</summary>
+        private const int GyroRestLimit = 64;
+
         private static SimulatedSensor _instance = new SimulatedSensor();
 
         private readonly object _lock = new object();
@@ -624,15 +627,46 @@ namespace BSTBoard
                     UpdateFifoLength();
                     break;
                 case 0xA0:
-                    // NVM program: allowed when 0x6A bit 1 is set; command ready stays set afterwards.
-                    _registers[0x03] = (byte)(_registers[0x03] | 0x10);
+                    // NVM program: taken only when the sensor is ready for a command (0x03 bit 4) and NVM programming
+                    // is enabled (0x6A bit 1); it is written at once and leaves command ready as it was, so a sensor
+                    // still busy with an earlier command (ready clear) never reports the write done.
                     break;
                 case 0x02:
                     // Gyro CRT / self test: finishes at once, clears "running", toggles "ready for download".
                     _registers[0x69] = (byte)((_registers[0x69] & ~0x04) ^ 0x08);
+                    GyroTriggerLocked();
                     break;
             }
             return false;
+        }
+
+        /// <summary>
+        /// Gyro trigger (0x7E 0x02) on the feature page selected in 0x2F: byte 3 bit 0 chooses CRT (1) or gyro
+        /// BIST (0). A gyro axis passes when the sensor rests on it (its rate in 0x12..0x17 within ±GyroRestLimit);
+        /// BIST reports the axes in 0x6E (bit 0 all, bits 1..3 X, Y, Z), CRT its status in byte 6 bits 3..4
+        /// (0 done, 1 pre-condition error while the sensor moves).
+        /// </summary>
+        private void GyroTriggerLocked()
+        {
+            byte[] page = _featurePages[_registers[0x2F]];
+            int result = 0;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                short rate = (short)(_registers[0x12 + axis * 2] | (_registers[0x13 + axis * 2] << 8));
+                if (Math.Abs((int)rate) <= GyroRestLimit)
+                {
+                    result |= 0x02 << axis;
+                }
+            }
+            bool resting = result == 0x0E;
+            if ((page[3] & 0x01) != 0)
+            {
+                page[6] = (byte)((page[6] & ~0x18) | ((resting ? 0 : 1) << 3));
+            }
+            else
+            {
+                _registers[0x6E] = (byte)(result | (resting ? 0x01 : 0));
+            }
         }
 
         private int RamAddressLocked()
