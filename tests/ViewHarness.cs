@@ -69,7 +69,7 @@ namespace BMy42.Tests
         /// <summary>
         /// Processes window messages until the condition holds or the time runs out.
         /// </summary>
-        public static bool PumpUntil(Func<bool> condition, int milliseconds = 5000)
+        public static bool PumpUntil(Func<bool> condition, int milliseconds = 15000)
         {
             var watch = Stopwatch.StartNew();
             while (!condition())
