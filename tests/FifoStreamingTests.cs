@@ -80,9 +80,9 @@ namespace BMy42.Tests
                     driver.Then(() => form, f => Button(f, "btnFileSaveDialog").PerformClick());
                     driver.Then(DialogDriver.FileDialog, f =>
                     {
-                        var name = All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
+                        var name = MemoryMapToolTests.All(f).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
                         name.Text = path;
-                        All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                        MemoryMapToolTests.All(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
                     });
                     Assert.True(ViewHarness.PumpUntil(() => DialogDriver.FileDialog() == null && (accepted ? Find(form, "txtFilePath").Text != "" : driver.Messages.Count > 0), 15000),
                         string.Join("; ", driver.Messages));
@@ -106,49 +106,18 @@ namespace BMy42.Tests
 
         private static void Click(ViewHarness h, string name)
         {
-            var item = h.View.Controls.OfType<MenuStrip>().SelectMany(m => AllItems(m.Items))
-                .Concat(h.Host.MainMenuStrip == null ? Enumerable.Empty<ToolStripItem>() : AllItems(h.Host.MainMenuStrip.Items))
-                .First(i => i.Name == name);
-            item.PerformClick();
-            ViewHarness.Pump(500);
-        }
-
-        private static IEnumerable<ToolStripItem> AllItems(ToolStripItemCollection items)
-        {
-            foreach (ToolStripItem item in items)
-            {
-                yield return item;
-                if (item is ToolStripDropDownItem drop)
-                {
-                    foreach (ToolStripItem child in AllItems(drop.DropDownItems))
-                    {
-                        yield return child;
-                    }
-                }
-            }
+            MemoryMapToolTests.Click(h, name);
+            ViewHarness.Pump(200);
         }
 
         private static T OpenForm<T>() where T : Form
         {
-            T form = null;
-            Assert.True(ViewHarness.PumpUntil(() => (form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible)) != null));
+            T form = MemoryMapToolTests.OpenForm<T>();
             ViewHarness.Pump(300);
             return form;
         }
 
-        private static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandChild in All(child))
-                {
-                    yield return grandChild;
-                }
-            }
-        }
-
-        private static Control Find(Control parent, string name) => All(parent).First(c => c.Name == name);
+        private static Control Find(Control parent, string name) => MemoryMapToolTests.All(parent).First(c => c.Name == name);
 
         private static Button Button(Control parent, string name) => (Button)Find(parent, name);
 

@@ -306,7 +306,7 @@ namespace BMy42.Tests
         /// <summary>
         /// Clicks a menu item of the sensor view's menu, found by name as the user finds it by text.
         /// </summary>
-        private static void Click(ViewHarness h, string name)
+        internal static void Click(ViewHarness h, string name)
         {
             var item = h.View.Controls.OfType<MenuStrip>()
                 .SelectMany(m => All(m.Items))
@@ -331,7 +331,7 @@ namespace BMy42.Tests
             }
         }
 
-        private static T OpenForm<T>() where T : Form
+        internal static T OpenForm<T>() where T : Form
         {
             Assert.True(ViewHarness.PumpUntil(() => Application.OpenForms.OfType<T>().Any(f => f.Visible)));
             return Application.OpenForms.OfType<T>().First(f => f.Visible);
@@ -355,7 +355,7 @@ namespace BMy42.Tests
             return (Button)parent.Controls.Find(name, true).First();
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        internal static System.Collections.Generic.IEnumerable<Control> All(Control parent)
         {
             foreach (Control child in parent.Controls)
             {
@@ -367,7 +367,7 @@ namespace BMy42.Tests
             }
         }
 
-        private static Control Find(Control parent, string name)
+        internal static Control Find(Control parent, string name)
         {
             return parent.Controls.Find(name, true).First();
         }
