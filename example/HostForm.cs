@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using BSTBoard;
 using BSTMVDLLInterface;
@@ -68,6 +69,7 @@ namespace Example
             menu.Items.Add(dataValidationItem);
             MainMenuStrip = menu;
             Controls.Add(menu);
+            Application.Idle += EnableAfterHiddenDialog;
         }
 
         /// <summary>
@@ -106,8 +108,21 @@ namespace Example
 
         /// <summary>
         /// Under Mono a modal dialog that ends by hiding itself (the view's RAM Update window does)
-        /// leaves its owner disabled, and Mono ignores closing a disabled window: the host enables
-        /// itself before it closes, so the view is told to dispose as on Windows.
+        /// leaves the windows it disabled (the host, the view) disabled: once the message loop is idle
+        /// with no modal dialog open, the host enables them again, so the user can go on working.
+        /// </summary>
+        private void EnableAfterHiddenDialog(object sender, EventArgs e)
+        {
+            var forms = Application.OpenForms.Cast<Form>().ToList();
+            if (!Enabled && !forms.Any(f => f.Modal))
+            {
+                forms.ForEach(f => f.Enabled = true);
+            }
+        }
+
+        /// <summary>
+        /// Mono ignores closing a disabled window: the host enables itself before it closes, so the
+        /// view is told to dispose as on Windows.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
@@ -123,6 +138,12 @@ namespace Example
         {
             Plugin?.DisposeAll();
             base.OnFormClosing(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Application.Idle -= EnableAfterHiddenDialog;
+            base.OnFormClosed(e);
         }
 
         private void LoadSettings()

@@ -73,6 +73,9 @@ namespace BMy42.Tests
                 driver.Then(() => TextOf(DialogDriver.Top<FirmwareUpdate>(), "textBox1") != "" ? ramUpdate : null, f => Click(f, "btnFlashFirmware"));
 
                 MenuItem(h.View, "RAM Update").PerformClick();
+                // The dialog ended by hiding itself; once the message loop is idle the user can go on.
+                Application.RaiseIdle(EventArgs.Empty);
+                Assert.True(h.Host.Enabled && h.View.Enabled);
 
                 Assert.Equal(image, h.Board.GetRam(0, image.Length));
                 Assert.Equal("RAM update result - 0. RAM update completed.", ramUpdate.Controls.Find("statusStrip2", true).OfType<StatusStrip>().Single().Items[0].Text);
