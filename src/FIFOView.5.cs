@@ -560,7 +560,7 @@ namespace BMy42
 
         private void InitialiseAccelDataGrid()
         {
-            FIFODataGrid.RowTemplate.Height = 16;
+            FIFODataGrid.RowTemplate.Height = 20;
             // Accel layout: 0 frame, 1 header, 2–7 mag, 8–13 gyro, 14–19 accel, 20–22 time. That
             // is 23 columns, all 50 px wide.
             FIFODataGrid.ColumnCount = 23;

@@ -176,11 +176,8 @@ namespace BMy42.Tests
                 Assert.Equal(new object[] { 3, "84", "10", "01", "20", "02", "30", "03" }, Row(grid, 4));
                 // The grid's panel is as wide as its visible columns, so the decoded bytes can be seen.
                 Assert.True(grid.Parent.Width >= grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width));
-                // Mono draws no text in the grid's 16 px rows (.NET does); taller rows for the screenshot only.
-                for (int r = 0; r < 30; r++)
-                {
-                    grid.Rows[r].Height = 20;
-                }
+                // Mono draws no text, not even the headings, in rows of 16 px with the grid's font.
+                Assert.Equal(20, grid.Rows[0].Height);
                 Screenshot("memmap_j11_read");
                 Button(form, "btnLogging").PerformClick();
                 string[] lines = System.IO.File.ReadAllLines(log);
