@@ -82,6 +82,8 @@ namespace Example
             Plugin = view;
             Plugin.Host = this;
             Plugin.ShowUI(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BMy42Sensor.xml"));
+            // The board is on USB: the view sets its sampling rate limits for that link.
+            Plugin.CommunicationInterfaceChanged(1);
             // The view's menus are merged into the host's menu; Windows Forms then hides the view's
             // emptied menu strip, Mono leaves it showing above the panels.
             view.MainMenuStrip.Visible = false;

@@ -189,6 +189,9 @@ namespace BMy42.Tests
                 var rate = Get<NumericTextBox>(h.View, "txtAccelSamplingRate");
                 custom.Checked = true;
                 Assert.True(rate.Enabled);
+                // The host told the view at start that the board is on USB: a rate above its limit is cut.
+                rate.DoubleValue = 5000;
+                Assert.Equal(1600, rate.DoubleValue);
                 rate.DoubleValue = 33;
                 Get<RadioButton>(h.View, "rdbtnAccdefault").Checked = true;
                 Assert.False(rate.Enabled);
