@@ -105,11 +105,14 @@ namespace BMy42.Tests
         /// <summary>
         /// J25: the host's Sensor Interface opens the interface dialog; choosing I2C switches the
         /// sensor and the board to I2C and flashes the image again; ShiftSensorInterface switches back.
+        /// The C2 and C4 samples each start with the images of their own folder.
         /// </summary>
-        [Fact]
-        public void SensorInterfaceSwitchesToI2CAndReloadsTheImageAndShiftSwitchesBack()
+        [Theory]
+        [InlineData("BMI263")]
+        [InlineData("BMI263C4")]
+        public void SensorInterfaceSwitchesToI2CAndReloadsTheImageAndShiftSwitchesBack(string sensor)
         {
-            using (var h = new ViewHarness("BMI263"))
+            using (var h = new ViewHarness(sensor))
             using (var driver = new DialogDriver(h.Host))
             {
                 Assert.Equal(new[] { ConfigurationError }, h.StartMessages);
