@@ -335,12 +335,13 @@ namespace BMy42
         private void MagControlsVisible()
         {
             // Does nothing before the form is loaded; the mag tab is re-inserted at index 1 only
-            // if it is not already there, so repeated calls do not duplicate it.
+            // if it is not already there, so repeated calls do not duplicate it. Posted, not
+            // waited for: a board answer runs this while the UI thread may wait for later answers.
             if (_formLoaded)
             {
                 if (_magControlsVisible)
                 {
-                    this.Invoke(new Action(() =>
+                    this.BeginInvoke(new Action(() =>
                     {
                         if (!tabControlGeneralSettings.TabPages.Contains(tabPageMagSettings))
                         {
@@ -351,7 +352,7 @@ namespace BMy42
                 }
                 else
                 {
-                    this.Invoke(new Action(() =>
+                    this.BeginInvoke(new Action(() =>
                     {
                         tabControlGeneralSettings.TabPages.Remove(tabPageMagSettings);
                         if (dockingManager1.GetDockVisibility(panMagPlotter))

@@ -193,16 +193,21 @@ namespace BMy42.Tests
         {
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "Development Desktop");
             DateTime started = DateTime.Now;
-            using (var h = new ViewHarness("BMA456"))
+            // With the RAM images in place the view starts as the program does (the mag tab follows the
+            // mag enable bit, also when the I2C pass reloads the settings).
+            using (new ImageAndInterfaceTests())
+            using (var h = new ViewHarness("BMI270"))
             {
-                // The accelerometer keeps measuring 4096 LSB on X (0.5 g at ±4 g) while the export
-                // reloads the settings, which rewrites the data registers too.
+                // The accelerometer keeps measuring 4096 LSB on X (1 g at ±8 g; 0x12 is what the
+                // export's Accel_X reads, 0x0C what streams) while the export reloads the settings,
+                // which rewrites the data registers too.
                 bool exporting = true;
                 var sensor = new System.Threading.Thread(() =>
                 {
                     while (exporting)
                     {
                         h.Board.SetRegister16(0x12, 4096);
+                        h.Board.SetRegister16(0x0C, 4096);
                         System.Threading.Thread.Sleep(5);
                     }
                 });
@@ -213,14 +218,14 @@ namespace BMy42.Tests
             }
             string file = Directory.GetFiles(folder, "ExportRegisters_*.txt").Single(f => File.GetLastWriteTime(f) >= started.AddSeconds(-1));
             string text = File.ReadAllText(file);
-            Assert.Contains("Sensor: BMA456", text);
+            Assert.Contains("Sensor: BMI270", text);
             Assert.Contains("Accelerometer: Enabled", text);
             // The export captures the data registers and the image on SPI and then on I2C.
             Assert.Matches(@"Accel_X\s+4096\s+4096\s", text);
             Assert.Contains("[Page 0]", text);
-            Assert.Contains("0x00          0x16    0x16", text);
+            Assert.Contains("0x00          0x24    0x24", text);
             Assert.Contains("0x13          0x10    0x10", text.Substring(text.IndexOf("[Page 1]")));
-            Assert.Matches(@"Accel_X-axis\s+[1-9]\d*\s+500\.000\s+0\.000", text);
+            Assert.Matches(@"Accel_X-axis\s+[1-9]\d*\s+1000\.000\s+0\.000", text);
         }
 
         /// <summary>
