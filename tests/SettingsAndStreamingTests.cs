@@ -223,6 +223,8 @@ namespace BMy42.Tests
                 var gyroPerformance = Get<ComboBox>(h.View, "cmbGyroPerformanceMode");
                 var gyroNoise = Get<ComboBox>(h.View, "cmbGyroNoisePerformanceMode");
                 var magOdr = Get<ComboBox>(h.View, "cmbMagODR");
+                // The start's image read shows 0x42 = 0xA9, its noise bit 0 included.
+                Assert.Equal("Power Optimized", gyroNoise.Text);
 
                 Choose(gyroOdr, "100 Hz");
                 Assert.Equal(8, h.Board.GetRegister(0x42) & 0x0F);

@@ -126,6 +126,9 @@ namespace BSTASICS
 
         private readonly byte[] _memoryMap = new byte[256];
 
+        /// <summary>Registers the board has answered; before its first answer a register has no value to compare.</summary>
+        private readonly bool[] _answered = new bool[256];
+
         /// <summary>Raised for each reported field of a register the board answered (field value as index).</summary>
         public static event Action<ResponseType, byte> ASICPropertyUpdateEvent;
 
@@ -183,11 +186,14 @@ namespace BSTASICS
                     Shadow[address] = value;
                 }
                 NotifyFields(address);
+                // A register's first answer reports every field, as a map that has not held it yet.
+                bool first = !_answered[address];
+                _answered[address] = true;
                 foreach (BitField field in Fields.Where(f => f.Register == address && f.Response.HasValue))
                 {
                     byte fieldValue = (byte)((value & field.Mask) >> field.Shift);
                     byte previousValue = (byte)((previous & field.Mask) >> field.Shift);
-                    if (fieldValue != previousValue || FirstTimeUpdate)
+                    if (fieldValue != previousValue || FirstTimeUpdate || first)
                     {
                         ASICPropertyUpdateEvent?.Invoke(field.Response.Value, fieldValue);
                     }

@@ -53,7 +53,7 @@ namespace BSTSensors
             set { ObjBmiAsic.SelectedSensorInterface = value; }
         }
 
-        /// <summary>Prepares the sensor object: the maps report every field again on the next answers.</summary>
+        /// <summary>Prepares the sensor object: named fields set on the live map are written to the board.</summary>
         public void SensorInit()
         {
             ObjBmiAsic._bmy4xyMMP.TransmitToBoard = true;
