@@ -24,6 +24,11 @@
 //           the first payload byte is the dummy byte, as in the 0x88 FIFO single read).
 //      0x9A feature pages (DMA streaming): pages of 16 bytes from [5] (stride 16), I2C from [6] (stride 17).
 //      0x88 FIFO single read: payload from [5], length = [1] - 7, packets numbered 1..N (N = 41 or 9).
+//
+// Measurement: the sensor lies still and flat. Each register read, streamed sample and FIFO frame takes a new sample
+// into the accel (and, BMI2xy, gyro) data registers: accel about 1 g on Z and near 0 on X/Y, gyro near 0 dps, each
+// with a small change from sample to sample, in LSB of the ranges in 0x41 and 0x43. A data register set with
+// SetRegister keeps what was set (until a reset).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -50,6 +55,8 @@ namespace BSTBoard
 
         private readonly object _lock = new object();
         private readonly byte[] _registers = new byte[256];
+        private readonly bool[] _set = new bool[256];
+        private readonly Random _noise = new Random(1);
         private readonly byte[] _aux = new byte[256];
         private readonly byte[][] _featurePages = new byte[256][];
         private readonly byte[] _ram = new byte[0x10000];
@@ -138,12 +145,13 @@ namespace BSTBoard
             }
         }
 
-        /// <summary>Sets a register directly (data registers hold what is set; streaming reads them).</summary>
+        /// <summary>Sets a register directly (a data register set here is no longer simulated; streaming reads it).</summary>
         public void SetRegister(byte address, byte value)
         {
             lock (_lock)
             {
                 _registers[address] = value;
+                _set[address] = true;
             }
         }
 
@@ -154,6 +162,8 @@ namespace BSTBoard
             {
                 _registers[address] = (byte)(value & 0xFF);
                 _registers[address + 1] = (byte)((value >> 8) & 0xFF);
+                _set[address] = true;
+                _set[address + 1] = true;
             }
         }
 
@@ -485,6 +495,8 @@ namespace BSTBoard
             _registers[0x49] = 0x10;                 // FIFO config 1 (header mode)
             _registers[0x4B] = 0x20;                 // aux device address
             _registers[0x7C] = 0x03;                 // advanced power save
+            Array.Clear(_set, 0, _set.Length);
+            SampleLocked();
             _fifo.Clear();
             foreach (byte[] page in _featurePages)
             {
@@ -501,6 +513,7 @@ namespace BSTBoard
         {
             byte[] data = new byte[Math.Max(0, count)];
             int page = _registers[0x2F] & 0xFF;
+            SampleLocked();
             for (int i = 0; i < data.Length; i++)
             {
                 int register = address + i;
@@ -539,13 +552,53 @@ namespace BSTBoard
                 int axis = (register - accelBase) / 2;
                 short raw = (short)(_registers[accelBase + axis * 2] | (_registers[accelBase + axis * 2 + 1] << 8));
                 // Excitation of 4 g (amplitude high) or 2 g, in LSB of the selected range; bit 2 is the sign.
-                int rangeG = 2 << (_registers[0x41] & 0x03);
-                int excitation = (32768 / rangeG) * ((selfTest & 0x08) != 0 ? 4 : 2);
+                int excitation = AccelLsbPerGLocked() * ((selfTest & 0x08) != 0 ? 4 : 2);
                 int value = raw + (((selfTest & 0x04) != 0) ? excitation : -excitation);
                 value = Math.Max(short.MinValue, Math.Min(short.MaxValue, value));
                 return (byte)(((register - accelBase) % 2 == 0) ? (value & 0xFF) : ((value >> 8) & 0xFF));
             }
             return _registers[register];
+        }
+
+        /// <summary>Accel LSB per g for the range in 0x41 (0 = ±2 g ... 3 = ±16 g).</summary>
+        private int AccelLsbPerGLocked()
+        {
+            return 32768 / (2 << (_registers[0x41] & 0x03));
+        }
+
+        /// <summary>
+        /// A new sample of the sensor lying still and flat into the data registers not set with SetRegister:
+        /// accel about 1 g on Z, near 0 g on X/Y; BMI2xy gyro near 0 dps (range in 0x43: 0 = ±2000 ... 4 = ±125 dps).
+        /// </summary>
+        private void SampleLocked()
+        {
+            int accelBase = IsBmi2xy ? 0x0C : 0x12;
+            int lsbPerG = AccelLsbPerGLocked();
+            SampleAxisLocked(accelBase, 0.01 * lsbPerG);
+            SampleAxisLocked(accelBase + 2, 0.01 * lsbPerG);
+            SampleAxisLocked(accelBase + 4, 0.01 * lsbPerG, lsbPerG);
+            if (IsBmi2xy)
+            {
+                double lsbPerDps = 32768.0 / (2000 >> Math.Min(4, _registers[0x43] & 0x07));
+                for (int axis = 0; axis < 3; axis++)
+                {
+                    SampleAxisLocked(0x12 + axis * 2, 0.1 * lsbPerDps);
+                }
+            }
+        }
+
+        /// <summary>One axis: mean plus a random change within ±spread (LSB), unless its bytes were set.</summary>
+        private void SampleAxisLocked(int address, double spread, double mean = 0)
+        {
+            int value = (int)Math.Round(mean + spread * (2 * _noise.NextDouble() - 1));
+            if (!_set[address])
+            {
+                _registers[address] = (byte)(value & 0xFF);
+            }
+            if (!_set[address + 1])
+            {
+                _registers[address + 1] = (byte)((value >> 8) & 0xFF);
+            }
         }
 
         /// <summary>Writes registers; returns true for a soft reset.</summary>
@@ -714,6 +767,7 @@ namespace BSTBoard
             int frameLength = ((config & 0x10) != 0 ? 1 : 0) + (aux ? 8 : 0) + (gyro ? 6 : 0) + (accel ? 6 : 0);
             while (wholeFrames ? _fifo.Count + frameLength <= count : _fifo.Count < count)
             {
+                SampleLocked();
                 byte header = (byte)(0x80 | (aux ? 0x10 : 0) | (gyro ? 0x08 : 0) | (accel ? 0x04 : 0));
                 // Header-less mode (0x49 bit 4 clear): the frames hold only the samples.
                 if ((config & 0x10) != 0)
@@ -830,6 +884,7 @@ namespace BSTBoard
             while (next <= now && count < 100)
             {
                 SetSensorTimeLocked(next);
+                SampleLocked();
                 Protocol.ProtocolDecoder.StreamingData.Add(build());
                 next += period;
                 count++;
@@ -868,6 +923,7 @@ namespace BSTBoard
                     }
                 }
                 SetSensorTimeLocked(earliest);
+                SampleLocked();
                 Protocol.ProtocolDecoder.StreamingData.Add(PolledPacketLocked(present));
                 count++;
             }
