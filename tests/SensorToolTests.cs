@@ -15,7 +15,8 @@ namespace BMy42.Tests
     {
         /// <summary>
         /// J14: the accel verdicts come from the excitation the board returns (Y held at +3 g cannot
-        /// reach the negative window and fails), the gyro verdict from result register 0x6F.
+        /// reach the negative window and fails), the gyro verdict from result register 0x6F that the
+        /// board computes: a resting gyro passes, one turning about Y fails on Y.
         /// </summary>
         [Fact]
         public void SelfTestShowsAccelVerdictsFromTheExcitationAndTheGyroVerdictFromItsResult()
@@ -23,7 +24,6 @@ namespace BMy42.Tests
             using (var h = new ViewHarness("BMI270"))
             {
                 h.Board.SetRegister16(0x0E, 12288);
-                h.Board.SetRegister(0x6F, 0x0B);
                 MenuItem(h.View, "Self Test").PerformClick();
                 var selfTest = OpenForm<SelfTest>();
 
@@ -34,6 +34,11 @@ namespace BMy42.Tests
                 Assert.StartsWith("Self Test Y: FAIL", selfTest.lblYAxisStatus.Text);
                 Assert.StartsWith("Self Test Z: PASS", selfTest.lblZAxisStatus.Text);
                 Assert.Equal(0x00, h.Board.GetRegister(0x6D) & 0x01);
+                Assert.Equal("SUCCESS (X: 1, Y: 1, Z: 1)", selfTest.lblResultValue.Text);
+
+                h.Board.SetRegister16(0x14, 4000);
+                selfTest.btnGyroSelfTest.PerformClick();
+
                 Assert.Equal("FAILURE (X: 1, Y: 0, Z: 1)", selfTest.lblResultValue.Text);
             }
         }

@@ -29,6 +29,9 @@
 // into the accel (and, BMI2xy, gyro) data registers: accel about 1 g on Z and near 0 on X/Y, gyro near 0 dps, each
 // with a small change from sample to sample, in LSB of the ranges in 0x41 and 0x43. A data register set with
 // SetRegister keeps what was set (until a reset).
+// Gyro trigger (0x7E 0x02): a gyro axis fails when its rate in 0x12..0x17 is beyond ±64 LSB (the sensor moves, as a
+// test sets with SetRegister16); at rest every axis passes. The verdicts go to 0x6F on every trigger (bit 0 done,
+// bits 1..3 X, Y, Z) and, for gyro BIST, to 0x6E.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -701,7 +704,8 @@ namespace BSTBoard
         /// <summary>
         /// Gyro trigger (0x7E 0x02) on the feature page selected in 0x2F: byte 3 bit 0 chooses CRT (1) or gyro
         /// BIST (0). A gyro axis passes when the sensor rests on it (its rate in 0x12..0x17 within ±GyroRestLimit);
-        /// BIST reports the axes in 0x6E (bit 0 all, bits 1..3 X, Y, Z), CRT its status in byte 6 bits 3..4
+        /// the gyro self-test result 0x6F gets the axes on every trigger (bit 0 done, bits 1..3 X, Y, Z);
+        /// BIST reports them in 0x6E (bit 0 all, bits 1..3 X, Y, Z), CRT its status in byte 6 bits 3..4
         /// (0 done, 1 pre-condition error while the sensor moves).
         /// </summary>
         private void GyroTriggerLocked()
@@ -717,6 +721,7 @@ namespace BSTBoard
                 }
             }
             bool resting = result == 0x0E;
+            _registers[0x6F] = (byte)(result | 0x01);
             if ((page[3] & 0x01) != 0)
             {
                 page[6] = (byte)((page[6] & ~0x18) | ((resting ? 0 : 1) << 3));
