@@ -327,6 +327,18 @@ namespace BMy42.Tests
                 ViewHarness.Pump(500);
                 Assert.Equal(plotted, Plotted(accel, 0).Count);
             }
+            using (var h = new ViewHarness("BMA456"))
+            {
+                // BMA4xy over SPI: the accel config 0x40 heads the block and the samples from 0x12 follow it.
+                h.Board.SetRegister16(0x12, 2048);      // accel X: 2048 LSB = 0.25 g at 4 g
+                h.Board.SetRegister16(0x14, -4096);
+                h.Board.SetRegister16(0x16, 8192);
+                var accel = Get<Control>(h.View, "UserCtrlAccelPlotter");
+                StreamingItem(h).PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => Plotted(accel, 0).Count > 5, 8000));
+                Assert.Equal(new[] { 0.25, -0.5, 1.0 }, new[] { Last(accel, 0), Last(accel, 1), Last(accel, 2) });
+                StreamingItem(h).PerformClick();
+            }
         }
 
         /// <summary>

@@ -332,7 +332,8 @@ namespace BSTAsics
 
         /// <summary>
         /// Accel block at position: X/Y/Z LSB, MSB; on BMA4xy (register 0x12 on) sensor time at +6 and the
-        /// temperature register 0x22 at +16 (°C = value + 23); on BMI2xy (0x0C..0x12, then 0x18 on) sensor time at +7.
+        /// temperature register 0x22 at +16 (°C = value + 23); on BMI2xy (0x0C..0x11, then 0x18 on; over I2C with the
+        /// next chunk's leading byte between) sensor time at +6 (SPI) or +7 (I2C).
         /// </summary>
         public void AssignStreamingData(byte[] data, byte position, bool isFifo, bool isBmi2xy, bool isBmi263, bool isOis)
         {
@@ -349,13 +350,17 @@ namespace BSTAsics
                 streaming.TemperatureRaw = (sbyte)data[position + 16];
                 streaming.TemperaturedegCelcius = streaming.TemperatureRaw + 23;
             }
-            if (isBmi2xy && position + 9 < data.Length)
+            int time = position + (IsSpi ? 6 : 7);
+            if (isBmi2xy && time + 2 < data.Length)
             {
-                streaming.SensorTime = (uint)(data[position + 7] | data[position + 8] << 8 | data[position + 9] << 16);
+                streaming.SensorTime = (uint)(data[time] | data[time + 1] << 8 | data[time + 2] << 16);
             }
         }
 
-        /// <summary>Gyro block at position: X/Y/Z LSB, MSB; temperature (0x22/0x23, °C = value / 512 + 23) at +11.</summary>
+        /// <summary>
+        /// Gyro block at position: X/Y/Z LSB, MSB; temperature (0x22/0x23, °C = value / 512 + 23) at +9 (SPI) or
+        /// +11 (I2C, after the leading bytes of the chunks 0x18 and 0x22).
+        /// </summary>
         public void AssignGyroData(byte[] data, byte position, short gyroCrossSense, bool isBmi263, bool isOis)
         {
             if (position + 5 >= data.Length)
@@ -365,9 +370,10 @@ namespace BSTAsics
             StreamingAsic streaming = _asic.StreamingAsic;
             streaming.Gyro.AssignGyroData(data, position, gyroCrossSense, false);
             streaming.GyroDRDY = 1;
-            if (!isOis && position + 12 < data.Length)
+            int temperatureAt = position + (IsSpi ? 9 : 11);
+            if (!isOis && temperatureAt + 1 < data.Length)
             {
-                short temperature = (short)(data[position + 11] | data[position + 12] << 8);
+                short temperature = (short)(data[temperatureAt] | data[temperatureAt + 1] << 8);
                 streaming.TemperatureRaw = temperature;
                 streaming.TemperaturedegCelcius = temperature / 512.0 + 23;
             }

@@ -15,10 +15,10 @@
 //  Streaming packets in Protocol.ProtocolDecoder.StreamingData: [0]=0xAA [1]=packet length [2]=packet number
 //      (bit 7 = more packets follow) [3]=0x01 [4]=kind, payload from [5], last two bytes 0x0D 0x0A.
 //      0x87 polled data: one block per polled sensor in ascending sensor id, then a 2-byte big-endian bit mask
-//           (bit n = sensor id n+1 present). A block holds, per register chunk, the registers (SPI) or one leading
-//           byte and the registers (I2C); over SPI on chip 0xA0 the block starts with two leading bytes. The block
-//           of sensor id 1 counts 2 bytes more than its chunks, the others exactly their chunks (as the plug-in's
-//           DataParser counts them).
+//           (bit n = sensor id n+1 present). A block holds, per register chunk of n, the n-1 registers after the
+//           dummy byte (SPI) or one leading byte and the n registers (I2C); over SPI on chip 0xA0 the block starts
+//           with two leading bytes. The block of sensor id 1 counts 2 bytes more than its chunks, the others
+//           exactly their chunks (as the plug-in's DataParser counts them); a shorter block is padded with zeros.
 //      0x8A interrupt data: [5]=sensor id [6..9]=sample counter, chunks from [10]: SPI each chunk one dummy byte and
 //           n-1 registers, I2C n registers. FIFO data-block packets: payload from [10], length = [1] - 12 (over SPI
 //           the first payload byte is the dummy byte, as in the 0x88 FIFO single read).
@@ -968,11 +968,13 @@ namespace BSTBoard
                     }
                     foreach (ChunkDataSettingdetails chunk in sensor.Chunks)
                     {
+                        // Over SPI the chunk's count includes the dummy byte, which the board does not hand on.
+                        int registers = Interface == ESensorInterface.SPI ? chunk.NoofDataRegisters - 1 : chunk.NoofDataRegisters;
                         if (Interface == ESensorInterface.I2C)
                         {
                             block.Add(0x00);
                         }
-                        for (int r = 0; r < chunk.NoofDataRegisters; r++)
+                        for (int r = 0; r < registers; r++)
                         {
                             int register = (chunk.DataRegisterStartAddress + r) & 0xFF;
                             block.Add(DataRegisterLocked((byte)register));
