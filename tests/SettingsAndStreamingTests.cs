@@ -242,6 +242,7 @@ namespace BMy42.Tests
                 Choose(magOdr, "50 Hz");
                 Assert.Equal(7, h.Board.GetRegister(0x44) & 0x0F);
                 Get<CheckBox>(h.View, "chkGyroEnable").Checked = true;
+                ViewHarness.Pump(300);
                 Get<CheckBox>(h.View, "chkTempEnable").Checked = true;
 
                 // The magnetometer behind the aux interface: its trims sit at its registers 0x5D..0x71.
@@ -292,10 +293,12 @@ namespace BMy42.Tests
         {
             using (var h = new ViewHarness("BMI270"))
             {
-                Get<CheckBox>(h.View, "chkAccelEnable").Checked = true;
-                Get<CheckBox>(h.View, "chkGyroEnable").Checked = true;
-                Get<CheckBox>(h.View, "chkMagEnable").Checked = true;
-                ViewHarness.Pump(300);
+                // One box at a time, as a user ticks them: each write of 0x7D is answered before the next.
+                foreach (string box in new[] { "chkAccelEnable", "chkGyroEnable", "chkMagEnable" })
+                {
+                    Get<CheckBox>(h.View, box).Checked = true;
+                    ViewHarness.Pump(300);
+                }
                 h.Board.SetRegister16(0x0C, 1024);      // accel X: 1024 LSB = 0.25 g at 8 g
                 h.Board.SetRegister16(0x0E, -2048);
                 h.Board.SetRegister16(0x10, 4096);
