@@ -115,8 +115,12 @@ namespace Example
         /// </summary>
         private void EnableAfterHiddenDialog(object sender, EventArgs e)
         {
+            if (Enabled)
+            {
+                return;
+            }
             var forms = Application.OpenForms.Cast<Form>().ToList();
-            if (!Enabled && !forms.Any(f => f.Modal))
+            if (!forms.Any(f => f.Modal))
             {
                 forms.ForEach(f => f.Enabled = true);
             }

@@ -163,10 +163,8 @@ namespace BSTBoard
         {
             lock (_lock)
             {
-                _registers[address] = (byte)(value & 0xFF);
-                _registers[address + 1] = (byte)((value >> 8) & 0xFF);
-                _set[address] = true;
-                _set[address + 1] = true;
+                SetRegister(address, (byte)(value & 0xFF));
+                SetRegister((byte)(address + 1), (byte)((value >> 8) & 0xFF));
             }
         }
 
