@@ -81,9 +81,10 @@ namespace Example
             view.MdiParent = this;
             Plugin = view;
             Plugin.Host = this;
+            // The board is on USB: the view sets its sampling rate limits for that link once its
+            // controls exist (Load) and before its start reads the sensor (Shown).
+            view.Load += (s, e) => Plugin.CommunicationInterfaceChanged(1);
             Plugin.ShowUI(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "BMy42Sensor.xml"));
-            // The board is on USB: the view sets its sampling rate limits for that link.
-            Plugin.CommunicationInterfaceChanged(1);
             // The view's menus are merged into the host's menu; Windows Forms then hides the view's
             // emptied menu strip, Mono leaves it showing above the panels.
             view.MainMenuStrip.Visible = false;

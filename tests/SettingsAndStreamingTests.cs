@@ -226,7 +226,8 @@ namespace BMy42.Tests
                 var gyroPerformance = Get<ComboBox>(h.View, "cmbGyroPerformanceMode");
                 var gyroNoise = Get<ComboBox>(h.View, "cmbGyroNoisePerformanceMode");
                 var magOdr = Get<ComboBox>(h.View, "cmbMagODR");
-                // The start's image read shows 0x42 = 0xA9, its noise bit 0 included.
+                // The start's image read shows 0x42 = 0xA9 (ODR 200 Hz), its noise bit 0 included.
+                Assert.Equal("200 Hz", gyroOdr.Text);
                 Assert.Equal("Power Optimized", gyroNoise.Text);
 
                 Choose(gyroOdr, "100 Hz");
