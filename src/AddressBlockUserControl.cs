@@ -475,6 +475,18 @@ namespace BMy42
                                 }
                             }
                         }
+                        else if (_obj._bmi270wh && objRefReg.Name.StartsWith("INT1_MAP_FEAT")
+                            && objField.Name?.ToLower() != "reserved")
+                        {
+                            featureName = objField.Name;
+                            if (objField.Name?.ToLower() == "step_counter_out")
+                            {
+                                featureName = "step_detector";
+                            }
+
+                            featureName = featureName.Replace("_out", "");
+                            GPIOFeatureMap[(ushort)objField.BitOffset] = featureName;
+                        }
                     }
 
                     _obj16BitData.Add(FormulateData(objRefReg.Fields, list));
