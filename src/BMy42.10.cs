@@ -152,7 +152,7 @@ namespace BMy42
 			byte[] headOrientationResult = _headOrientationConfigData.ToArray();
 
 			// Only write head orientation if new state will be different
-			if (!(headOrientationResult.Length == 0 || headOrientationResult[0] == 1) || isEnable == false)
+			if (headOrientationResult.Length != 0 && (headOrientationResult[0] != 1 || isEnable == false))
 			{
 				// Only reset the head orientation config if you need to disable it
 				_isNeedToResetHeadOrientationConfig = isEnable;
