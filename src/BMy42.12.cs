@@ -155,8 +155,14 @@ namespace BMy42
 					{
 
 						AccelPollingStreamingCommandBmi260(false);
-						MagStreamingSettingsBmi260(false);
-						GyroPollingStreamingCommandBmi260(false);
+						if (chkMagEnable.Checked)
+						{
+							MagStreamingSettingsBmi260(false);
+						}
+						if (chkGyroEnable.Checked)
+						{
+							GyroPollingStreamingCommandBmi260(false);
+						}
 					}
 					// Sent between the layout pass and the start pass, so the common timing uses
 					// the sampling times just computed.
@@ -336,6 +342,17 @@ namespace BMy42
 					if (rdBtnPrimaryInterfaceData.Checked)
 					{
 						NumberOfSensors = 3;
+						if (CBoard.SensorName == "BMI270")
+						{
+							if (!chkMagEnable.Checked)
+							{
+								NumberOfSensors--;
+							}
+							if (!chkGyroEnable.Checked)
+							{
+								NumberOfSensors--;
+							}
+						}
 					}
 					CInterfaceSelection.SensorSamplingTime GCD = CInterfaceSelection.CalculateGCD(_accelSamplingTime, CInterfaceSelection.CalculateGCD(_magSamplingTime, _gyroSamplingTime));
 					Protocol.Set.GeneralStreamingSettings(NumberOfSensors, 1, GCD.SamplingTime, GCD.timeInUnits, (CommandHeaderType)(byte)CBoard.TargetSlot);
