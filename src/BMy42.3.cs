@@ -474,16 +474,16 @@ namespace BMy42
             _resetEvent.WaitOne(Convert.ToInt16(2000));
             // The Int1 control and map registers were read back into _int1IOControl and
             // _int1MapData during the two waits above. The saved level, output-enable and
-            // data-ready bits are ORed back in at bit positions 1, 3 and 2. Saved values are only
-            // set, never cleared, so a bit that is already 1 stays 1.
+            // data-ready bits are ORed back in at bit positions 1, 3 and 2. Each bit is cleared
+            // first, so the saved value replaces whatever the register currently holds.
             byte _valueToBeWritten = Convert.ToByte(interrupt1State[(int)interruptParameters.INT1_LVL] << 1);
-            _int1IOControl = Convert.ToByte(_int1IOControl | _valueToBeWritten);
+            _int1IOControl = Convert.ToByte((_int1IOControl & ~0x02) | _valueToBeWritten);
             _valueToBeWritten = Convert.ToByte(interrupt1State[(int)interruptParameters.INT1_OEN] << 3);
-            _int1IOControl = Convert.ToByte(_int1IOControl | _valueToBeWritten);
+            _int1IOControl = Convert.ToByte((_int1IOControl & ~0x08) | _valueToBeWritten);
             _objSensor.ObjBmiAsic.Write(0x53, _int1IOControl, EWriteRespone.WithoutResponse);
             Thread.CurrentThread.Join(100);
             _valueToBeWritten = Convert.ToByte(interrupt1State[(int)interruptParameters.INT1_EDGE_DRDY] << 2);
-            _int1MapData = Convert.ToByte(_int1MapData | _valueToBeWritten);
+            _int1MapData = Convert.ToByte((_int1MapData & ~0x04) | _valueToBeWritten);
             _objSensor.ObjBmiAsic.Write(0x58, _int1MapData, EWriteRespone.WithoutResponse);
             Thread.CurrentThread.Join(100);
             // Clearing here lets the next enable of interrupt streaming capture a fresh set of
