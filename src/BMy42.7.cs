@@ -184,6 +184,8 @@ namespace BMy42
             catch (Exception e)
             {
                 Console.WriteLine(e.ToString());
+                bTransmit = true;
+                SensorObject.ObjBmiAsic._bmy4xyMMP.TransmitToBoard = true;
             }
         }
 
