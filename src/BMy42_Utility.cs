@@ -277,7 +277,7 @@ namespace BMy42
             if (((Asic)_objSensor.ObjBmiAsic).SelectedSensorInterface == ESensorInterface.SPI) // for SPI interface
             {
                 sStreamSetting.SensorInterface = ESensorInterfaceCS.CS;
-                BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.HXL + 1 - 3) + 3; // 12 bytes
+                BlockChunkA.NoofDataRegisters = (ushort)(Akm.CNTL2_REG - Akm.HXL + 1 - 3) + 1; // 12 bytes
                 BlockChunkB.NoofDataRegisters = (ushort)(Akm.ST2_REG - Akm.TEMP_REG + 1) + 1; // 4 bytes
             }
             else // for I2C interface
@@ -604,7 +604,7 @@ namespace BMy42
                             ExtractContinuousPacketdata(streamingdata, ref dataIndex, sizeofpacket);
                             // The next fragment is appended after the payload of this one, which
                             // is its size less 7 bytes.
-                            dataIndex = sizeofpacket - 7;
+                            dataIndex += sizeofpacket - 7;
                             // The final packet uses this value to know whether fragments came
                             // before it.
                             previousPacketNumber = packetinfo;
