@@ -246,11 +246,11 @@ namespace BMy42
             }
             if (this.WindowState == FormWindowState.Normal)
             {
-                if (isminimized)
+                if (isminimized && !frmSize.IsEmpty)
                 {
                     // Restoring from minimized sets the height to the size saved at the last
                     // ResizeEnd plus 5. If ResizeEnd never fired, frmSize is still empty and the
-                    // height asked for is 5.
+                    // height is left as it is.
                     this.Height = frmSize.Height + 5;
                 }
                 isminimized = false;
