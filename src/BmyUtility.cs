@@ -76,7 +76,7 @@ namespace BMy42
             float bank = (float)-(Math.Asin(2 * qy * qz + 2 * qw * qx));
 
             // Calculate the Euler ROLL angle.
-            float attitude = (float)(Math.Atan2(-2 * qx * qz + 2 * qw * qy, qy * qy - qz * qz + qz * qz - qx * qx));
+            float attitude = (float)(Math.Atan2(-2 * qx * qy + 2 * qw * qz, qy * qy - qz * qz + qw * qw - qx * qx));
 
             // 57.2957... is 180/π, converting radians to degrees.
             attitude = -(float)(57.29577951308232 * attitude);
@@ -84,9 +84,9 @@ namespace BMy42
             // Wraps negative degrees into 0..360, so -90 becomes 270.
             attitude = (attitude < 0) ? attitude + 360 : attitude;
 
-            bank = (float)(bank * Math.PI);
+            bank = (float)(bank * 180 / Math.PI);
 
-            heading = (float)(heading * Math.PI);
+            heading = (float)(heading * 180 / Math.PI);
 
             // Item order is attitude, bank, heading; callers read the tuple by position.
             return new Tuple<float, float, float>(attitude, bank, heading);
