@@ -414,7 +414,7 @@ namespace BMy42
                     // Disable APS
                     if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.AdvancePowerSave)
                     {
-                        _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.AdvancePowerSave = false;
+                        _objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.AdvancePowerSave = false;
                         CRTResetEvent.Reset();
                         CRTResetEvent.WaitOne(2000);
                     }
@@ -921,7 +921,8 @@ namespace BMy42
             }
             this.CRTResetEvent.WaitOne(2000);
 
-            // The burst length sits at byte 6 for chip id 38 and at byte 2 for all others.
+            // The burst length sits at byte 6 for chip id 38, at byte 8 for the context and
+            // hearable images, and at byte 2 for all others.
             if (_objBMA4XY.SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0] == 38)
             {
                 // A null DmrContent throws here, and the exception reaches the catch in
@@ -933,7 +934,7 @@ namespace BMy42
             }
             else
             {
-                if (DmrContent[2] == 0x00)
+                if (DmrContent[(_objBMA4XY.BMI270ContextImage || _objBMA4XY.HearableContext) ? 8 : 2] == 0x00)
                 {
                     isBurstLengthValid = true;
                 }
