@@ -123,7 +123,13 @@ namespace BMy42
                         Cursor = Cursors.Default;
                         HandleUiAfterCalibration(apiResponse);
                     }));
-            });
+            }).ContinueWith(t =>
+            {
+                // A worker exception leaves the form usable so the user can retry or skip.
+                Cursor = Cursors.Default;
+                lblCalibrateMessage.Text = t.Exception.GetBaseException().Message;
+                HandleButtonUI(true);
+            }, CancellationToken.None, TaskContinuationOptions.OnlyOnFaulted, TaskScheduler.FromCurrentSynchronizationContext());
         }
 
         /// <summary>
@@ -308,13 +314,13 @@ namespace BMy42
             // This runs on the UI thread through Invoke.
             if (calibrationResult == Constants.BMI2_OK)
             {
-                SensorSerializerManager.Handlers.BmiHandler.Bmi3SerializerHandler.Instance.CloseCommInterface(SensorSerializerManager.SerializerUtility.CommunicationInterface);
                 lblCalibrateMessage.Text = "Calibration is succeed. Please close and proceed with Development Desktop application.";
                 btnCalibrate.Visible = false;
                 btnSkipCalibrate.Visible = false;
                 btnClose.Visible = true;
                 // Offsets are read and saved only when every calibration step succeeded.
                 PerformReadGyroOffsetValues();
+                SensorSerializerManager.Handlers.BmiHandler.Bmi3SerializerHandler.Instance.CloseCommInterface(SensorSerializerManager.SerializerUtility.CommunicationInterface);
             }
             else
             {
