@@ -94,6 +94,7 @@ namespace BMy42
                 }
             });
             flowLayoutPanel1.Controls.Clear();
+            _objCtrlList.Clear();
             foreach (AddressBlock obj in _listOfFeatures)
             {
                 if (obj.Name == "uc_com" || obj.Name == "hw_int" || obj.Name == "dmr" || obj.Name == "uc" || obj.Name.StartsWith("unused_features") || obj.Name == "hif")
@@ -137,6 +138,7 @@ namespace BMy42
                     }
                 });
                 flowLayoutPanel1.Controls.Clear();
+                _objCtrlList.Clear();
                 foreach (AddressBlock ist in _listOfFeatures)
                 {
                     if (ist.Name == _featureEnable)
@@ -241,7 +243,7 @@ namespace BMy42
                 foreach (AddressBlockUserControl ctrl in _objCtrlList)
                 {
                     AddressBlock aBlock = (AddressBlock)ctrl.Tag;
-                    if (aBlock.Name != "output")
+                    if (aBlock.Name != "output" && !aBlock.Name.StartsWith("DMR_") && !aBlock.IsDMRPage)
                     {
                         ctrl.SetData(data.Skip(index).Take(aBlock.Range * 2).Select(x => Convert.ToByte(x)).ToArray());
                         if (aBlock.Name == "general_settings")
