@@ -25,8 +25,8 @@ namespace BMy42
             if (_objDataFrame.IsMagDataAvailable)
             {
 
-                // With AKM connected the mag block is 6 bytes wide; otherwise it is 8 bytes,
-                // filling cells 2 to 9.
+                // With AKM connected only the first 6 of the 8 mag bytes are shown, in cells 2 to 7;
+                // otherwise all 8 are shown, filling cells 2 to 9.
                 if (_bmy4XY.AKMConnected)
                 {
                     // Each block is read only if the index plus its width is still inside data.
@@ -46,9 +46,10 @@ namespace BMy42
                         _fifoMagData.Add(FIFODataGrid.Rows[_rowCounter].Cells[6].Value.ToString());
                         FIFODataGrid.Rows[_rowCounter].Cells[7].Value = String.Format("{0:X2}", data[counter++]);
                         _fifoMagData.Add(FIFODataGrid.Rows[_rowCounter].Cells[7].Value.ToString());
+                        counter = counter + 2;
                     }
                     else
-                        counter = counter + 6;
+                        counter = counter + 8;
                 }
                 else
                 {
@@ -569,6 +570,8 @@ namespace BMy42
             }
             else
             {
+                if (list.Count == 0)
+                    return;
                 // A repeat of packet 0x81 rewinds to offset 0. Any other repeat steps back by one
                 // payload length. For example, after two 48-byte chunks index is 96, and a repeat
                 // of the second packet sets it to 48.
