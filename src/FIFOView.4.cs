@@ -121,7 +121,7 @@ namespace BMy42
 
                 // The first column is DateTime.Now.Ticks times 100. Ticks count 100 ns units, so
                 // this is a host time in nanoseconds; for example, 5 ticks give 500.
-                _filehandler.WriteLine((DateTime.Now.Ticks * 100).ToString() + _delimiter + _dataToBeLogged?.ToString());
+                _filehandler.WriteLine(((decimal)DateTime.Now.Ticks * 100).ToString() + _delimiter + _dataToBeLogged?.ToString());
                 // Cleared again after writing, so a later call that skips export cannot flush
                 // stale cells.
                 _dataToBeLogged.Clear();
@@ -292,7 +292,7 @@ namespace BMy42
 
                 // Same timestamp rule as the streaming row: host ticks times 100, which gives
                 // nanoseconds.
-                _filehandler.WriteLine((DateTime.Now.Ticks * 100).ToString() + _delimiter + _dataToBeLogged?.ToString());
+                _filehandler.WriteLine(((decimal)DateTime.Now.Ticks * 100).ToString() + _delimiter + _dataToBeLogged?.ToString());
                 _dataToBeLogged.Clear();
             }
         }
