@@ -44,6 +44,8 @@ namespace BMy42
             {
                 _bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.Int2Lvl = _Int2Lvl;
                 _bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.Int2OutputEn = _Int2OutputEn;
+                array[0] = _bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP[84];
+                _bmy4XY.SensorObject.ObjBmiAsic.Write(84, array[0]);
             }
         }
 
