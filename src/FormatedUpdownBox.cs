@@ -58,6 +58,7 @@ namespace BMy42
         protected override void OnKeyDown(System.Windows.Forms.KeyEventArgs e)
         {
             ((TextBox)Controls[1]).MaxLength = Length;
+            base.OnKeyDown(e);
         }
 
         /// <summary>
