@@ -179,10 +179,12 @@ namespace BMy42
                 }
 
                 // Reset before the read so that only a signal for this read ends the wait.
+                DmrContent = null;
                 ResetEvent.Reset();
                 ((BSTAsics.BmiAsic)_objBMy42.SensorObject.ObjBmiAsic).ReadBytes((byte)0x30, (byte)16, (byte)0, (byte)1);
                 // WaitOne's result is not checked, so after 2000 ms the code goes on with whatever
-                // DmrContent holds. The same holds for every ReadBytes/WaitOne pair below.
+                // this read left in DmrContent (null if no answer came). The same holds for every
+                // ReadBytes/WaitOne pair below.
                 ResetEvent.WaitOne(2000);
 
                 if (DmrContent != null && DmrContent.Length == 16)
@@ -233,6 +235,8 @@ namespace BMy42
 
                 //-- Give thread wait for NVM PE, if not we can't able to get the result.
                 Thread.CurrentThread.Join(1000);
+
+                CmdRdy = 0;
 
                 ResetEvent.Reset();
                 ((BSTAsics.BmiAsic)_objBMy42.SensorObject.ObjBmiAsic).ReadBytes((byte)0x03, (byte)1, (byte)0, (byte)1);
