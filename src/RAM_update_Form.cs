@@ -346,7 +346,10 @@ namespace BMy42
                         Thread.CurrentThread.Join(30);
                     }                    
                 }
-                _objBmy4xy.ObjCRT.Increment = 0;
+                if (_objBmy4xy.ObjCRT != null)
+                {
+                    _objBmy4xy.ObjCRT.Increment = 0;
+                }
             }
         }
 
