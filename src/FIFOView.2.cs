@@ -471,8 +471,8 @@ namespace BMy42
         
         /// <summary>
         /// Reads the magnetometer block at the cursor when the header flags magnetometer data. An
-        /// AKM block fills cells 2 to 7 with six bytes, and any other fills cells 2 to 9 with
-        /// eight. The cursor always advances by the block size, even when the block is too close to
+        /// AKM block fills cells 2 to 7 with the first six of its eight bytes, and any other fills
+        /// cells 2 to 9 with eight. The cursor always advances by the block size, even when the block is too close to
         /// the end to decode.
         /// </summary>
         private void SendFIFODataToDataGridBMI263_IsMagDataAvailable(List<int> data, ref int counter)
@@ -496,10 +496,11 @@ namespace BMy42
                         this._fifoMagData.Add(this.FIFODataGrid.Rows[this._rowCounter].Cells[6].Value.ToString());
                         this.FIFODataGrid.Rows[this._rowCounter].Cells[7].Value = string.Format("{0:X2}", data[counter++]);
                         this._fifoMagData.Add(this.FIFODataGrid.Rows[this._rowCounter].Cells[7].Value.ToString());
+                        counter += 2;
                     }
                     else
                     {
-                        counter += 6;
+                        counter += 8;
                     }
                 }
                 else

@@ -649,18 +649,17 @@ namespace BMy42
                         // 0x1FF becomes 0xFF.
                         byte[] inputBuffer = Array.ConvertAll(Magbuffer, element => (byte)element);
                         AssignMagFIFOData(inputBuffer, 0);
-                        counter = counter + 6;
+                        counter = counter + 8;
                     }
                     else
                     {
-                        counter = counter + 6;
+                        counter = counter + 8;
                     }
                 }
                 else
                 {
-                    // In this branch each magnetometer frame is 8 bytes, against 6 when the AKM
-                    // path is used. The skipped length must match the byte count of the branch
-                    // that was taken.
+                    // In this branch all 8 bytes of the magnetometer frame are decoded, against the
+                    // first 6 on the AKM path; both skip the whole 8-byte frame.
                     if (counter + 8 < data.Count)
                     {
                         int[] Magbuffer = data.GetRange(counter, 8).ToArray();
