@@ -168,6 +168,7 @@ namespace BMy42.Tests
                 Find(form, "txtFilePath").Text = log;
                 Button(form, "btnLogging").PerformClick();
                 Assert.Equal("Disable Logging", Find(form, "btnLogging").Text);
+                decimal before = (decimal)DateTime.Now.Ticks * 100;
                 Button(form, "btnFIFORead").PerformClick();
                 var grid = (DataGridView)Find(form, "FIFODataGrid");
                 Assert.True(ViewHarness.PumpUntil(() => "03".Equals(grid.Rows[4].Cells[19].Value), 10000));
@@ -184,6 +185,8 @@ namespace BMy42.Tests
                 Assert.Contains(lines, l => l.StartsWith("# FIFO Data Export for Sensor"));
                 Assert.Contains(lines, l => l.Contains("accelerometer_lsb_x"));
                 Assert.Contains(lines, l => l.Contains("84,") && l.Contains("A1,") && l.Contains("A6,"));
+                // Each row starts with the host time in nanoseconds.
+                Assert.InRange(decimal.Parse(lines.First(l => l.Contains("A1,")).Split(',')[0]), before, (decimal)DateTime.Now.Ticks * 100);
 
                 // Header-less mode: the frames hold only the samples, the grid has no header column.
                 ((CheckBox)Find(form, "chkFIFOFrameHeaderEnable")).Checked = false;
