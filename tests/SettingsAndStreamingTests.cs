@@ -376,6 +376,9 @@ namespace BMy42.Tests
 
                 StreamingItem(h).PerformClick();
                 ViewHarness.Pump(500);
+                // Bits that are set while the box is ticked go back to the saved values as well.
+                h.Board.SetRegister(0x53, (byte)(int1Control | 0x0A));
+                h.Board.SetRegister(0x58, (byte)(int1Map | 0x04));
                 Get<CheckBox>(h.View, "chkInterruptStreaming").Checked = false;
                 ViewHarness.Pump(500);
                 Assert.Equal(int1Control, h.Board.GetRegister(0x53));
