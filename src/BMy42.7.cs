@@ -90,7 +90,7 @@ namespace BMy42
                 iIndex += 2;
                 byte dataStartingAddress = (byte)iIndex;
 
-                (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, isReadResponse) = InterfaceMode(
+                (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, isReadResponse) = SkipInterfaceLeadingBytes(
                             byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, isReadResponse);
 
                 SensorObject.ObjBmiAsic._bmy4xyMMP.TransmitToBoard = false;
@@ -98,10 +98,10 @@ namespace BMy42
                 // read the memory map only for compatible UI
                 if (byGuiMode == 0x16 || byGuiMode == 0x22)
                 {
-                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = RegAddr0x120C302F(
+                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleSelfTestAndDmrResponse(
                                 byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
 
-                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = DataExport5E(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
+                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleExportAndDmaWriteResponse(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
 
                     if (ReadType == ReadRequestType.RegisterAccess)
                     {
@@ -142,24 +142,24 @@ namespace BMy42
                     {
                         if (NeedBurstContinuousWrite)
                         {
-                            (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = BurstWriteNeeded(
+                            (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleBurstImageConfigResponse(
                                         byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                         }
 
                         else
                         {
-                            (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = ImgCfgNotBurstWrite(
+                            (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleNonBurstImageConfigResponse(
                                         byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                         }
                     }
 
-                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = NvmProgram(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
+                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleNvmProgramResponse(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
 
                     // CRT responses go only to the CRT parser. Every other request type goes
                     // through the generic register-map update below.
                     if (ReadType == ReadRequestType.CRT)
                     {
-                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = RequestTypeCRT(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
+                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleCrtResponse(byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                     }
                     else
                     {
@@ -171,7 +171,7 @@ namespace BMy42
                             InitializeUI(value);
                         }
 
-                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = Reg0A042ANotFWNotICNotCRT(
+                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleRegisterMapResponse(
                                     byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                     }                    
                 }
@@ -197,7 +197,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) BurstWriteNeeded(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleBurstImageConfigResponse(
                     byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // When no config form is open, the only handling here is the power-mode register
@@ -206,7 +206,7 @@ namespace BMy42
             {
                 if (_configForm.DMAResponseNeeded)
                 {
-                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = BurstWriteNeededDMAResponseNeeded(
+                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = HandleConfigFormDmaResponse(
                                 byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                 }
             }
@@ -289,7 +289,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) BurstWriteNeededDMAResponseNeeded(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleConfigFormDmaResponse(
                     byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // Payload collection happens only while no write is pending. A pending write instead
@@ -330,7 +330,7 @@ namespace BMy42
                     }
                     else
                     {
-                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = DMAResponseNotEqualToMemory(
+                        (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes) = CollectPartialDmaResponse(
                                     byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes);
                     }
                 }
@@ -366,7 +366,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) DMAResponseNotEqualToMemory(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) CollectPartialDmaResponse(
                     byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             if (BMA456HearableConnected)
@@ -439,7 +439,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) ImgCfgNotBurstWrite(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleNonBurstImageConfigResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // The DMR content registers 0x5B and 0x5C are always passed to the form. 0x5E is
@@ -530,7 +530,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) DataExport5E(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleExportAndDmaWriteResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // Export data is built across several responses into one buffer. Bytes 0-15 come from
@@ -589,7 +589,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) NvmProgram(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleNvmProgramResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // Each matching register value is handed to the NVM form, and its wait is released. A
@@ -617,7 +617,7 @@ namespace BMy42
         }
 
         // check if the reading is blockRead or regRead
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, bool isReadResponse) InterfaceMode(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, bool isReadResponse) SkipInterfaceLeadingBytes(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, bool isReadResponse)
         {
             // On I2C, a read response carries one leading byte ahead of the register data. That
@@ -662,7 +662,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) RegAddr0x120C302F(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleSelfTestAndDmrResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // Six bytes from 0x12 or 0x0C are taken as accel X, Y and Z, each as an LSB and MSB
@@ -731,7 +731,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) RequestTypeCRT(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleCrtResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // The counter is the top 6 bits of the little-endian word formed by the first two
@@ -786,7 +786,7 @@ namespace BMy42
         /// <param name="byMemoryMap"></param>
         /// <param name="dataStartingAddress"></param>
         /// <param name="byNoOfBytes"></param>
-        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) Reg0A042ANotFWNotICNotCRT(
+        private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes) HandleRegisterMapResponse(
                             byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes)
         {
             // While checking for an aux sensor, the first data byte identifies the device: 0x09
@@ -839,7 +839,7 @@ namespace BMy42
                 // the address is advanced once per byte.
                 for (byte byindex = dataStartingAddress; byindex < (dataStartingAddress + byNoOfBytes); byindex++)
                 {
-                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, byindex) = Reg0A042ANotFWNotICNotCRTLoop(
+                    (byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, byindex) = HandleRegisterMapByte(
                                 byRegAddress, byMemoryMap, dataStartingAddress, byNoOfBytes, byindex);
                     byRegAddress++;
                 }
@@ -857,7 +857,7 @@ namespace BMy42
         /// <param name="byNoOfBytes"></param>
         /// <param name="byindex"></param>
         private (byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, byte byindex) 
-                    Reg0A042ANotFWNotICNotCRTLoop(byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, byte byindex)
+                    HandleRegisterMapByte(byte byRegAddress, byte[] byMemoryMap, byte dataStartingAddress, byte byNoOfBytes, byte byindex)
         {
             // Every byte of a generic read is mirrored into the shadow map, and into the binary
             // view when it is open, before any register-specific handling.

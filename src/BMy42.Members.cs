@@ -1214,7 +1214,7 @@ namespace BMy42
         /// <param name="sensorData">list of the current interface</param>
         private void AddAllSensorDataToList(ref List<int> sensorData)
         {
-            // DataExport5E collects the replies into dataRegValues: 0x12-0x21 at 0, 0x27-0x2A at 16,
+            // HandleExportAndDmaWriteResponse collects the replies into dataRegValues: 0x12-0x21 at 0, 0x27-0x2A at 16,
             // 0x0A-0x11 at 20 and 0x18-0x1A at 28. The 0x18 reply comes last and sets _resetEvent.
             dataRegValues = new byte[0];
             _readDataRegistersForExport = true;
