@@ -759,10 +759,10 @@ namespace BMy42
                         return;
                     }
                 }
-                SensorType4xy();
+                ShowBma4xyConfigurationSelection();
                 LoadConfiguration();
             }
-            SensorNameNotNull();
+            ShowBmi2xyConfigurationSelection();
             // _ramUpdateAfterUILoad is only true during this start-up sequence.
             _ramUpdateAfterUILoad = false;
             if (BMISensorConfig.GetConfiguredBmiData().GyroCrossSenseEvaluationVisibility && CurrentSensorType == SensorType.BMI260)

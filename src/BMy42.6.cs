@@ -42,7 +42,7 @@ namespace BMy42
         /// <summary>
         /// Shows the configuration selection for the supported BMA4xy sensors.
         /// </summary>
-        private void SensorType4xy()
+        private void ShowBma4xyConfigurationSelection()
         {
             ///BMA4xy Sensor 
             if (CurrentSensorType == SensorType.BMA4xy && ((SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA456 || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA422) || SensorObject.ObjBmiAsic._bmy4xyMMP[(byte)0x00] == (byte)BMA4xyVariants.BMA455))
@@ -79,7 +79,7 @@ namespace BMy42
         /// <summary>
         /// Configures the configuration selection for the BMI2xy sensors.
         /// </summary>
-        private void SensorNameNotNull()
+        private void ShowBmi2xyConfigurationSelection()
         {
             // With no sensor name nothing is changed and the designer layout stays as it is.
             if (SensorName != null)

@@ -271,7 +271,7 @@ namespace BMy42
 
                 // Must run before the registers are read. It may replace the block name with its
                 // datasheet name, and that name is what ReadRegister compares against "output".
-                memoryBlock = ReadAddressBlockPart2(addressBlock, memoryBlock);
+                memoryBlock = ReadAddressBlockParameters(addressBlock, memoryBlock);
 
                 //////read the child element of addressBlock
                 IEnumerable<XElement> registerElements =
@@ -308,7 +308,7 @@ namespace BMy42
             }
         }
 
-        private AddressBlock ReadAddressBlockPart2(XElement addressBlock, AddressBlock block)
+        private AddressBlock ReadAddressBlockParameters(XElement addressBlock, AddressBlock block)
         {
             if (block.Name != "uc_com" && block.Name != "hw_int" && block.Name != "hif" && block.Name != "dmr" && block.Name != "uc")
             {
@@ -577,17 +577,17 @@ namespace BMy42
                     // load.
                     _objGPIOToFeatures.Add((ushort)field.BitOffset, tf.ToTitleCase(strread));
                 }
-                // The field is recorded here before any datasheet rename in ReadFieldPart2. The
+                // The field is recorded here before any datasheet rename in ReadFieldGpioMapsAndParameters. The
                 // object is the same one, though, so the rename shows up in this list too.
                 _objFieldBitOffset.Add(field);
             }
 
-            field = ReadFieldPart2(fieldElement, register, addressBlockName, field);
+            field = ReadFieldGpioMapsAndParameters(fieldElement, register, addressBlockName, field);
 
             return field;
         }
 
-        private Field ReadFieldPart2(XElement fieldElement, Register register, string addressBlockName, Field field)
+        private Field ReadFieldGpioMapsAndParameters(XElement fieldElement, Register register, string addressBlockName, Field field)
         {
             
 

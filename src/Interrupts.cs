@@ -331,7 +331,7 @@ namespace BMy42
         public void ModifyIntLEDNames(bool firmwareUpdateUsingMenu = false)
         {
             string[] ledNames = new[] { "Bit 0", "Bit 1", "Bit 2", "Bit 3", "Bit 4", "Bit 5", "Bit 6", "Bit 7" };
-            // One-element holder for the LED being processed, shared with FWUpgradeNotUsingMenu
+            // One-element holder for the LED being processed, shared with SetLedTextFromTagMapping
             // through the field.
             control = new LedControl[1];
 
@@ -396,7 +396,7 @@ namespace BMy42
                     {
                         if (_bmy4XY.FeaturesAndIntMapping.ContainsKey((string)control[0].Tag))
                         {
-                            FWUpgradeNotUsingMenu();
+                            SetLedTextFromTagMapping();
                         }
                         else
                         {
@@ -419,7 +419,7 @@ namespace BMy42
         /// Caller must set control[0] to an LED whose Tag is a key in FeaturesAndIntMapping. This
         /// method only sets its text, using the same " / " joining as the menu path.
         /// </summary>
-        private void FWUpgradeNotUsingMenu()
+        private void SetLedTextFromTagMapping()
         {
             int countOfFeatures = _bmy4XY.FeaturesAndIntMapping[(string)control[0].Tag].Split('/').Length;
             string pushFeatures = string.Empty;
