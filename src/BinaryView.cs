@@ -212,7 +212,7 @@ namespace BMy42
                     System.Threading.Thread.CurrentThread.Join(100);
                     _bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FirstTimeUpdate = false;
                     _bmy4XY.SensorObject.ObjBmiAsic._bmy4xyShadowMMP.FirstTimeUpdate = false;
-                    //CDR62-1.59 capture poll value during mode change using write button
+                    //capture poll value during mode change using write button
                     if (_bmy4XY.chkPullUpEnable.Checked)
                     {
                         _bmy4XY.chkPullUpEnable.Enabled = true;
@@ -227,7 +227,7 @@ namespace BMy42
         }
 
         /// <summary>
-        /// CDR20-2.54, to resize <see cref="BinaryView"/> to default mode(before minimize).
+        /// To resize <see cref="BinaryView"/> to default mode(before minimize).
         /// </summary>
         private void BinaryView_ResizeEnd(object sender, System.EventArgs e)
         {
@@ -236,7 +236,7 @@ namespace BMy42
         }
 
         /// <summary>
-        /// CDR20-2.54, to maintain <see cref="BinaryView"/> size and state.
+        /// To maintain <see cref="BinaryView"/> size and state.
         /// </summary>
         private void BinaryView_Resize(object sender, System.EventArgs e)
         {
