@@ -444,7 +444,7 @@ namespace BMy42
         {
             // The DMR content registers 0x5B and 0x5C are always passed to the form. 0x5E is
             // passed only when no write is pending.
-            if (byRegAddress == 0x5B || byRegAddress == 0x5C || (byRegAddress == 0x5E && !_configForm.IsWriteRequestSend))
+            if (byRegAddress == DMADataBaseNextAddressLSB || byRegAddress == DMADataBaseAddress || (byRegAddress == DMADataRegisterAddress && !_configForm.IsWriteRequestSend))
             {
                 _configForm.ReadRequestSend = false;
 
@@ -574,7 +574,7 @@ namespace BMy42
 
             // On BMA4xy, a 0x5E response wakes the DMA-content writer, except while a pull-up
             // image is in use.
-            if (byRegAddress == 0x5E && (CurrentSensorType == SensorType.BMA4xy) && _writeDMAContent && !_isPullupImage)
+            if (byRegAddress == DMADataRegisterAddress && (CurrentSensorType == SensorType.BMA4xy) && _writeDMAContent && !_isPullupImage)
             {
                 WaitResponse.Set();
             }

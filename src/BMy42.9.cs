@@ -697,9 +697,9 @@ namespace BMy42
             // and anything past bit 12 is masked off.
             byte addressHigh = Convert.ToByte((index & 0x1FE0) >> 5);
             byte addressLow = Convert.ToByte((index & 0x1E) >> 1);
-            ((Asic)SensorObject.ObjBmiAsic).Write((byte)0x5B, addressLow, EWriteRespone.WithoutResponse);
-            ((Asic)SensorObject.ObjBmiAsic).Write((byte)0x5C, addressHigh, EWriteRespone.WithoutResponse);
-            ((Asic)SensorObject.ObjBmiAsic).WriteBytes((byte)0x5E, singleBlock, (byte)NumberOfReadRequest.NoDummyByte, (byte)RamTypeStatus.NoRamType);
+            ((Asic)SensorObject.ObjBmiAsic).Write(DMADataBaseNextAddressLSB, addressLow, EWriteRespone.WithoutResponse);
+            ((Asic)SensorObject.ObjBmiAsic).Write(DMADataBaseAddress, addressHigh, EWriteRespone.WithoutResponse);
+            ((Asic)SensorObject.ObjBmiAsic).WriteBytes(DMADataRegisterAddress, singleBlock, (byte)NumberOfReadRequest.NoDummyByte, (byte)RamTypeStatus.NoRamType);
         }
         #endregion WRITE DATA
 
