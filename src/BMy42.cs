@@ -75,7 +75,7 @@ namespace BMy42
 
         private const byte _secSpan = 5;
 
-        private const uint CLOSE = (uint)0x0010;
+        private const uint CLOSE = 0x0010;
 
         private NVMProgramming _objNVMProgramming;
 
@@ -384,7 +384,7 @@ namespace BMy42
             _objSensor.ObjBmiAsic.WriteDelayRead((byte)0x4C, (byte)0x80, 1);
             // The 50 ms pause comes after the 0x4B and 0x4C writes and before the value for 0x6B
             // is chosen.
-            System.Threading.Thread.CurrentThread.Join((int)50);
+            System.Threading.Thread.CurrentThread.Join(50);
             if (CurrentSensorType == SensorType.BMA4xy)
             {
                 _objSensor.ObjBmiAsic.WriteDelayRead((byte)0x6B, (byte)(0x10), 1);
@@ -399,7 +399,7 @@ namespace BMy42
             _objSensor.ObjBmiAsic.WriteDelayRead((byte)0x4F, (byte)(0x2), 2);
             _objSensor.ObjBmiAsic.WriteDelayRead((byte)0x4E, (byte)(0x4C), 1);
             // The 100 ms pause lets the four paired 0x4F/0x4E writes finish before 0x4D is set.
-            System.Threading.Thread.CurrentThread.Join((int)100);
+            System.Threading.Thread.CurrentThread.Join(100);
             _objSensor.ObjBmiAsic.Write((byte)0x4D, (byte)(0x40));
             // The event is reset only after 0x4D is written. A reply signalled before this point
             // is discarded, so only the replies to the reads below can release the WaitOne.
