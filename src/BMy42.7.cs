@@ -489,12 +489,12 @@ namespace BMy42
                     {
                         _isHeadOrientationConfigReading = false;
                         byte[] result = byMemoryMap.Skip(dataStartingAddress).Take(16).ToArray();
-                        _headOrientationConfigData.AddRange(result.Skip(0).Take(16).ToList());
+                        _headOrientationConfigData.AddRange(result);
                     }
                     else if (IsBmi290HeadOrientationEnabled && _start)
                     {
                         byte[] result = byMemoryMap.Skip(dataStartingAddress).Take(16).ToArray();
-                        _headOrientationQuadData.AddRange(result.Skip(0).Take(16).ToList());
+                        _headOrientationQuadData.AddRange(result);
                     }
                     else
                     {

@@ -357,7 +357,6 @@ namespace BMy42
                             // with spaces. For example "a/b/c" becomes "a / b / c", and a single
                             // name is shown as is.
                             int countOfFeatures = _bmy4XY.FeaturesAndIntMapping[ledNames[ledCounter]].Split('/').Length;
-                            string pushFeatures = string.Empty;
                             System.Text.StringBuilder featureConcat = new System.Text.StringBuilder();
                             string[] featuresSplit = _bmy4XY.FeaturesAndIntMapping[ledNames[ledCounter]].Split('/');
                             if (countOfFeatures > 1)
@@ -373,8 +372,7 @@ namespace BMy42
                                         featureConcat.Append(featuresSplit[i] + " / ");
                                     }
                                 }
-                                pushFeatures = featureConcat.ToString();
-                                control[0].LedText = pushFeatures;
+                                control[0].LedText = featureConcat.ToString();
                             }
                             else
                             {
@@ -422,7 +420,6 @@ namespace BMy42
         private void SetLedTextFromTagMapping()
         {
             int countOfFeatures = _bmy4XY.FeaturesAndIntMapping[(string)control[0].Tag].Split('/').Length;
-            string pushFeatures = string.Empty;
             System.Text.StringBuilder featureConcat = new System.Text.StringBuilder();
             string[] featuresSplit = _bmy4XY.FeaturesAndIntMapping[(string)control[0].Tag].Split('/');
             if (countOfFeatures > 1)
@@ -438,8 +435,7 @@ namespace BMy42
                         featureConcat.Append(featuresSplit[i] + " / ");
                     }
                 }
-                pushFeatures = featureConcat.ToString();
-                control[0].LedText = pushFeatures;
+                control[0].LedText = featureConcat.ToString();
             }
             else
             {
