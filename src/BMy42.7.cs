@@ -700,17 +700,17 @@ namespace BMy42
             if (byRegAddress == 0x30 && byNoOfBytes == 16 && ((ReadType != ReadRequestType.ImageConfiguration) && (CurrentSensorType == SensorType.BMI260)))
             {
                 // The cross-sensitivity value is at offset 0x0C inside the 16-byte DMR block.
-                byte dmaValue = 0x0C;
-                byte data = Convert.ToByte(byMemoryMap[dataStartingAddress + dmaValue] & 0x7F);
+                byte crossSenseOffset = 0x0C;
+                byte data = Convert.ToByte(byMemoryMap[dataStartingAddress + crossSenseOffset] & 0x7F);
                 // Bit 6 is the sign of the value held in the low 7 bits. For example, 0x7F gives
                 // -1 and 0x3F gives 63.
                 if (((data & 0x40) >> 6) == 0x01)
                 {
-                    SignExtendedGyroCrossSenseValue = (sbyte)(byMemoryMap[dataStartingAddress + dmaValue] - 0x80);
+                    SignExtendedGyroCrossSenseValue = (sbyte)(byMemoryMap[dataStartingAddress + crossSenseOffset] - 0x80);
                 }
                 else
                 {
-                    SignExtendedGyroCrossSenseValue = byMemoryMap[dataStartingAddress + dmaValue];
+                    SignExtendedGyroCrossSenseValue = byMemoryMap[dataStartingAddress + crossSenseOffset];
                 }
 
                 _waitForDMRResponse.Set();
