@@ -346,16 +346,24 @@ namespace BMy42
                     // For the _bmi270wh layout the key is the field's bit offset, and the name
                     // drops "_out".
                     retData = (ushort)field.BitOffset;
-                    featureName = field.Name;
-                    if (field.Name?.ToLower() == "step_counter_out")
-                    {
-                        featureName = "step_detector";
-                    }
-
-                    featureName = featureName.Replace("_out", "");
-                    GPIOFeatureMap.Add(retData, featureName);
+                    GPIOFeatureMap.Add(retData, Bmi270whFeatureName(field));
                 }
             }
+        }
+
+        /// <summary>
+        /// The routing-map name of a _bmi270wh INT1_MAP_FEAT field: its name without "_out", with
+        /// step_counter_out named step_detector.
+        /// </summary>
+        private static string Bmi270whFeatureName(Field field)
+        {
+            string featureName = field.Name;
+            if (field.Name?.ToLower() == "step_counter_out")
+            {
+                featureName = "step_detector";
+            }
+
+            return featureName.Replace("_out", "");
         }
 
         private void ExtractByteData(byte[] data)
@@ -478,14 +486,7 @@ namespace BMy42
                         else if (_obj._bmi270wh && objRefReg.Name.StartsWith("INT1_MAP_FEAT")
                             && objField.Name?.ToLower() != "reserved")
                         {
-                            featureName = objField.Name;
-                            if (objField.Name?.ToLower() == "step_counter_out")
-                            {
-                                featureName = "step_detector";
-                            }
-
-                            featureName = featureName.Replace("_out", "");
-                            GPIOFeatureMap[(ushort)objField.BitOffset] = featureName;
+                            GPIOFeatureMap[(ushort)objField.BitOffset] = Bmi270whFeatureName(objField);
                         }
                     }
 
