@@ -3,6 +3,11 @@
 # state), after `dotnet build BMy42.sln`. Exits non-zero when a test fails.
 cd "$(dirname "$0")/bin/Debug/net48" || exit 2
 export MONO_IOMAP=all
+# A HOME of this run's own: Mono's file dialog opens in the folder that ~/.mono/mwf_config names
+# from an earlier run, and where that folder is gone it waits on a message box.
+home=$(mktemp -d) || exit 2
+trap 'rm -rf "$home"' EXIT
+export HOME="$home"
 passed=0; failed=0
 for class in $(grep -ho "public class [A-Za-z]*Tests\b" ../../../*.cs | awk '{print $3}' | sort); do
   out=$(xvfb-run -a mono xunit.console.exe BMy42.Tests.dll -parallel none -class "BMy42.Tests.$class" 2>&1)
