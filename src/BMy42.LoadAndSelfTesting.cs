@@ -491,8 +491,8 @@ namespace BMy42
                 _selfTest.lblYAxisStatus.Text = testStatus[1];
                 _selfTest.lblZAxisStatus.Text = testStatus[2];
                 Thread.CurrentThread.Join(100);
-                // The self-test is switched off after the result is shown, and the button is only
-                // enabled again on success; an exception leaves it disabled with the wait cursor.
+                // The self-test is switched off after the result is shown, and the button is
+                // enabled again; after an exception the catch below enables it.
                 _objSensor.ObjBmiAsic._bmy4xyMMP.AccSelfTestEn = 0x00;
                 Thread.CurrentThread.Join(500);
                 _selfTest.lblNote.Text = Properties.Resources.selfTestWarning.ToString();
@@ -503,6 +503,10 @@ namespace BMy42
             catch (Exception exception)
             {
                 BSTTraceLog.WriteLineIf(BSTTraceLog.Sm_TraceLevelSwitch.TraceInfo, "Error while executing accel self-test\n" + exception.ToString());
+                Cursor = Cursors.Default;
+                _selfTest.btnTriggerSelfTest.Enabled = true;
+                _selfTest.btnTriggerSelfTest.BackColor = Color.FromArgb(0, 59, 106);
+                MessageBox.Show("Error while executing accel self-test.", "Development Desktop", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>

@@ -16,7 +16,8 @@ namespace BMy42.Tests
         /// <summary>
         /// J14: the accel verdicts come from the excitation the board returns (Y held at +3 g cannot
         /// reach the negative window and fails), the gyro verdict from result register 0x6F that the
-        /// board computes: a resting gyro passes, one turning about Y fails on Y.
+        /// board computes: a resting gyro passes, one turning about Y fails on Y. A self-test that fails
+        /// with an error says so and can be started again.
         /// </summary>
         [Fact]
         public void SelfTestShowsAccelVerdictsFromTheExcitationAndTheGyroVerdictFromItsResult()
@@ -40,6 +41,16 @@ namespace BMy42.Tests
                 selfTest.btnGyroSelfTest.PerformClick();
 
                 Assert.Equal("FAILURE (X: 1, Y: 0, Z: 1)", selfTest.lblResultValue.Text);
+
+                // A sensor the configuration lists no thresholds for: the error shows and the test can be run again.
+                h.View.BMISensorConfig.GetConfiguredBmiData().ChipIdsAndRAMPatches[0x24].Remove("BMI270");
+                using (var driver = new DialogDriver(h.Host))
+                {
+                    selfTest.btnTriggerSelfTest.PerformClick();
+                    Assert.Equal(new[] { "Error while executing accel self-test." }, driver.Messages);
+                }
+                Assert.True(selfTest.btnTriggerSelfTest.Enabled);
+                Assert.Equal(Cursors.Default, h.View.Cursor);
             }
         }
 
