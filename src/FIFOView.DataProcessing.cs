@@ -197,6 +197,7 @@ namespace BMy42
                 // have a row at _rowCounter for every frame in data.
                 while (indExtractionCounter < data.Count)
                 {
+                    int frameStart = indExtractionCounter;
                     FIFODataGrid.Rows[_rowCounter].Cells[0].Value = _frameNumber;
                     if (_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FifoMagEn)
                     {
@@ -310,6 +311,12 @@ namespace BMy42
                             indExtractionCounter += 6;
                         }
                     }
+                    // No enabled block consumed a byte: the rest holds no frame.
+                    if (indExtractionCounter == frameStart)
+                    {
+                        FIFODataGrid.Rows[_rowCounter].Cells[0].Value = null;
+                        break;
+                    }
                     // The row is logged before the frame number and row index move on, so the log
                     // sees the completed row.
                     FIFODataLog();
@@ -343,6 +350,7 @@ namespace BMy42
                 // 22 instead.
                 while (indExtractionCounter < data.Count)
                 {
+                    int frameStart = indExtractionCounter;
                     FIFODataGrid.Rows[_rowCounter].Cells[0].Value = _frameNumber;
                     if (_bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FifoMagEn)
                     {
@@ -407,6 +415,11 @@ namespace BMy42
                         {
                             indExtractionCounter += 6;
                         }
+                    }
+                    if (indExtractionCounter == frameStart)
+                    {
+                        FIFODataGrid.Rows[_rowCounter].Cells[0].Value = null;
+                        break;
                     }
                     FIFODataLog();
                     _frameNumber++;

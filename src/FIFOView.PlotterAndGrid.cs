@@ -268,9 +268,10 @@ namespace BMy42
                 }
                 
                 // Each pass consumes at least one enabled block, or nothing. If no source is
-                // enabled, k never moves and the loop does not end.
+                // enabled, k does not move and the buffer holds no frame, so parsing ends.
                 for (int k = startIndex; k < data.Count; )
                     {
+                        int frameStart = k;
                         if (this._bmy4XY.SensorObject.ObjBmiAsic._bmy4xyMMP.FifoMagEn)
                         {
                             if (this._bmy4XY.AKMConnected)
@@ -333,6 +334,10 @@ namespace BMy42
                             {
                                 k += 6;
                             }
+                        }
+                        if (k == frameStart)
+                        {
+                            break;
                         }
                         // This is logged once per frame, including frames whose blocks were too
                         // close to the buffer end to decode.

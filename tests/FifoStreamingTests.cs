@@ -17,7 +17,7 @@ namespace BMy42.Tests
     {
         /// <summary>
         /// J11: Start FIFO Streaming makes the board send FIFO data blocks; the view decodes their frames into
-        /// the accel plot; Stop ends it.
+        /// the accel plot; Stop ends it. A stream with no frame in it does not stop the next one.
         /// </summary>
         [Fact]
         public void FifoStreamingPlotsTheFramesTheBoardSends()
@@ -34,6 +34,15 @@ namespace BMy42.Tests
                 }
                 Click(h, "fifoViewToolStripMenuItem");
                 var form = OpenForm<FIFOView>();
+                // Header-less with no source enabled: the blocks hold no frame, and the decoder must go on to the
+                // next stream.
+                ((CheckBox)Find(form, "chkFIFOFrameHeaderEnable")).Checked = false;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x49) == 0x00));
+                Button(form, "btnFifoStreaming").PerformClick();
+                ViewHarness.Pump(1000);
+                Button(form, "btnFifoStreaming").PerformClick();
+
                 ((CheckBox)Find(form, "chkFIFOAccelEnable")).Checked = true;
                 ((CheckBox)Find(form, "chkFIFOFrameHeaderEnable")).Checked = true;
                 Button(form, "btnWrite").PerformClick();

@@ -200,6 +200,14 @@ namespace BMy42.Tests
                 Assert.False(grid.Columns[1].Visible);
                 Assert.Equal(new object[] { 1, null, "C1", "C2", "C3", "C4", "C5", "C6" }, Row(grid, 2));
                 Assert.Equal(new object[] { 2, null, "10", "01", "20", "02", "30", "03" }, Row(grid, 3));
+
+                // Header-less with no source enabled: the bytes read hold no frame, and the grid shows none.
+                ((CheckBox)Find(form, "chkFIFOAccelEnable")).Checked = false;
+                Button(form, "btnWrite").PerformClick();
+                Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x49) == 0x00));
+                Button(form, "btnFIFORead").PerformClick();
+                ViewHarness.Pump(2000);
+                Assert.Null(grid.Rows[2].Cells[0].Value);
             }
             System.IO.File.Delete(log);
         }
