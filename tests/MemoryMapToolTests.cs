@@ -206,7 +206,7 @@ namespace BMy42.Tests
                 Button(form, "btnWrite").PerformClick();
                 Assert.True(ViewHarness.PumpUntil(() => h.Board.GetRegister(0x49) == 0x00));
                 Button(form, "btnFIFORead").PerformClick();
-                ViewHarness.Pump(2000);
+                Assert.True(ViewHarness.PumpUntil(() => !form.IsFIFOReadEnable, 10000));
                 Assert.Null(grid.Rows[2].Cells[0].Value);
             }
             System.IO.File.Delete(log);
